@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class InventoryPop : MonoBehaviour {
+
+    [SerializeField] GameObject gr_InventoryList;
+    private void Awake()
+    {
+    }
+
+    private void OnEnable () {
+    }
+
+	private void Start () {
+		
+	}
+	
+	private void Update () {
+		
+	}
+
+	private void OnDisable ()
+	{
+        AllShow();
+    }
+
+    private void AllShow()
+    {
+        foreach (Transform t in gr_InventoryList.gameObject.transform)
+        {
+            t.gameObject.SetActive(true);
+        }
+    }
+}
