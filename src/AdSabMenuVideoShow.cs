@@ -109,7 +109,7 @@ public class AdSabMenuVideoShow : MonoBehaviour
     /// </summary>
     private DateTime D_AdTime
     {
-        get { return DB.Val<DateTime>(DB.D_AdTime, "SabMenu"); }
+        get { return DB.Val(DB.D_AdTime, "SabMenu"); }
         set { DB.D_AdTime = DB.Val(DB.D_AdTime, "SabMenu", value); }
     }
 }

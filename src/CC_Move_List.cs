@@ -600,7 +600,7 @@ public class CC_Move_List : MonoBehaviour
             }
 
             // Refreshes the basket display after the stock drops.
-            transform.parent.GetComponent<CC_Basket>().Reload(sBasketName);
+            GameObject.Find("Event").GetComponent<Event_Bucket>().BasketReload(sBasketName);
             sc_CC_Have.Reload("Hall", "");
         }
     }
