@@ -40,7 +40,21 @@ namespace DG.Tweening
             if (target is UnityEngine.Object o && !o) { killed = true; return true; }
             dt *= timeScale;
             if (delay > 0) { float d = Math.Min(delay, dt); delay -= d; dt -= d; if (delay > 0) return false; }
-            if (!started) { started = true; Startup(); }
+            try
+            {
+                if (!started) { started = true; Startup(); }
+                return Move(dt);
+            }
+            catch (NullReferenceException)
+            {
+                // Safe mode, as DOTween's default: a tween whose target is missing is killed with a warning.
+                Debug.Log("DOTween safe mode: a tween's target is missing; the tween was killed");
+                killed = true;
+                return true;
+            }
+        }
+        bool Move(float dt)
+        {
             elapsed += dt;
             if (duration <= 0) { Goto(0, 0); return Finish(); }
             while (elapsed >= duration && !killed)

@@ -36,6 +36,9 @@ namespace UnityEngine
         internal static bool MouseHeld { get { return s_TapPhase == 1; } }
         internal static bool MouseUp { get { return s_TapPhase == 2; } }
 
+        /// <summary>The objects at the top of the hierarchy, kept ones included.</summary>
+        public static GameObject[] RootObjects() { return Roots.Where(g => !g.m_Destroyed).ToArray(); }
+
         internal static IEnumerable<GameObject> AllObjects()
         {
             foreach (GameObject root in Roots.ToArray())

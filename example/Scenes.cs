@@ -1,0 +1,190 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using static SceneKit;
+
+/// <summary>
+/// The scenes as the editor would have saved them: only the objects and references the jobs use.
+/// </summary>
+public static partial class Scenes
+{
+    public const string Title = "Title";
+    public const string Main = "Main";
+
+    public static void Register()
+    {
+        SceneManager.Register(Title, BuildTitle);
+        SceneManager.Register(Main, BuildMain);
+    }
+
+    // ---- kept across scenes: the scripts keep the first copy and destroy later ones ----
+    static void Audio()
+    {
+        Add<M_Audio>("M_Audio");
+        foreach (string source in new[] { "BGM", "SE", "Voice" }) Add<AudioSource>("M_Audio/" + source);
+    }
+
+    static void CoverManager()
+    {
+        M_Cover cover = Add<M_Cover>("CoverManager");
+        Make("CoverManager/TouchBlock", false);
+        Add<Transition>("CoverManager/Transition", false);
+        Add<PopBackFilter>("CoverManager/popBackFilter", false);
+        Fill(Add<PopCheck>("CoverManager/popCheck", false));
+        Add<PopContents>("CoverManager/popCheck");
+        Fill(Add<PopMessage>("CoverManager/popMessage", false));
+        Add<PopContents>("CoverManager/popMessage");
+        Add<PopContents>("CoverManager/popLanguage", false);
+        Add<PopLanguageCode>("CoverManager/popLanguage");
+    }
+
+    // ---- Title ----
+    static void BuildTitle()
+    {
+        Begin();
+        Add<Camera>("Main Camera").tag = "MainCamera";
+        Audio();
+        CoverManager();
+
+        Fill(Add<LogoAnimation>("Canvas/Logo"));
+        Fill(Add<LocalizeLogo>("Canvas/LocalizeLogo"));
+        foreach (string art in new[] { "Logo/g_LogoIcon", "Logo/g_LogoTitle", "Logo/g_Title_jp", "Logo/g_Title_en", "LocalizeLogo/gLogo_jp", "LocalizeLogo/gLogo_Global" })
+            Add<Image>(Make("Canvas/" + art)).sprite = Asset<Sprite>("title_" + art.Substring(art.IndexOf('/') + 1));
+        Add<Title_Event>("Title_Event");
+
+        TitleCustomerManager walkers = Add<TitleCustomerManager>("Canvas/Road");
+        GameObject roadL = Make("Canvas/Road/p_Road_L"), roadR = Make("Canvas/Road/p_Road_R");
+        roadL.transform.localPosition = new Vector3(-300, -200, 0);
+        roadR.transform.localPosition = new Vector3(300, -200, 0);
+        ((RectTransform)roadL.transform).sizeDelta = ((RectTransform)roadR.transform).sizeDelta = new Vector2(100, 60);
+        Set(walkers, "p_Road_L", roadL);
+        Set(walkers, "p_Road_R", roadR);
+        Set(walkers, "pf_Character_L", TitleWalker("pf_Character_L"));
+        Set(walkers, "pf_Character_S", TitleWalker("pf_Character_S"));
+
+        MoveScene next = Add<MoveScene>("Canvas/TapToStart");
+        Add<Button>(next.gameObject);
+        Add<Image>(next.gameObject).sprite = Asset<Sprite>("title_tap_to_start");
+        next.NextSceneName = Main;
+        next.fNextSecond = 12f;
+    }
+
+    /// <summary>Saved inactive: its Awake reads the parent that the manager gives it before activating it.</summary>
+    static GameObject TitleWalker(string name)
+    {
+        GameObject walker = Make("Prefabs/" + name, false);
+        Add<Animator>("Prefabs/" + name + "/Character");
+        Add<SpriteRenderer>("Prefabs/" + name + "/Character");
+        Set(Add<TitleCustomerMove>(walker), "g_Character", Make("Prefabs/" + name + "/Character"));
+        return walker;
+    }
+
+    // ---- Main ----
+    static void BuildMain()
+    {
+        Begin();
+        Add<Camera>("Main Camera").tag = "MainCamera";
+        Audio();
+        CoverManager();
+        Make("Prefabs", false);
+
+        // Data: the loaders read their tables from Resources while LocalJson is on.
+        Fill(Add<M_Localize>("M_Localize")).LocalJson = true;
+        Add<J_InBread>("M_Localize/J_InBread");
+        Add<J_InChallenge>("M_Localize/J_InChallenge");
+        Add<J_InData>("M_Localize/J_InData");
+        Add<J_InEvent>("M_Localize/J_InEvent");
+        Add<J_InFashion>("M_Localize/J_InFashion");
+        Add<J_InInterior>("M_Localize/J_InInterior");
+        Add<J_InLocalize>("M_Localize/J_InLocalize");
+        Add<J_InLottery>("M_Localize/J_InLottery");
+        Add<J_InMission>("M_Localize/J_InMission");
+        Add<JsonChecker>("JsonChecker");
+        Add<M_Analytics>("M_Analytics");
+        Add<Ad_Manager>("Ad_Manager");
+        Add<DataSetup>("GameManager");
+        Add<DataRevision>("GameManager");
+
+        // Popup roots
+        foreach (string root in new[] { "PopMain", "PopSub" })
+        {
+            Add<PopManager>(root);
+            Add<PopBackFilter>(root + "/popBackFilter", false);
+        }
+        Make("PopQuick");
+
+        // Screens
+        MainScreens();
+        StatusBar();
+    }
+
+    static void MainScreens()
+    {
+        UI_Manager manager = Add<UI_Manager>("Event");
+        Add<Event_Bucket>("Event");
+        Set(manager, "gr_Transition", Make("Canvas/gr_Transition", false));
+        foreach (string tab in new[] { "g_Hall", "g_Make", "g_Field" })
+        {
+            GameObject button = Make("Canvas/SafeArea_Com/ui_MainButtons/" + tab);
+            Add<Button>(button);
+            Add<Image>(button);
+            Set(manager, tab, button);
+        }
+
+        UI_Com com = Add<UI_Com>("Canvas/SafeArea_Com");
+        Make("Canvas/SafeArea_Com/Footer");
+        Set(com, "ui_StatusBar", Make("Canvas/SafeArea_Com/ui_StatusBar"));
+        Set(com, "ui_MainButtons", Make("Canvas/SafeArea_Com/ui_MainButtons"));
+        Fill(com);
+        Set(manager, "SafeArea_Com", com.gameObject);
+
+        UI_Hall hall = Add<UI_Hall>("Canvas/SafeArea_Hall", false);
+        Add<GroundMoveSystem>("Canvas/World_Hall");
+        Set(hall, "scGroundMoveSystem", Make("Canvas/World_Hall").GetComponent<GroundMoveSystem>());
+        foreach (string layer in new[] { "Area_Character", "hall_Basket", "Edit_Basket" })
+            Set(hall, layer, Add<UnityEngine.Rendering.SortingGroup>("Canvas/World_Hall/" + layer).gameObject);
+        Set(hall, "BtnEat", Add<Image>("Canvas/SafeArea_Hall/btnEatIn"));
+        Set(hall, "btnEatIn", Add<CanvasGroup>("Canvas/SafeArea_Hall/btnEatIn").gameObject);
+        Set(hall, "BtnEatText", Add<Text>("Canvas/SafeArea_Hall/btnEatIn/Text"));
+        Set(hall, "imgBtnOutSide", Add<Image>("Canvas/SafeArea_Hall/btnOutSide"));
+        Set(hall, "btnOutSide", Make("Canvas/SafeArea_Hall/btnOutSide"));
+        Set(hall, "BtnOutText", Add<Text>("Canvas/SafeArea_Hall/btnOutSide/Text"));
+        Add<CanvasGroup>("Canvas/SafeArea_Hall/btnOutSide");
+        Fill(hall);
+        Set(manager, "SafeArea_Hall", hall.gameObject);
+
+        Set(manager, "SafeArea_Make", Add<UI_Make>("Canvas/SafeArea_Make", false).gameObject);
+        Add<CanvasGroup>("Canvas/SafeArea_Make/Footer");
+        Fill(Make("Canvas/SafeArea_Make").GetComponent<UI_Make>());
+        Set(manager, "SafeArea_Field", Add<UI_Field>("Canvas/SafeArea_Field", false).gameObject);
+        Add<CanvasGroup>("Canvas/SafeArea_Field/Footer");
+        Set(manager, "SafeArea_Cook", Add<UI_Cook>("Canvas/SafeArea_Cook", false).gameObject);
+        foreach (string world in new[] { "World_Make", "World_Field", "World_Cook" })
+            Set(manager, world, Make("Canvas/" + world, false));
+        Set(manager, "Transition_Cooking", Make("Canvas/Transition_Cooking", false));
+        Set(manager, "popMakeResult", Make("PopMain/popMakeResult", false));
+    }
+
+    static void StatusBar()
+    {
+        Counter("Coin", CountController.Type.Coin, "CoinCounter");
+        Counter("Heart", CountController.Type.Heart, "HeartCounter");
+        Counter("Ticket", CountController.Type.Ticket, "TicketCounter");
+        Fill(Add<CountController_Stamp>("Canvas/SafeArea_Com/ui_StatusBar/Stamp"));
+        Set(Add<IconStampCard>("Canvas/SafeArea_Com/ui_StatusBar/Stamp/gIconCard"), "txt_Count",
+            Add<Text>("Canvas/SafeArea_Com/ui_StatusBar/Stamp/gIconCard/txt_Count"));
+    }
+
+    static void Counter(string name, CountController.Type type, string tag)
+    {
+        string path = "Canvas/SafeArea_Com/ui_StatusBar/" + name;
+        CountController counter = Add<CountController>(path);
+        counter.tag = tag;
+        Set(counter, "type", type);
+        Image icon = Add<Image>(path + "/gImgIcon");
+        icon.sprite = Asset<Sprite>("icon_" + name);
+        Set(counter, "gImgIcon", icon.gameObject);
+        Set(counter, "fx_Smoke", Make(path + "/fx_Smoke", false));
+        Fill(counter);
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Plays the game as the start does, on a clock stepped faster than real time, with a save folder
+/// of its own.
+/// </summary>
+public sealed class Player : IDisposable
+{
+    readonly string m_SaveDir = Path.Combine(Path.GetTempPath(), "bakery-test-" + Guid.NewGuid().ToString("N"));
+
+    public Player()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", m_SaveDir);
+        Engine.Reset();
+        Engine.Errors.Clear();
+        Scenes.Register();
+    }
+
+    /// <summary>Starts the game at a scene, as a fresh launch of the app does.</summary>
+    public void Launch(string scene)
+    {
+        Engine.Reset();
+        SceneManager.LoadScene(scene);
+        Wait(0.1f);
+    }
+
+    public void Wait(float seconds)
+    {
+        for (float t = 0; t < seconds; t += 1f / 30f) Engine.Step(1f / 30f);
+    }
+
+    public void Tap(string path)
+    {
+        Assert.True(Engine.Tap(path), "nothing active at " + path);
+    }
+
+    public string Show(string path = "") { return Display.Show(path); }
+
+    public string Scene { get { return SceneManager.GetActiveScene().name; } }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        Assert.Empty(Engine.Errors);
+        if (Directory.Exists(m_SaveDir)) Directory.Delete(m_SaveDir, true);
+    }
+}
