@@ -74,7 +74,7 @@ public static partial class Scenes
     {
         GameObject walker = Make("Prefabs/" + name, false);
         Add<Animator>("Prefabs/" + name + "/Character");
-        Add<SpriteRenderer>("Prefabs/" + name + "/Character");
+        Add<SpriteRenderer>("Prefabs/" + name + "/Character").sprite = Asset<Sprite>("title_walker" + name.Substring(name.Length - 2));
         Set(Add<TitleCustomerMove>(walker), "g_Character", Make("Prefabs/" + name + "/Character"));
         return walker;
     }

@@ -90,7 +90,6 @@ namespace DG.Tweening
         readonly Action<object> m_Set;
         readonly Func<object, object, float, object> m_Lerp;
         object m_Start, m_End;
-        internal bool m_Snapping;
 
         internal Tweener(object target, Func<object> get, Action<object> set, object end, float duration, Func<object, object, float, object> lerp)
         {

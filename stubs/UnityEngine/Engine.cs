@@ -286,7 +286,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (t == typeof(Component) || t == typeof(MonoBehaviour)) continue;
-                    bool serialized = own ? f.FieldType != typeof(List<Coroutine>) : (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly;
+                    bool serialized = own ? f.FieldType != typeof(List<Coroutine>) : (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly;
                     if (!serialized) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }
@@ -374,6 +374,7 @@ namespace UnityEngine
             if (go == null) return false;
             PointerEventData data = new PointerEventData { pointerPress = go, pointerEnter = go };
             s_TapPhase = 1;
+            Input.s_Position = go.transform.position;
             Dispatch<IPointerEnterHandler>(go, EventTriggerType.PointerEnter, h => h.OnPointerEnter(data), data);
             Dispatch<IPointerDownHandler>(go, EventTriggerType.PointerDown, h => h.OnPointerDown(data), data);
             Dispatch<IPointerUpHandler>(go, EventTriggerType.PointerUp, h => h.OnPointerUp(data), data);
