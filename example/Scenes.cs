@@ -26,16 +26,30 @@ public static partial class Scenes
 
     static void CoverManager()
     {
-        M_Cover cover = Add<M_Cover>("CoverManager");
+        Add<M_Cover>("CoverManager");
         Make("CoverManager/TouchBlock", false);
         Add<Transition>("CoverManager/Transition", false);
         Add<PopBackFilter>("CoverManager/popBackFilter", false);
-        Fill(Add<PopCheck>("CoverManager/popCheck", false));
-        Add<PopContents>("CoverManager/popCheck");
-        Fill(Add<PopMessage>("CoverManager/popMessage", false));
-        Add<PopContents>("CoverManager/popMessage");
-        Add<PopContents>("CoverManager/popLanguage", false);
-        Add<PopLanguageCode>("CoverManager/popLanguage");
+
+        PopCheck check = Add<PopCheck>(Popup("CoverManager/popCheck"));
+        Add<Image>("CoverManager/popCheck/img_Thumbnail");
+        Add<Text>("CoverManager/popCheck/txt_Description");
+        Add<Text>("CoverManager/popCheck/gButtonPanel/g_No/Text");
+        Add<Text>("CoverManager/popCheck/gButtonPanel/g_Yes/Text");
+        Set(check, "g_No", Add<PopButtonClose>(Wire("CoverManager/popCheck/gButtonPanel/g_No", check.Tap_NoButton)).gameObject);
+        Set(check, "g_Yes", Add<PopButtonClose>(Wire("CoverManager/popCheck/gButtonPanel/g_Yes", check.Tap_YesButton)).gameObject);
+        Set(check, "gButtonPanel", Make("CoverManager/popCheck/gButtonPanel"));
+        Fill(check);
+
+        PopMessage message = Add<PopMessage>(Popup("CoverManager/popMessage"));
+        Add<Text>("CoverManager/popMessage/g_No/Text");
+        Add<Text>("CoverManager/popMessage/g_Yes/Text");
+        Add<Button>("CoverManager/popMessage/g_No");
+        Add<PopButtonClose>("CoverManager/popMessage/g_No");
+        Add<PopButtonClose>(Wire("CoverManager/popMessage/g_Yes", message.Tap_YesButton));
+        Fill(message);
+
+        Add<PopLanguageCode>(Popup("CoverManager/popLanguage"));
     }
 
     // ---- Title ----
@@ -123,13 +137,17 @@ public static partial class Scenes
         UI_Manager manager = Add<UI_Manager>("Event");
         Add<Event_Bucket>("Event");
         Set(manager, "gr_Transition", Make("Canvas/gr_Transition", false));
-        foreach (string tab in new[] { "g_Hall", "g_Make", "g_Field" })
+        Batch_MainButton badges = Add<Batch_MainButton>("Canvas/SafeArea_Com/ui_MainButtons");
+        foreach (string tab in new[] { "Hall", "Make", "Field" })
         {
-            GameObject button = Make("Canvas/SafeArea_Com/ui_MainButtons/" + tab);
-            Add<Button>(button);
-            Add<Image>(button);
-            Set(manager, tab, button);
+            GameObject button = Wire("Canvas/SafeArea_Com/ui_MainButtons/g_" + tab, () => manager.SwitchUiMode(tab));
+            Set(manager, "g_" + tab, button);
+            Add<Image>("Canvas/SafeArea_Com/ui_MainButtons/g_" + tab + "/badge", false).sprite = Asset<Sprite>("badge");
+            Set(badges, "g" + tab, Make("Canvas/SafeArea_Com/ui_MainButtons/g_" + tab + "/badge"));
         }
+        Wire(Make("Canvas/SafeArea_Com/ui_MainButtons/g_Hall"), badges.TapHall);
+        Wire(Make("Canvas/SafeArea_Com/ui_MainButtons/g_Make"), badges.TapMake);
+        Wire(Make("Canvas/SafeArea_Com/ui_MainButtons/g_Field"), badges.TapField);
 
         UI_Com com = Add<UI_Com>("Canvas/SafeArea_Com");
         Make("Canvas/SafeArea_Com/Footer");
@@ -163,6 +181,7 @@ public static partial class Scenes
             Set(manager, world, Make("Canvas/" + world, false));
         Set(manager, "Transition_Cooking", Make("Canvas/Transition_Cooking", false));
         Set(manager, "popMakeResult", Make("PopMain/popMakeResult", false));
+        Baking(manager);
     }
 
     static void StatusBar()

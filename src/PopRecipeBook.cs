@@ -33,8 +33,10 @@ public class PopRecipeBook : MonoBehaviour
     /// Maps page 0 to 1, page 1 to 0.5 and anything else to 0. The content fades out during the 0.2
     /// s scroll and then fades back in, 0.4 s in total.
     /// </summary>
-    void MoveScroll(int i)
+    public void MoveScroll(int i)
     {
+        iPage = i;
+        textPage.text = (iPage + 1).ToString() + "/3";
         switch (i)
         {
             case 0:

@@ -221,6 +221,7 @@ public class UI_Cook : MonoBehaviour
         Debug.Log("削除処理");
         // The ad reward applies the same upgrade as GoodBread but does not spend any inventory.
         CD.C_SelectRecipe += "@good";//レシピ
+        DB.D_OvenDough = CD.C_SelectRecipe;
         gFX_Smoke.SetActive(true);
         gFX_Shine.SetActive(true);
         scTableDough.DoughHide();
@@ -243,6 +244,7 @@ public class UI_Cook : MonoBehaviour
         D_Inventory--;
 
         CD.C_SelectRecipe += "@good";//レシピ
+        DB.D_OvenDough = CD.C_SelectRecipe;
         gFX_Smoke.SetActive(true);
         gFX_Shine.SetActive(true);
         scTableDough.DoughHide();
@@ -259,6 +261,7 @@ public class UI_Cook : MonoBehaviour
     public void Tap_Trash() {
             // This leaves the minigame without baking. The UI mode switch returns to the make
             // screen, and the BGM set in CreateMode is reverted.
+            DB.D_OvenDough = "";
             scUI_Manager.SwitchUiMode("Make");
             BGM.Change(DB.D_BGM);
     }

@@ -100,7 +100,7 @@ namespace UnityEngine
             foreach (Component c in m_Components) if (c is T t && !c.m_Destroyed) return t;
             return default(T);
         }
-        internal Component GetComponent(Type type)
+        public Component GetComponent(Type type)
         {
             foreach (Component c in m_Components) if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
             return null;
