@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -22,10 +24,17 @@ public sealed class Player : IDisposable
         Scenes.Register();
     }
 
-    /// <summary>Starts the game at a scene, as a fresh launch of the app does.</summary>
+    /// <summary>Starts the game at a scene, as a fresh launch of the app does: nothing of the last run is left in memory.</summary>
     public void Launch(string scene)
     {
         Engine.Reset();
+        foreach (Type type in typeof(DB).Assembly.GetTypes())
+        {
+            if (type.IsGenericTypeDefinition) continue;
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, null);
+            type.TypeInitializer?.Invoke(null, null);
+        }
         SceneManager.LoadScene(scene);
         Wait(0.1f);
     }
@@ -49,7 +58,8 @@ public sealed class Player : IDisposable
         Engine.Reset();
         // Left as the game has it: the display of a hall basket that has never been bought reads an
         // interior entry that does not exist yet and throws on every enable, with nothing to show.
-        Assert.Empty(Engine.Errors.FindAll(e => !e.Contains("BasketShow.BasketSprite")));
+        List<string> errors = Engine.Errors.FindAll(e => !e.Contains("BasketShow.BasketSprite"));
+        Assert.True(errors.Count == 0, string.Join("\n", errors));
         if (Directory.Exists(m_SaveDir)) Directory.Delete(m_SaveDir, true);
     }
 }
