@@ -335,7 +335,7 @@ public static partial class Scenes
             Make(path + "/PopPoint");
             BasketShow show = Add<BasketShow>(path + "/Breads");
             Add<SpriteRenderer>(show.gameObject);
-            for (int n = 0; n < 5; n++) Add<SpriteRenderer>(path + "/Breads/bread_" + n);
+            for (int n = 0; n < 5; n++) Add<SpriteRenderer>(path + "/Breads/bread_" + n, false);
             Set(show, "sa_Bread", BreadAtlas);
             Set(bucket, "basket_" + i, Make(path));
         }

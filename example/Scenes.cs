@@ -130,6 +130,8 @@ public static partial class Scenes
         // Screens
         MainScreens();
         StatusBar();
+        // Pays for bread left on the trays when the app last closed, once the counters are awake.
+        Add<EventTrayBread>("TrayBread");
     }
 
     static void MainScreens()
@@ -168,6 +170,7 @@ public static partial class Scenes
         Set(hall, "btnOutSide", Make("Canvas/SafeArea_Hall/btnOutSide"));
         Set(hall, "BtnOutText", Add<Text>("Canvas/SafeArea_Hall/btnOutSide/Text"));
         Add<CanvasGroup>("Canvas/SafeArea_Hall/btnOutSide");
+        CustomerParts(manager, hall);
         Fill(hall);
         Set(manager, "SafeArea_Hall", hall.gameObject);
 

@@ -110,6 +110,7 @@ public class CC_Move_List : MonoBehaviour
         sc_CC_Have.Reload("Hall", "B");
         yield return new WaitUntil(() => bMoving);
         BreadInBasket();
+        if (EmptyBasket) yield break;
         yield return new WaitForSeconds(RandomFloat(1f, 2f));
         yield return new WaitUntil(() => bMoving);
 

@@ -166,7 +166,7 @@ public class CC_Move_List_Eat : MonoBehaviour
                 }
                 else
                 {
-                    switch (D_InteriorSet("e_Water"))
+                    switch (D_InteriorSet("e_Water").Split('@')[2])
                     {
                         case "water_berry": sc_CC_Manager.sDrink = "Berry"; break;
                         case "water_lemon": sc_CC_Manager.sDrink = "Lemon"; break;

@@ -151,6 +151,7 @@ public class CC_Sit_Motion : MonoBehaviour
         //식사 끝나면 앉은 자세로 대기
         MotionType("Sit");
         yield return new WaitForSeconds(UnityEngine.Random.Range(2f, 5f));
+        transform.parent.localScale = Vector3.one;
         // The callback is the one stored by TableAnimation. It releases the customer's wait so it
         // can leave the table.
         aCallback();

@@ -28,15 +28,31 @@ public sealed class Player : IDisposable
     public void Launch(string scene)
     {
         Engine.Reset();
-        foreach (Type type in typeof(DB).Assembly.GetTypes())
-        {
-            if (type.IsGenericTypeDefinition) continue;
-            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        FreshStatics();
         SceneManager.LoadScene(scene);
         Wait(0.1f);
+    }
+
+    static Dictionary<FieldInfo, object> s_Fresh;
+
+    /// <summary>Puts every static field of the game's scripts back to the value a new process starts with.</summary>
+    static void FreshStatics()
+    {
+        if (s_Fresh == null)
+        {
+            s_Fresh = new Dictionary<FieldInfo, object>();
+            foreach (Type type in typeof(DB).Assembly.GetTypes())
+                if (!type.IsGenericTypeDefinition)
+                    foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                        if (!field.IsLiteral && !field.IsInitOnly) s_Fresh[field] = Copy(field.GetValue(null));
+        }
+        foreach (KeyValuePair<FieldInfo, object> fresh in s_Fresh) fresh.Key.SetValue(null, Copy(fresh.Value));
+    }
+    static object Copy(object value)
+    {
+        Type type = value?.GetType();
+        bool collection = type != null && type.IsGenericType && (type.GetGenericTypeDefinition() == typeof(Dictionary<,>) || type.GetGenericTypeDefinition() == typeof(List<>));
+        return collection ? Activator.CreateInstance(type, value) : value;
     }
 
     public void Wait(float seconds)

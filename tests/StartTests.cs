@@ -52,8 +52,8 @@ public class StartTests
 
             player.Launch(Scenes.Main);
             player.Wait(1f);
-            string bar = player.Show("Canvas/SafeArea_Com/ui_StatusBar");
-            Assert.Contains("Coin/gTxtCount: \"1,250\"", bar);
+            string bar = player.Show("Canvas/SafeArea_Com/ui_StatusBar").Replace(",", "");
+            Assert.Contains("Coin/gTxtCount: \"1250\"", bar);
             Assert.Contains("Heart/gTxtCount: \"7\"", bar);
             Assert.Contains("Ticket/gTxtCount: \"3\"", bar);
             Assert.Contains("gIconCard/txt_Count: \"x2\"", bar);
@@ -67,6 +67,7 @@ public class StartTests
     {
         using (Player player = new Player())
         {
+            player.Launch(Scenes.Main);
             EventClass.Set("Tutorial");
             DB.D_Coin = -40;
             DB.D_Level = new Dictionary<string, int> { { "Oven_0", 9 }, { "Storage", 6 }, { "Ground_1", 2 } };

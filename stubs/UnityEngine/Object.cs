@@ -200,6 +200,7 @@ namespace UnityEngine
 
         public Transform Find(string n)
         {
+            if (n == null) throw new ArgumentNullException(nameof(n), "Name cannot be null");
             Transform t = this;
             foreach (string part in n.Split('/'))
             {

@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class CustomerTests
+{
+    const string Street = "Canvas/World_Hall/Area_Character";
+
+    /// <summary>A player past the tutorial with two stocked baskets, started again on whatever else the save is given.</summary>
+    static Player Shop(Action save = null)
+    {
+        Player player = new Player();
+        player.Launch(Scenes.Main);
+        EventClass.Set("Tutorial");
+        DB.D_BasketBreadName = new Dictionary<string, string> { { "Basket_0", "Mini" }, { "Basket_1", "Roll@good" } };
+        DB.D_BasketBreadCount = new Dictionary<string, int> { { "Basket_0", 10 }, { "Basket_1", 10 } };
+        DateTime fresh = DateTime.Now.AddHours(2);
+        DB.D_BasketBreadTime = new Dictionary<string, DateTime> { { "Basket_0", fresh }, { "Basket_1", fresh } };
+        save?.Invoke();
+        player.Launch(Scenes.Main);
+        player.Wait(1f);
+        return player;
+    }
+
+    static CC_Manager[] Walkers()
+    {
+        return GameObject.Find(Street).GetComponentsInChildrenNamed<CC_Manager>("Customer_L");
+    }
+
+    /// <summary>Taps every passer-by outside, as a player calling them in, until the condition holds.</summary>
+    static void CallInUntil(Player player, Func<bool> done, float seconds)
+    {
+        player.Tap("Canvas/SafeArea_Hall/btnOutSide");
+        for (float t = 0; t < seconds && !done(); t += 0.5f)
+        {
+            foreach (CC_Manager walker in Walkers())
+                if (walker.sHave == "") walker.GetComponent<CC_TapAction>().PointerClick();
+            player.Wait(0.5f);
+        }
+    }
+
+    [Fact]
+    public void TappingAPasserByGivesACoinHeartOrTicketOrBringsThemIn()
+    {
+        using (Player player = Shop())
+        {
+            player.Tap("Canvas/SafeArea_Hall/btnOutSide");
+            for (int s = 0; s < 60 && !Walkers().Any(w => w.sHave == ""); s++) player.Wait(1f);
+            CC_Manager walker = Walkers().First(w => w.sHave == "");
+            walker.GetComponent<CC_TapAction>().PointerClick();
+            player.Wait(0.5f);
+            Assert.True(DB.D_Coin + DB.D_Heart + DB.D_Ticket == 1 || walker.sHave == "Out");
+            Assert.Contains(walker.sHave == "Out" ? "grNote" : "grAdd/gText", player.Show(Street));
+        }
+    }
+
+    [Fact]
+    public void ACustomerTakesBreadFromABasketAndPaysAtTheRegister()
+    {
+        using (Player player = Shop())
+        {
+            CallInUntil(player, () => LogClass.Get("SellBread") > 0, 300f);
+            Assert.True(LogClass.Get("SellBread") > 0);
+            int sold = LogClass.Get("SellMini") * 10 + LogClass.Get("SellRoll") * 18;
+            Assert.Equal(sold, LogClass.Get("SalesMoney"));
+            Assert.Equal(20 - LogClass.Get("SellBread") - DB.D_TrayBread.Values.Sum(), DB.D_BasketBreadCount.Values.Sum());
+            Assert.Equal(LogClass.Get("SellRoll"), LogClass.Get("SellRollGood"));
+            Assert.Equal("cash", GameObject.FindWithTag("Master").GetComponent<Animator>().state);
+        }
+    }
+
+    [Fact]
+    public void CustomersFindingNoBreadLeaveWithoutTrouble()
+    {
+        using (Player player = Shop(() => DB.D_BasketBreadCount = new Dictionary<string, int>()))
+        {
+            CallInUntil(player, () => false, 120f);
+            Assert.True(LogClass.Get("CountCustomer") > 0);
+            Assert.Equal(0, LogClass.Get("SellBread"));
+        }
+    }
+
+    static readonly string[] Chairs = { "Chair_0_C", "Chair_1_C", "Chair_2_C", "Chair_0_L", "Chair_0_R", "Chair_1_L", "Chair_1_R", "Chair_2_L", "Chair_2_R" };
+
+    /// <summary>An eat-in corner open with every chair, a water station with berry water, and the plain coffee station.</summary>
+    static void EatInOpen()
+    {
+        DB.D_Level = DB.Val(DB.D_Level, "eatRank", 1);
+        Dictionary<string, string> interior = DB.D_InteriorSet;
+        foreach (string chair in Chairs) interior[chair] = "other@chair@default";
+        interior["e_Water"] = "shop@drink_water@water_berry";
+        DB.D_InteriorSet = interior;
+        DB.D_DrinkServerCount = new Dictionary<string, int> { { "i_coffee", 0 }, { "i_fruit", 20 } };
+    }
+
+    [Fact]
+    public void DinersSitEatAndLeave()
+    {
+        using (Player player = Shop(EatInOpen))
+        {
+            HashSet<CC_Manager> seated = new HashSet<CC_Manager>();
+            CallInUntil(player, () =>
+            {
+                foreach (CC_Manager c in Walkers())
+                    if (c.transform.Find("Character_Sit").gameObject.activeSelf) seated.Add(c);
+                return seated.Count > 0 && seated.Any(c => !c);
+            }, 900f);
+
+            Assert.True(LogClass.Get("CountEat") > 0);
+            Assert.True(DB.D_Heart >= 1);
+            Assert.Equal(Chairs.Length - Walkers().Count(c => c.sHave == "Eat"), Chairs.Count(chair => !DB.Val(CD.C_EatTable, chair)));
+        }
+    }
+
+    [Fact]
+    public void DinersDrinkFromTheStationTheyVisitAndLeaveFacingTheirWay()
+    {
+        using (Player player = Shop(EatInOpen))
+        {
+            // Diners made as the street makes customers, sent to a seat as the register sends them;
+            // with the shop this full, none of them wanders in to shop on its own.
+            CD.C_CustomerCount = 11;
+            CC_Create street = GameObject.Find(Street).GetComponent<CC_Create>();
+            GameObject prefab = (GameObject)typeof(CC_Create).GetField("pf_Customer_L", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(street);
+            List<CC_Manager> diners = new List<CC_Manager>();
+            for (int n = 0; n < 25; n++)
+            {
+                GameObject diner = UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+                diner.name = "Customer_L";
+                diner.transform.SetParent(street.transform);
+                diner.transform.localPosition = GameObject.Find(Street + "/MovePoint_Hall/Les").transform.localPosition;
+                diners.Add(diner.GetComponent<CC_Manager>());
+                diner.GetComponent<CC_Move_List_Eat>().StartMoveEatIn(Chairs[n % Chairs.Length]);
+            }
+            HashSet<string> drinks = new HashSet<string>();
+            HashSet<CC_Manager> seated = new HashSet<CC_Manager>();
+            for (float t = 0; t < 200f && diners.Any(d => d); t += 0.25f)
+            {
+                foreach (CC_Manager d in diners.Where(d => d))
+                {
+                    if (d.sDrink != "") drinks.Add(d.sDrink);
+                    if (d.transform.Find("Character_Sit").gameObject.activeSelf) seated.Add(d);
+                    else if (seated.Contains(d)) Assert.Equal(1f, d.transform.localScale.x);
+                }
+                player.Wait(0.25f);
+            }
+            Assert.Contains("Berry", drinks);
+            Assert.DoesNotContain("Coffee", drinks);
+            Assert.Equal(25, seated.Count);
+        }
+    }
+
+    [Fact]
+    public void BreadLeftOnTheTraysIsPaidOnceAtTheNextStart()
+    {
+        using (Player player = Shop(() => DB.D_TrayBread = new Dictionary<string, int> { { "Mini", 1 }, { "Roll@good", 1 } }))
+        {
+            Assert.Equal(28, DB.D_Coin);
+            Assert.Equal(28, LogClass.Get("SalesMoney"));
+            player.Launch(Scenes.Main);
+            player.Wait(1f);
+            Assert.Equal(28, DB.D_Coin);
+        }
+    }
+}
+
+static class Lookup
+{
+    public static T[] GetComponentsInChildrenNamed<T>(this GameObject parent, string name) where T : Component
+    {
+        List<T> found = new List<T>();
+        foreach (Transform child in parent.transform)
+            if (child.name == name && child.GetComponent<T>() != null) found.Add(child.GetComponent<T>());
+        return found.ToArray();
+    }
+}
