@@ -154,6 +154,73 @@ public class CustomerTests
     }
 
     [Fact]
+    public void SeatsOpenWhenTheToDoListClosesAfterTheEatInRankRises()
+    {
+        using (Player player = Shop())
+        {
+            Assert.True(GameObject.Find("Canvas/World_Hall/EatIn/NoEnter"));
+            DB.D_Level = DB.Val(DB.D_Level, "eatRank", 3);
+            PopMain.Open("popTodoList");
+            player.Wait(0.5f);
+            player.Tap("PopMain/popTodoList/btnClose");
+            player.Wait(1f);
+            Assert.False(GameObject.Find("Canvas/World_Hall/EatIn/NoEnter"));
+            foreach (string open in new[] { "Chair_0_C", "Chair_1_C", "Chair_2_C", "Chair_0_L", "Table_0", "Chair_0_R" })
+                Assert.True(GameObject.Find("Canvas/World_Hall/EatIn/" + open));
+            Assert.False(GameObject.Find("Canvas/World_Hall/EatIn/Table_1"));
+        }
+    }
+
+    [Fact]
+    public void ADrinkStationIsRefilledFromTheStock()
+    {
+        using (Player player = Shop(() =>
+        {
+            DB.D_InteriorSet = DB.Val(DB.D_InteriorSet, "e_Water", "shop@drink_water@water_lemon");
+            DB.D_Inventory = new Dictionary<string, int> { { "i_fruit", 2 } };
+        }))
+        {
+            player.Tap("Canvas/World_Hall/EatIn/e_Coffee");
+            player.Wait(0.5f);
+            Assert.DoesNotContain("PopQuick/PopQuick", player.Show("PopQuick"));
+
+            player.Tap("Canvas/World_Hall/EatIn/e_Water");
+            player.Wait(0.5f);
+            Assert.Contains("tst_ItemCount: \"2\"", player.Show("PopQuick"));
+            player.Tap("PopQuick/PopQuick/g_btnWater");
+            player.Wait(0.5f);
+            Assert.Equal(20, DB.D_DrinkServerCount["i_fruit"]);
+            Assert.Equal(1, DB.D_Inventory["i_fruit"]);
+            Assert.Equal(1f, GameObject.Find("Canvas/World_Hall/EatIn/e_Water/Meter/gSlider").GetComponent<Slider>().value);
+        }
+    }
+
+    [Fact]
+    public void TheMegaphoneVideoRushesCustomersForAWhile()
+    {
+        using (Player player = Shop())
+        {
+            player.Tap("Canvas/SafeArea_Hall/btnOutSide");
+            player.Wait(1f);
+            Assert.Contains("gTxtCount: \"Call in\"", player.Show("Canvas/SafeArea_Hall/btnAdMegaphone"));
+            player.Tap("Canvas/SafeArea_Hall/btnAdMegaphone/gBtnAd");
+            player.Wait(0.5f);
+            player.Tap("CoverManager/popCheck/gButtonPanel/g_Yes");
+            player.Wait(3f);
+            player.Tap("PopSub/popAdStamp/btn_Close");
+            player.Wait(1f);
+            Assert.True(DB.D_CustomerSpeedUp);
+            Assert.Equal("call_megaphone", GameObject.Find("Canvas/World_Hall/Area_Character/OutSide_Master").GetComponent<Animator>().state);
+            Assert.Contains("btnAdMegaphone/gTxtCount: \"4:5", player.Show("Canvas/SafeArea_Hall"));
+            player.Wait(5f);
+            Assert.True(Walkers().Length >= 5);
+            player.Wait(30f);
+            Assert.False(DB.D_CustomerSpeedUp);
+            Assert.False(GameObject.Find("Canvas/SafeArea_Hall/gBalloon"));
+        }
+    }
+
+    [Fact]
     public void BreadLeftOnTheTraysIsPaidOnceAtTheNextStart()
     {
         using (Player player = Shop(() => DB.D_TrayBread = new Dictionary<string, int> { { "Mini", 1 }, { "Roll@good", 1 } }))
