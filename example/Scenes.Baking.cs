@@ -50,7 +50,7 @@ public static partial class Scenes
             Set(Add<PopQuickController>(path), "pf_QuickPopName", quick);
         }
         GameObject book = Popup("PopMain/popRecipeBook");
-        Wire("PopMain/popRecipeList/btnRecipeBook", () => PopMain.Open("popRecipeBook"));
+        Add<TapPopOpen>(Wire("PopMain/popRecipeList/btnRecipeBook", null)).s_PopName = "popRecipeBook";
         Add<PopButtonClose>(Wire("PopMain/popRecipeList/btnClose", null));
 
         PopRecipeBook recipeBook = Add<PopRecipeBook>(book);

@@ -179,12 +179,14 @@ public static partial class Scenes
         Fill(Make("Canvas/SafeArea_Make").GetComponent<UI_Make>());
         Set(manager, "SafeArea_Field", Add<UI_Field>("Canvas/SafeArea_Field", false).gameObject);
         Add<CanvasGroup>("Canvas/SafeArea_Field/Footer");
+        Add<Image>("Canvas/SafeArea_Field/Footer").sprite = Asset<Sprite>("footer_field");
         Set(manager, "SafeArea_Cook", Add<UI_Cook>("Canvas/SafeArea_Cook", false).gameObject);
         foreach (string world in new[] { "World_Make", "World_Field", "World_Cook" })
             Set(manager, world, Make("Canvas/" + world, false));
         Set(manager, "Transition_Cooking", Make("Canvas/Transition_Cooking", false));
         Set(manager, "popMakeResult", Make("PopMain/popMakeResult", false));
         Baking(manager);
+        FieldParts(manager);
     }
 
     static void StatusBar()
