@@ -187,6 +187,7 @@ public static partial class Scenes
         Set(manager, "popMakeResult", Make("PopMain/popMakeResult", false));
         Baking(manager);
         FieldParts(manager);
+        Upgrades();
     }
 
     static void StatusBar()

@@ -80,8 +80,8 @@ public class PopOvenBg : MonoBehaviour
     {
         // お金を減らす
         D_Coin -= Json_Cost;
-        // Coins are taken before the level rises, because Json_Cost reads the cost of the level
-        // after the current one.
+        // Coins are taken before the level rises, because Json_Cost reads the row of the current
+        // level.
         ++D_Level;
         // 親を更新
         popContents.Reload();
@@ -154,8 +154,9 @@ public class PopOvenBg : MonoBehaviour
     // 次のレベルへのアップグレード費用
     private int Json_Cost
     {
-        // The key looks like "<OvenName>_Lv_<next level>"; at level 2 it reads the "_Lv_3" cost.
+        // The key looks like "<OvenName>_Lv_<level>", as in the other upgrade panels; at level 2 it
+        // reads the "_Lv_2" cost of going to level 3.
         // int.Parse throws if the entry is missing or not a number.
-        get { return int.Parse(J_InData.instance.Key(OvenName + "_Lv_" + (D_Level + 1), "cost")); }
+        get { return int.Parse(J_InData.instance.Key(OvenName + "_Lv_" + D_Level, "cost")); }
     }
 }

@@ -65,7 +65,7 @@ public class PopStorageBg : MonoBehaviour
 	{
 		// お金を減らす
 		D_Coin -= Json_Cost;
-		// Coins are taken before the level rises, because Json_Cost prices the next level.
+		// Coins are taken before the level rises, because Json_Cost reads the row of the current level.
 		++D_Level;
 		// BG更新
 		popContents.Reload();
@@ -128,8 +128,8 @@ public class PopStorageBg : MonoBehaviour
 	// 次のレベルへのアップグレード費用
 	private int Json_Cost
 	{
-		// At level 1 this reads the "Storage_Lv_2" cost; int.Parse throws if the entry is missing
-		// or not numeric.
-		get{ return int.Parse(J_InData.instance.Key("Storage_Lv_" + (D_Level + 1), "cost")); }
+		// At level 1 this reads the "Storage_Lv_1" cost of going to level 2; int.Parse throws if the
+		// entry is missing or not numeric.
+		get{ return int.Parse(J_InData.instance.Key("Storage_Lv_" + D_Level, "cost")); }
 	}
 }
