@@ -188,6 +188,7 @@ public static partial class Scenes
         Baking(manager);
         FieldParts(manager);
         Upgrades();
+        Orders();
     }
 
     static void StatusBar()

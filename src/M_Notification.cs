@@ -6,7 +6,6 @@ using UnityEngine;
 public class M_Notification : MonoBehaviour
 {
     public static M_Notification instance;
-    private static bool _isInitialized=false;
     private bool bPushAction;
     private string sTitle, sDescription;
     private DateTime dtPush;
@@ -19,7 +18,7 @@ public class M_Notification : MonoBehaviour
         instance = this;
     }
     void Start() {
-        Invoke("PushRequest",10.0f);
+        Invoke("RequestPush",10.0f);
     }
     ///認証OKで設定：時間、タイトル、本文
     public void SetEntry(DateTime _dTime, string _sTitle, string _sDescription) {
@@ -67,13 +66,7 @@ public class M_Notification : MonoBehaviour
 
     //通知：チャンネル登録
     public static void InitializeIfNeed(string id) {
-        // The static flag registers a channel only on the first call, using that call's id.
-        if (_isInitialized) {
-            return;
-        }
-
-        _isInitialized = true;
-
+        // Each id is its own channel, so every reminder is registered before it is posted.
         //Android
         var channel = new AndroidNotificationChannel();
         channel.Id = id;

@@ -143,11 +143,23 @@ public class OrderCreateManager : MonoBehaviour
         D_Order("InBreadCount_0", 0.ToString());
         D_Order("InBreadCount_1", 0.ToString());
 
+        // 個数
+        if (bRandom || sRandomBreadName1 == sRandomBreadName2) {
+            D_Order("OrderCount", "1");
+            // Setting the second count to "0" keeps InBreadCount_1 equal to BreadCount_1, so a
+            // single-bread order can still reach the delivery state, and the rewards below count
+            // no second bread.
+            D_Order("BreadCount_1", "0");
+            sRandomBreadCount2 = 0;
+        } else {
+            D_Order("OrderCount", "2");
+        }
+
         // 報酬決め
         string sRewardName1 =  "price";
         D_Order("RewardName_0", sRewardName1.ToString());
         // Coin reward is price times count for both breads, e.g. 5 of a 20-coin bread plus 10 of a
-        // 30-coin bread gives 400, even if the second is later dropped.
+        // 30-coin bread gives 400.
         int iRewardCount1 = J_Bread.iValue( sRandomBreadName1, sRewardName1 ) * sRandomBreadCount1;
         iRewardCount1 += J_Bread.iValue( sRandomBreadName2, sRewardName1 ) * sRandomBreadCount2;
         D_Order("RewardCount_0", iRewardCount1.ToString());
@@ -158,16 +170,6 @@ public class OrderCreateManager : MonoBehaviour
         // or ticket value.
         int iRewardCount2 = J_Bread.iValue( sRandomBreadName2, sRewardName2 ) * ((sRandomBreadCount2+sRandomBreadCount1)/2);
         D_Order("RewardCount_1", iRewardCount2.ToString());
-
-        // 個数
-        if (bRandom || sRandomBreadName1 == sRandomBreadName2) {
-            D_Order("OrderCount", "1");
-            // Setting the second count to "0" keeps InBreadCount_1 equal to BreadCount_1, so a
-            // single-bread order can still reach the delivery state.
-            D_Order("BreadCount_1", "0");
-        } else {
-            D_Order("OrderCount", "2");
-        }
 
         // 演出
         iCoin = 0;

@@ -78,7 +78,7 @@ public class OrderListShow : MonoBehaviour
     /// <summary>
     /// Normal stock is packed first; good stock is used only when no normal stock remains.
     /// </summary>
-    void TapPack(string _Num){
+    public void TapPack(string _Num){
         sBreadName = D_Order( "BreadName_"+_Num );
         int iNormal = D_StorageBreadCount;
         sBreadName = D_Order( "BreadName_"+_Num ) +"@good";

@@ -60,7 +60,7 @@ public class SpeechSystem : MonoBehaviour
 	{
 		// Runs the callback after typing is done, otherwise finishes the typing; xAction is null
 		// unless the action overload was used.
-		if (txtSE == true) { xAction(); return;}
+		if (txtSE == true) { xAction?.Invoke(); return;}
 		xAni.Complete();
 	}
 

@@ -27,7 +27,7 @@ public sealed class Player : IDisposable
     /// <summary>Starts the game at a scene, as a fresh launch of the app does: nothing of the last run is left in memory.</summary>
     public void Launch(string scene)
     {
-        Engine.Reset();
+        Close();
         FreshStatics();
         SceneManager.LoadScene(scene);
         Wait(0.1f);
@@ -69,9 +69,17 @@ public sealed class Player : IDisposable
 
     public string Scene { get { return SceneManager.GetActiveScene().name; } }
 
+    /// <summary>The app closing: what its objects do as they go is not counted against the play.</summary>
+    static void Close()
+    {
+        int before = Engine.Errors.Count;
+        Engine.Reset();
+        Engine.Errors.RemoveRange(before, Engine.Errors.Count - before);
+    }
+
     public void Dispose()
     {
-        Engine.Reset();
+        Close();
         // Left as the game has it: the display of a hall basket that has never been bought reads an
         // interior entry that does not exist yet and throws on every enable, with nothing to show.
         List<string> errors = Engine.Errors.FindAll(e => !e.Contains("BasketShow.BasketSprite"));

@@ -57,8 +57,14 @@ namespace Unity.Notifications.Android
             Channels.RemoveAll(c => c.Id == channel.Id);
             Channels.Add(channel);
         }
+        /// <summary>As on Android, a notification for a channel that was never registered is not booked.</summary>
         public static int SendNotification(AndroidNotification notification, string channelId)
         {
+            if (!Channels.Exists(c => c.Id == channelId))
+            {
+                Console.WriteLine("[notification] no channel " + channelId + ": " + notification.Title + " not booked");
+                return -1;
+            }
             Scheduled.Add(notification);
             Console.WriteLine("[notification] booked for " + notification.FireTime.ToString("yyyy-MM-dd HH:mm") + ": " + notification.Title + " - " + notification.Text);
             return Scheduled.Count;
