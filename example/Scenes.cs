@@ -189,6 +189,7 @@ public static partial class Scenes
         FieldParts(manager);
         Upgrades();
         Orders();
+        ToDos();
     }
 
     static void StatusBar()

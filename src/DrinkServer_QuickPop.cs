@@ -88,7 +88,7 @@ public class DrinkServer_QuickPop : MonoBehaviour
         //재고가 있으면
         if (D_Inventory != 0)
         {
-            LogClass.Set((sDrinkName == "i_coffee") ? "CountDrinkCoffee" : "CountDrinkWater");
+            LogClass.Set((sDrinkName == "i_coffee") ? "DrinkCoffee" : "DrinkWater");
             // Each refill uses one unit of stock and resets the station to 20 servings. Any
             // servings still left are overwritten, not added to.
             D_Inventory--;

@@ -92,8 +92,7 @@ public class popTodoDailyResult : MonoBehaviour
 
     void ShineShow(bool show)
     {
-        // This toggles the smoke object, the same one SmokeShow uses.
-        fx_Smoke.SetActive(show);
+        FX_Shine.SetActive(show);
     }
 
     void GlitterShow(bool show)

@@ -173,16 +173,16 @@ public class popTodoEasyResult : MonoBehaviour {
     {
         if (_sReward == "Ticket")
         {
-            // Amounts here differ from popInterstitialReward, which grants 3, 10 and 100.
-            Count.TicketFX(6);
+            // The amounts are the ones ValueReload shows, as in popInterstitialReward.
+            Count.TicketFX(3);
         }
         else if (_sReward == "Heart")
         {
-            Count.HeartFX(6);
+            Count.HeartFX(10);
         }
         else if (_sReward == "Coin")
         {
-            Count.CoinFX(12);
+            Count.CoinFX(100);
         }
     }
 
