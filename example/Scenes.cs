@@ -128,8 +128,8 @@ public static partial class Scenes
         Make("PopQuick");
 
         // Screens
-        MainScreens();
         StatusBar();
+        MainScreens();
         // Pays for bread left on the trays when the app last closed, once the counters are awake.
         Add<EventTrayBread>("TrayBread");
     }
@@ -190,6 +190,7 @@ public static partial class Scenes
         Upgrades();
         Orders();
         ToDos();
+        Shops();
     }
 
     static void StatusBar()

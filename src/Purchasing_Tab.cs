@@ -42,7 +42,7 @@ public class Purchasing_Tab : MonoBehaviour
     /// The active tab is the one moved to last sibling, so it draws on top. Any name other than
     /// "Charge" selects the support tab.
     /// </summary>
-    void TabSwitcher(string tabName)
+    public void TabSwitcher(string tabName)
     {
         SE.Play(acSE);
         switch (tabName)

@@ -53,7 +53,7 @@ public class UI_ItemList : MonoBehaviour
         BagCount = 0;
     }
 
-    void CountSet(int i)
+    public void CountSet(int i)
     {
         CountBag(i);
         ui_ShopCoinTotal.Reload();

@@ -4,7 +4,7 @@ using System;
 
 namespace com.norriria.gameworks
 {
-    public enum E_ITEMIAPType { coin_s, coin_m, coin_l, heart_s, heart_m, heart_l, ticket_s, ticket_m, ticket_l, stamp_s, stamp_m, stamp_l, stamp_xl }
+    public enum E_ITEMIAPType { coin_s, coin_m, coin_l, heart_s, heart_m, heart_l, ticket_s, ticket_m, ticket_l, stamp_s, stamp_m, stamp_l, stamp_xl, support_xs, support_s, support_m, support_l, support_xl }
 
     public class GProductPrice
     {

@@ -43,6 +43,17 @@ namespace Game.Managers {
 			new IAPProdcutItem { GameIAPType = E_ITEMIAPType.stamp_xl, IconPath = "stamp_xl", PurchaseID = "stamp_xl",
 				IsConsumable = true, ItemName = "stamp_xl", ItemDesc = "stamp_xl", Price = "32.99", LocalizedPrice = "32.99", CurrencyType = "USD", },
 
+			new IAPProdcutItem { GameIAPType = E_ITEMIAPType.support_xs, IconPath = "support_xs", PurchaseID = "support_xs",
+				IsConsumable = true, ItemName = "support_xs", ItemDesc = "support_xs", Price = "0.99", LocalizedPrice = "0.99", CurrencyType = "USD", },
+			new IAPProdcutItem { GameIAPType = E_ITEMIAPType.support_s, IconPath = "support_s", PurchaseID = "support_s",
+				IsConsumable = true, ItemName = "support_s", ItemDesc = "support_s", Price = "2.99", LocalizedPrice = "2.99", CurrencyType = "USD", },
+			new IAPProdcutItem { GameIAPType = E_ITEMIAPType.support_m, IconPath = "support_m", PurchaseID = "support_m",
+				IsConsumable = true, ItemName = "support_m", ItemDesc = "support_m", Price = "4.99", LocalizedPrice = "4.99", CurrencyType = "USD", },
+			new IAPProdcutItem { GameIAPType = E_ITEMIAPType.support_l, IconPath = "support_l", PurchaseID = "support_l",
+				IsConsumable = true, ItemName = "support_l", ItemDesc = "support_l", Price = "9.99", LocalizedPrice = "9.99", CurrencyType = "USD", },
+			new IAPProdcutItem { GameIAPType = E_ITEMIAPType.support_xl, IconPath = "support_xl", PurchaseID = "support_xl",
+				IsConsumable = true, ItemName = "support_xl", ItemDesc = "support_xl", Price = "19.99", LocalizedPrice = "19.99", CurrencyType = "USD", },
+
 		};
 
 		/// <summary>
