@@ -77,8 +77,12 @@ public class CustomerTests
     {
         using (Player player = Shop(() => DB.D_BasketBreadCount = new Dictionary<string, int>()))
         {
-            CallInUntil(player, () => false, 120f);
-            Assert.True(LogClass.Get("CountCustomer") > 0);
+            HashSet<CC_Manager> invited = new HashSet<CC_Manager>();
+            CallInUntil(player, () => { invited.UnionWith(Walkers().Where(w => w.sHave == "Out")); return false; }, 60f);
+            player.Tap("Canvas/SafeArea_Hall/btnOutSide");
+            player.Wait(90f);
+            Assert.NotEmpty(invited);
+            Assert.All(invited, customer => Assert.False(customer));
             Assert.Equal(0, LogClass.Get("SellBread"));
         }
     }
