@@ -191,6 +191,7 @@ public static partial class Scenes
         Orders();
         ToDos();
         Shops();
+        Rewards(manager);
     }
 
     static void StatusBar()

@@ -174,7 +174,7 @@ public class StampShopButton:MonoBehaviour{
             {
                 DB.D_LotterySix = 0;
             }
-            LogClass.Set("UseStamp");
+            LogClass.Set("UseCoin", 500);
 
             D_Coin -= 500;
             StartCoroutine(OutBall());
@@ -221,7 +221,7 @@ public class StampShopButton:MonoBehaviour{
         StartCoroutine(OutBall());
 
         // Setting the streak to 4 (more than 2) makes the GiftCount below reroll any rank 6, so a
-        // gold ticket always lands on rank 1 to 5.
+        // gold ticket lands on rank 1 to 5 while any prize is left to win.
         DB.D_LotterySix = 4;
 
         GiftCount();
@@ -404,8 +404,10 @@ public class StampShopButton:MonoBehaviour{
         int iRank = 6;
         if (_iRandom < 40)  // 6位
         {
-            // After three rank-6 results in a row, passing 99 forces the rank 1 to 5 branch.
-            if (DB.D_LotterySix > 2) //ハズレ救済(既に引いてる場合は、入れ直し)
+            // After three rank-6 results in a row, passing 99 forces the rank 1 to 5 branch,
+            // unless every prize is already owned and rank 6 is the only way out.
+            bool bNothingLeft = iPremium == 0 && iPlayer + iMusic == 0 && iHat + iGlass == 0 && iSmall == 0 && iBreadTable + iDrinkCounter + iLesCounter == 0;
+            if (DB.D_LotterySix > 2 && !bNothingLeft) //ハズレ救済(既に引いてる場合は、入れ直し)
             {
                 iRandomRank(99);
             }
