@@ -50,6 +50,7 @@ public static partial class Scenes
         Fill(message);
 
         Add<PopLanguageCode>(Popup("CoverManager/popLanguage"));
+        LanguageButtons();
     }
 
     // ---- Title ----
@@ -192,6 +193,8 @@ public static partial class Scenes
         ToDos();
         Shops();
         Rewards(manager);
+        Language();
+        Screenshot();
     }
 
     static void StatusBar()

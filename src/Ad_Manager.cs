@@ -91,6 +91,7 @@ public class Ad_Manager : MonoBehaviour {
     }
 
     public void Banner_Show(bool b) {
-        SingletonMono<GameAdManager>.Instance.ShowBanner();
+        if (b) SingletonMono<GameAdManager>.Instance.ShowBanner();
+        else SingletonMono<GameAdManager>.Instance.HideBanner();
     }
 }

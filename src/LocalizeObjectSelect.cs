@@ -27,6 +27,7 @@ public class LocalizeObjectSelect : MonoBehaviour {
 		tag = "Localize";
 	}
 	public void Reload(){
+		sCode = D_Localize;
 		foreach (Transform v in gameObject.transform){
 			v.gameObject.SetActive(false);
 		}

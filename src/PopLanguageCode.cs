@@ -31,7 +31,7 @@ using UnityEngine.UI;
 
         /// <summary>
         /// Changing the language code reloads every object tagged "Localize"; a tagged object must
-        /// have either LocalizeText or LocalizeObject, or the else branch throws.
+        /// have LocalizeText, LocalizeObjectSelect or LocalizeObject, or the else branch throws.
         /// </summary>
         public void SetLanguageCode(string _sCodeName)
         {
@@ -42,6 +42,10 @@ using UnityEngine.UI;
             if (tLocalizeObject.gameObject.GetComponent<LocalizeText>())
             {
                 tLocalizeObject.gameObject.GetComponent<LocalizeText>().Reload();
+            }
+            else if (tLocalizeObject.gameObject.GetComponent<LocalizeObjectSelect>())
+            {
+                tLocalizeObject.gameObject.GetComponent<LocalizeObjectSelect>().Reload();
             }
             else
             {

@@ -36,7 +36,8 @@ namespace SocialConnector
             // Both coroutines read CD.C_Screenshot, so a capture must already have been stored
             // there.
             StartCoroutine(SocialShare());
-            StartCoroutine(AndroidSave());
+            // Saving to the device's picture folder is an Android matter, as ScanMedia is.
+            if (Application.platform == RuntimePlatform.Android) StartCoroutine(AndroidSave());
         }
         public void OneScreenShotShare()
         {

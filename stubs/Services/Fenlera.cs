@@ -27,6 +27,7 @@ public class GameAdManager
     }
     public void ShowInterstitial() { Console.WriteLine("[ad] interstitial shown"); }
     public void ShowBanner() { Console.WriteLine("[ad] banner shown"); }
+    public void HideBanner() { Console.WriteLine("[ad] banner hidden"); }
     public bool CheckInterstitialTime() { return true; }
 }
 

@@ -1,0 +1,56 @@
+using UnityEngine;
+using UnityEngine.UI;
+using static SceneKit;
+
+/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
+public static partial class Scenes
+{
+    static readonly string[] Languages = { "jp", "en", "zh_cn", "zh_tw", "ko" };
+
+    static void LanguageButtons()
+    {
+        PopLanguageCode pop = Make("CoverManager/popLanguage").GetComponent<PopLanguageCode>();
+        foreach (string code in Languages)
+        {
+            string language = code;
+            Wire(Make("CoverManager/popLanguage/btn_" + code, true), () => pop.SetLanguageCode(language));
+            Add<Text>("CoverManager/popLanguage/btn_" + code + "/Text");
+            LocalizeLanguageButton name = Add<LocalizeLanguageButton>("CoverManager/popLanguage/btn_" + code + "/Text");
+            Set(name, "sData", "LanguageName");
+            Set(name, "sCode", code);
+        }
+    }
+
+    static void Language()
+    {
+        const string button = "Canvas/SafeArea_Com/ui_SubButtons/btnLanguage";
+        Add<OpenLocalizeSetting>(Wire(button, null));
+        Add<Text>(button + "/Text");
+        Set(Add<LocalizeText>(button + "/Text"), "sData", "Language");
+        LocalizeObjectSelect flag = Add<LocalizeObjectSelect>(button + "/Flag");
+        foreach (string code in Languages)
+        {
+            Add<Image>(button + "/Flag/" + code, false).sprite = Asset<Sprite>("flag_" + code);
+            Set(flag, code.Replace("zh_", "ch_"), Make(button + "/Flag/" + code));
+        }
+    }
+
+    static void Screenshot()
+    {
+        SocialConnector.ScreenshotShare camera = Add<SocialConnector.ScreenshotShare>("Canvas/Screenshot");
+        Set(camera, "uiBtnCamera", Wire("Canvas/SafeArea_Com/ui_SubButtons/btnCamera", camera.ScreenShotSave));
+        Set(camera, "gTitleLogo", Make("Canvas/Screenshot/gTitleLogo", false));
+        Add<Image>("Canvas/Screenshot/gTitleLogo").sprite = Asset<Sprite>("title_g_LogoTitle");
+        Set(camera, "uiComHeader", Add<CanvasGroup>("Canvas/SafeArea_Com/ui_StatusBar").gameObject);
+        Set(camera, "uiHall", Add<CanvasGroup>("Canvas/SafeArea_Hall").gameObject);
+
+        const string pop = "PopMain/popShare";
+        PopShare share = Add<PopShare>(Popup(pop));
+        Set(share, "imgThumbnail", Add<Image>(pop + "/imgThumbnail"));
+        Set(share, "txtDescription", Add<Text>(pop + "/txtDescription", false).gameObject);
+        Set(Add<LocalizeText>(pop + "/txtDescription", false), "sData", "Share_Text");
+        Set(camera, "PopShare", share.gameObject);
+        Wire(pop + "/btnShare", camera.ScreenShotShare);
+        Add<PopButtonClose>(Wire(pop + "/btnClose", null));
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class SystemTests
+{
+    [Fact]
+    public void ALanguageChangeRelabelsTheTextsAndFlagsAndClosesThePopup()
+    {
+        using (Player player = new Player())
+        {
+            const string button = "Canvas/SafeArea_Com/ui_SubButtons/btnLanguage";
+            player.Launch(Scenes.Main);
+            EventClass.Set("Tutorial");
+            player.Launch(Scenes.Main);
+            player.Wait(1f);
+            player.Tap(button);
+            player.Wait(1f);
+            Assert.Contains("btn_ko/Text: \"한국어\"", player.Show("CoverManager/popLanguage"));
+            player.Tap("CoverManager/popLanguage/btn_jp");
+            player.Wait(1f);
+            Assert.Equal("jp", DB.D_Localize);
+            Assert.Contains(button + "/Text: \"言語\"", player.Show(button));
+            Assert.Contains(button + "/Flag/jp", player.Show(button));
+            Assert.DoesNotContain("Flag/en", player.Show(button));
+            Assert.DoesNotContain("popLanguage", player.Show("CoverManager"));
+        }
+    }
+
+    [Fact]
+    public void TheCameraTakesAPictureAndSharesIt()
+    {
+        using (Player player = new Player())
+        {
+            player.Launch(Scenes.Main);
+            EventClass.Set("Tutorial");
+            player.Launch(Scenes.Main);
+            player.Wait(1f);
+            TextWriter console = Console.Out;
+            StringWriter printed = new StringWriter();
+            Console.SetOut(printed);
+            try
+            {
+                player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnCamera");
+                player.Wait(1f);
+            }
+            finally { Console.SetOut(console); }
+            Assert.Contains("[ad] banner hidden", printed.ToString());
+            Assert.NotNull(CD.C_Screenshot);
+            Assert.Contains("txtDescription: \"Baking at my bakery!\"", player.Show("PopMain/popShare"));
+            Assert.Equal(1f, GameObject.Find("Canvas/SafeArea_Com/ui_StatusBar").GetComponent<CanvasGroup>().alpha);
+            player.Tap("PopMain/popShare/btnShare");
+            player.Wait(1f);
+            Assert.True(File.Exists(Application.persistentDataPath + "/image.png"));
+        }
+    }
+}
