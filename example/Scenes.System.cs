@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
-/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
+/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
 public static partial class Scenes
 {
     static readonly string[] Languages = { "jp", "en", "zh_cn", "zh_tw", "ko" };
@@ -52,5 +52,19 @@ public static partial class Scenes
         Set(camera, "PopShare", share.gameObject);
         Wire(pop + "/btnShare", camera.ScreenShotShare);
         Add<PopButtonClose>(Wire(pop + "/btnClose", null));
+    }
+
+    static void Version()
+    {
+        Add<M_Version>("GameManager");
+        Add<NtpChecker>("GameManager");
+        Add<NetworkChecker>("GameManager");
+        const string pop = "PopSub/popUpdateMessage";
+        Set(Add<VersionCheck>("GameManager"), "PopUpdateMessage", Popup(pop));
+        Add<Text>(pop + "/txtDescription");
+        Set(Add<LocalizeText>(pop + "/txtDescription"), "sData", "Updated_Text");
+        Add<PopButtonClose>(Wire(pop + "/btnClose", null));
+        Add<Text>("Canvas/SafeArea_Com/ui_SubButtons/btnLanguage/txtVersion");
+        Add<AppVersionView>("Canvas/SafeArea_Com/ui_SubButtons/btnLanguage/txtVersion");
     }
 }

@@ -195,6 +195,7 @@ public static partial class Scenes
         Rewards(manager);
         Language();
         Screenshot();
+        Version();
     }
 
     static void StatusBar()

@@ -55,4 +55,52 @@ public class SystemTests
             Assert.True(File.Exists(Application.persistentDataPath + "/image.png"));
         }
     }
+
+    [Fact]
+    public void AnUpdatedAppSaysSoOnceAndShowsItsVersion()
+    {
+        using (Player player = new Player())
+        {
+            player.Launch(Scenes.Main);
+            EventClass.Set("Tutorial");
+            Environment.SetEnvironmentVariable("UNITY_APP_VERSION", "1.2.0");
+            try
+            {
+                player.Launch(Scenes.Main);
+                player.Wait(2f);
+                Assert.Contains("popUpdateMessage/txtDescription", player.Show("PopSub/popUpdateMessage"));
+                Assert.Equal("1.2.0", DB.D_GameVersion);
+                Assert.Contains("txtVersion: \"Ver 1.2.0\"", player.Show("Canvas/SafeArea_Com/ui_SubButtons"));
+                player.Launch(Scenes.Main);
+                player.Wait(2f);
+                Assert.DoesNotContain("popUpdateMessage", player.Show("PopSub"));
+            }
+            finally { Environment.SetEnvironmentVariable("UNITY_APP_VERSION", null); }
+        }
+    }
+
+    [Fact]
+    public void AClockMovedWhileAwayStopsTheLoginBonus()
+    {
+        using (Player player = new Player())
+        {
+            player.Launch(Scenes.Main);
+            EventClass.Set("Tutorial");
+            player.Launch(Scenes.Main);
+            player.Wait(1f);
+            Engine.Pause(true);
+            Engine.Pause(false);
+            player.Wait(0.5f);
+            Assert.False(DB.F_TimeTraveler);
+
+            DB.F_DifferenceTime = 60;
+            Engine.Pause(true);
+            Engine.Pause(false);
+            player.Wait(3f);
+            Assert.True(DB.F_TimeTraveler);
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnLoginBonus");
+            player.Wait(1f);
+            Assert.DoesNotContain("btnGet", player.Show("PopMain/popLoginBonus"));
+        }
+    }
 }
