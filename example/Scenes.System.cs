@@ -1,8 +1,10 @@
+using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
-/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
+/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard, the settings popup with its sliders and links; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
 public static partial class Scenes
 {
     static readonly string[] Languages = { "jp", "en", "zh_cn", "zh_tw", "ko" };
@@ -66,5 +68,35 @@ public static partial class Scenes
         Add<PopButtonClose>(Wire(pop + "/btnClose", null));
         Add<Text>("Canvas/SafeArea_Com/ui_SubButtons/btnLanguage/txtVersion");
         Add<AppVersionView>("Canvas/SafeArea_Com/ui_SubButtons/btnLanguage/txtVersion");
+    }
+
+    static void Settings()
+    {
+        const string pop = "PopMain/popSetting";
+        Popup(pop);
+        Add<TapPopOpen>(Wire("Canvas/SafeArea_Com/ui_SubButtons/btnSetting", null)).s_PopName = "popSetting";
+        foreach (string type in new[] { "BGM", "SE" })
+        {
+            Slider slider = Add<Slider>(pop + "/slider" + type);
+            slider.maxValue = 10;
+            VolumeSlider volume = Add<VolumeSlider>(pop + "/slider" + type);
+            Set(volume, "slider", slider);
+            Set(volume, "volumeType", Enum.Parse(volume.GetType().GetNestedType("VolumeType", BindingFlags.NonPublic), type));
+            Set(volume, "acSE", Asset<AudioClip>("se_volume"));
+        }
+        SwitchSlider vibration = Add<SwitchSlider>(pop + "/Vibration");
+        Set(vibration, "img_Button", Add<Image>(pop + "/Vibration/btn_Switch"));
+        Set(vibration, "btn_Switch", Wire(Make(pop + "/Vibration/btn_Switch"), vibration.Tap_Switch));
+        Set(vibration, "st_ON", Asset<Sprite>("switch_on"));
+        Set(vibration, "st_OFF", Asset<Sprite>("switch_off"));
+
+        foreach (string link in new[] { "HomePage", "PrivacyPolicy", "MessageForm" })
+        {
+            OpenWeb web = Add<OpenWeb>(Wire(pop + "/btn" + link, null));
+            Set(web, "Open_Type", Enum.Parse(web.GetType().GetNestedType("URL_Type", BindingFlags.NonPublic), link));
+        }
+        Add<OpenReview>(Wire(pop + "/btnReview", null));
+        Add<OpenWebPost>(Wire(pop + "/btnFeedback", null));
+        Add<PopButtonClose>(Wire(pop + "/btnClose", null));
     }
 }

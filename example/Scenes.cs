@@ -196,6 +196,7 @@ public static partial class Scenes
         Language();
         Screenshot();
         Version();
+        Settings();
     }
 
     static void StatusBar()

@@ -103,4 +103,38 @@ public class SystemTests
             Assert.DoesNotContain("btnGet", player.Show("PopMain/popLoginBonus"));
         }
     }
+
+    [Fact]
+    public void TheSettingsKeepTheVolumesAndVibrationAndOpenTheLinks()
+    {
+        using (Player player = new Player())
+        {
+            const string pop = "PopMain/popSetting";
+            player.Launch(Scenes.Main);
+            EventClass.Set("Tutorial");
+            player.Launch(Scenes.Main);
+            player.Wait(1f);
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnSetting");
+            player.Wait(1f);
+            GameObject.Find(pop + "/sliderBGM").GetComponent<UnityEngine.UI.Slider>().value = 3;
+            bool vibration = DB.Val(DB.D_Volume, "Vibration") != 0;
+            TextWriter console = Console.Out;
+            StringWriter printed = new StringWriter();
+            Console.SetOut(printed);
+            try
+            {
+                player.Wait(0.5f);
+                player.Tap(pop + "/Vibration/btn_Switch");
+                player.Tap(pop + "/btnPrivacyPolicy");
+                player.Tap(pop + "/btnFeedback");
+                player.Tap(pop + "/btnClose");
+                player.Wait(1f);
+            }
+            finally { Console.SetOut(console); }
+            Assert.Equal(3, DB.Val(DB.D_Volume, "BGM"));
+            Assert.Equal(vibration ? 0 : 1, DB.Val(DB.D_Volume, "Vibration"));
+            Assert.Contains("[open url] http://studio.example/privacy_policy/", printed.ToString());
+            Assert.Contains("[open url] http://studio.example/form/fairybakery/?ver=1.0.0(a_", printed.ToString());
+        }
+    }
 }
