@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
-/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard, the settings popup with its sliders and links; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
+/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard, the settings popup with its sliders and links, the question buttons; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
 public static partial class Scenes
 {
     static readonly string[] Languages = { "jp", "en", "zh_cn", "zh_tw", "ko" };
@@ -98,5 +98,11 @@ public static partial class Scenes
         Add<OpenReview>(Wire(pop + "/btnReview", null));
         Add<OpenWebPost>(Wire(pop + "/btnFeedback", null));
         Add<PopButtonClose>(Wire(pop + "/btnClose", null));
+    }
+
+    static void Questions()
+    {
+        Set(Add<QuestionButton>(Wire(Shop + "/Scroll/Fukubiki/GoldTicket/btnQuestion", null)), "GoldTicketSet", Asset<Sprite>("gold_ticket_set"));
+        Add<Ticket_Button_Q_Refresh>(Wire(Shop + "/Scroll/Ticket/btnQuestion", null));
     }
 }

@@ -197,6 +197,7 @@ public static partial class Scenes
         Screenshot();
         Version();
         Settings();
+        Questions();
     }
 
     static void StatusBar()

@@ -137,4 +137,28 @@ public class SystemTests
             Assert.Contains("[open url] http://studio.example/form/fairybakery/?ver=1.0.0(a_", printed.ToString());
         }
     }
+
+    [Fact]
+    public void TheQuestionButtonsExplainTheGoldTicketAndTheRenewal()
+    {
+        using (Player player = new Player())
+        {
+            const string scroll = "PopMain/popShop/Scroll";
+            player.Launch(Scenes.Main);
+            foreach (string seen in new[] { "Tutorial", "Tutorial_TicketShop", "Tutorial_StampShop" }) EventClass.Set(seen);
+            player.Launch(Scenes.Main);
+            player.Wait(1f);
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnShop");
+            player.Wait(1f);
+            player.Tap(scroll + "/Fukubiki/GoldTicket/btnQuestion");
+            player.Wait(0.5f);
+            Assert.Contains("txt_Description: \"A gold ticket spins", player.Show("CoverManager/popCheck"));
+            Assert.Contains("img_Thumbnail: [gold_ticket_set]", player.Show("CoverManager/popCheck"));
+            player.Tap("CoverManager/popCheck/gButtonPanel/g_No");
+            player.Wait(0.5f);
+            player.Tap(scroll + "/Ticket/btnQuestion");
+            player.Wait(0.5f);
+            Assert.Contains("txt_Description: \"Watch a video to renew", player.Show("CoverManager/popCheck"));
+        }
+    }
 }
