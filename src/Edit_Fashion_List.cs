@@ -13,7 +13,7 @@ public class Edit_Fashion_List : MonoBehaviour {
 	
 
 	void Awake () {
-		scPop_Fashion	= GameObject.Find("PopSub/popEditFashion").GetComponent<Pop_Fashion>();
+		scPop_Fashion	= GameObject.Find("PopMain/popEditFashion").GetComponent<Pop_Fashion>();
 	}
 	
 	

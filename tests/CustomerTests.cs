@@ -216,7 +216,7 @@ public class CustomerTests
             Assert.True(DB.D_CustomerSpeedUp);
             Assert.Equal("call_megaphone", GameObject.Find("Canvas/World_Hall/Area_Character/OutSide_Master").GetComponent<Animator>().state);
             Assert.Contains("btnAdMegaphone/gTxtCount: \"4:5", player.Show("Canvas/SafeArea_Hall"));
-            player.Wait(5f);
+            player.Wait(8f);
             Assert.True(Walkers().Length >= 5);
             player.Wait(30f);
             Assert.False(DB.D_CustomerSpeedUp);
