@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
-/// <summary>The Main scene's decoration: the fashion popup with its hat and glasses lists, opened from the hall.</summary>
+/// <summary>The Main scene's decoration: the fashion popup with its hat and glasses lists, opened from the hall; the record player and its records.</summary>
 public static partial class Scenes
 {
     static void Fashion()
@@ -32,4 +32,27 @@ public static partial class Scenes
             Set(fashion, scroll, Make(pop + "/" + scroll));
         }
     }
+
+    static void Music()
+    {
+        GameObject player = Make("Canvas/World_Hall/RecordPlayer");
+        Add<Animator>(player);
+        Add<SpriteRenderer>(player).sprite = Asset<Sprite>("record_player");
+        Add<NameToAnimation>(player);
+
+        const string pop = "PopMain/popEditSelectMusic";
+        Popup(pop);
+        Add<PopButtonClose>(Wire(pop + "/btnClose", null));
+        foreach (string record in Records)
+        {
+            string path = pop + "/Records/" + record;
+            Add<Image>(path + "/imgCover").sprite = Asset<Sprite>("cover_" + record);
+            Add<Image>(path + "/imgRecord").sprite = Asset<Sprite>("record");
+            Wire(path, null);
+            Add<Music_Tap_Record>(path);
+        }
+    }
+
+    /// <summary>The records the lottery and the starting save hand out.</summary>
+    static readonly string[] Records = { "FairyBakery", "jazz", "bossa_nova" };
 }

@@ -199,6 +199,7 @@ public static partial class Scenes
         Settings();
         Questions();
         Fashion();
+        Music();
     }
 
     static void StatusBar()

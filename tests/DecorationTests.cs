@@ -37,4 +37,25 @@ public class DecorationTests
             Assert.DoesNotContain("imgHat", player.Show(pop + "/Owner"));
         }
     }
+
+    [Fact]
+    public void AnOwnedRecordPlaysAndTheOthersStayAway()
+    {
+        using (Player player = new Player())
+        {
+            const string pop = "PopMain/popEditSelectMusic";
+            player.Launch(Scenes.Main);
+            EventClass.Set("Tutorial");
+            DB.D_InteriorHave = DB.Val(DB.D_InteriorHave, "other@music@jazz", 1);
+            player.Launch(Scenes.Main);
+            player.Wait(1f);
+            player.Tap("Canvas/World_Hall/RecordPlayer");
+            player.Wait(1f);
+            Assert.DoesNotContain("bossa_nova", player.Show(pop));
+            player.Tap(pop + "/Records/jazz");
+            player.Wait(1f);
+            Assert.Equal("jazz", DB.D_BGM);
+            Assert.Equal("jazz", M_Audio.instance.transform.Find("BGM").GetComponent<AudioSource>().clip.name);
+        }
+    }
 }
