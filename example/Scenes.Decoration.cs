@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
-/// <summary>The Main scene's decoration: the fashion popup with its hat and glasses lists, opened from the hall; the record player and its records.</summary>
+/// <summary>The Main scene's decoration: the furniture spots, the remodel mode and the furniture list; the fashion popup with its hat and glasses lists, opened from the hall; the record player and its records.</summary>
 public static partial class Scenes
 {
     static void Fashion()
@@ -55,4 +55,32 @@ public static partial class Scenes
 
     /// <summary>The records the lottery and the starting save hand out.</summary>
     static readonly string[] Records = { "FairyBakery", "jazz", "bossa_nova" };
+
+    static void Remodel(UI_Manager manager)
+    {
+        // A spot for each of a few DB.D_InteriorSet slots, named after it.
+        foreach (string slot in new[] { "Wall", "Floor", "Mat", "Object_Down_L1", "Object_Down_R2" })
+        {
+            string spot = "Canvas/World_Hall/Interior/" + slot;
+            Make(spot).tag = "Edit_Button";
+            Add<SpriteRenderer>(spot + "/img_Interior");
+            Add<TapBrush>(spot + "/btn_Edit");
+            Add<Image>(spot + "/btn_Edit").sprite = Asset<Sprite>("btn_edit");
+            Set(Add<Edit_EditButton>(spot), "PopName", "popEditInterior");
+        }
+        Wire("Canvas/SafeArea_Hall/ui_Hall_Remodeling/btnRemodel", () => manager.SwitchModeRemodeling(true));
+        Wire("Canvas/SafeArea_Hall/gr_EditMode/btnDone", () => manager.SwitchModeRemodeling(false));
+        Set(Add<Edit_Preview>(Wire("Canvas/SafeArea_Hall/gr_EditMode/btnPreview", null)), "Edit_Filter", Make("Canvas/SafeArea_Hall/Edit_Filter"));
+
+        const string pop = "PopMain/popEditInterior";
+        Popup(pop);
+        Add<PopButtonClose>(Wire(pop + "/btnClose", null));
+        GameObject row = Make("Prefabs/pf_InteriorItem");
+        Add<Button>(row);
+        Edit_List_Item item = Add<Edit_List_Item>(row);
+        Set(item, "txt_Count", Add<Text>("Prefabs/pf_InteriorItem/txt_Count"));
+        Set(item, "g_Batch", Add<Image>("Prefabs/pf_InteriorItem/g_Batch").gameObject);
+        Set(item, "g_Thumbnail", Add<Image>("Prefabs/pf_InteriorItem/g_Thumbnail").gameObject);
+        Set(Add<Edit_List_Content>(pop + "/Content"), "Interior_List", row);
+    }
 }

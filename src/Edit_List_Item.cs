@@ -53,6 +53,8 @@ public class Edit_List_Item : MonoBehaviour {
 	
 	//******************** system function ********************
 	public void Click(){
+		// The row already placed at this spot changes nothing, so its count stays.
+		if(bActive) return;
 		if(iHaveCount <= 0) {
 			PopClass.PopCheck(L10N.Key("AllSetFurniture"), L10N.Key("Close"));
 			return;
@@ -62,8 +64,8 @@ public class Edit_List_Item : MonoBehaviour {
 		AllReload();
 		SelectList();
 
-		// Shown count drops by one as this row takes the spot, e.g. 3 owned, 1 elsewhere: shows 2,
-		// then 1.
+		// Shown count drops by one as this row takes the spot, e.g. 3 owned, 1 elsewhere: 2 before,
+		// 1 after.
 		txt_Count.text = (--iHaveCount).ToString();	//	数減らして表示
 	}
 	//******************** system function ********************

@@ -58,4 +58,35 @@ public class DecorationTests
             Assert.Equal("jazz", M_Audio.instance.transform.Find("BGM").GetComponent<AudioSource>().clip.name);
         }
     }
+
+    [Fact]
+    public void RemodelPlacesFurnitureAtASpotAndCountsItOnce()
+    {
+        using (Player player = new Player())
+        {
+            const string pop = "PopMain/popEditInterior";
+            const string spot = "Canvas/World_Hall/Interior/Wall";
+            player.Launch(Scenes.Main);
+            EventClass.Set("Tutorial");
+            DB.D_InteriorHave = DB.Val(DB.D_InteriorHave, "shop@wall@brick@0", 2);
+            player.Launch(Scenes.Main);
+            player.Wait(1f);
+            Assert.DoesNotContain("btn_Edit", player.Show(spot));
+            player.Tap("Canvas/SafeArea_Hall/ui_Hall_Remodeling/btnRemodel");
+            player.Wait(1f);
+            player.Tap(spot + "/btn_Edit");
+            player.Wait(1f);
+            player.Tap(pop + "/Content/shop@wall@brick@0");
+            player.Tap(pop + "/Content/shop@wall@brick@0");
+            Assert.Contains("shop@wall@brick@0/txt_Count: \"1\"", player.Show(pop));
+            Assert.Contains("other@wall@default/txt_Count: \"", player.Show(pop));
+            Assert.Equal("shop@wall@brick@0", DB.D_InteriorSet["Wall"]);
+            Assert.Contains("img_Interior: [brick]", player.Show(spot));
+            player.Tap(pop + "/btnClose");
+            player.Wait(1f);
+            player.Tap("Canvas/SafeArea_Hall/gr_EditMode/btnDone");
+            player.Wait(1f);
+            Assert.DoesNotContain("btn_Edit", player.Show(spot));
+        }
+    }
 }
