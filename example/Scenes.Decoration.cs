@@ -2,13 +2,16 @@ using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
-/// <summary>The Main scene's decoration: the furniture spots, the remodel mode and the furniture list; the fashion popup with its hat and glasses lists, opened from the hall; the record player and its records.</summary>
+/// <summary>The Main scene's decoration: the furniture spots, the remodel mode and the furniture list; the fashion popup with its hat and glasses lists, opened from the hall, and the cook wearing them; the record player and its records.</summary>
 public static partial class Scenes
 {
     static void Fashion()
     {
         const string pop = "PopMain/popEditFashion";
         Add<FashionEditButton>(Wire("Canvas/SafeArea_Hall/btnFashion", null));
+        MakeOwnerFashion cook = Add<MakeOwnerFashion>("Canvas/World_Cook/Owner");
+        Set(cook, "gHat", Add<SpriteRenderer>("Canvas/World_Cook/Owner/gHat").gameObject);
+        Set(cook, "gGlass", Add<SpriteRenderer>("Canvas/World_Cook/Owner/gGlass").gameObject);
         Pop_Fashion fashion = Add<Pop_Fashion>(Popup(pop));
         Set(fashion, "imgHat", Add<Image>(pop + "/Owner/imgHat").gameObject);
         Set(fashion, "imgGlass", Add<Image>(pop + "/Owner/imgGlass").gameObject);
