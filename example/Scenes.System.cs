@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
-/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard, the settings popup with its sliders and links, the question buttons; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
+/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard, the settings popup with its sliders and links, the question buttons, the touch feedback on the screen tabs and the owner; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
 public static partial class Scenes
 {
     static readonly string[] Languages = { "jp", "en", "zh_cn", "zh_tw", "ko" };
@@ -104,5 +104,19 @@ public static partial class Scenes
     {
         Set(Add<QuestionButton>(Wire(Shop + "/Scroll/Fukubiki/GoldTicket/btnQuestion", null)), "GoldTicketSet", Asset<Sprite>("gold_ticket_set"));
         Add<Ticket_Button_Q_Refresh>(Wire(Shop + "/Scroll/Ticket/btnQuestion", null));
+    }
+
+    static void TouchFeedback()
+    {
+        foreach (string tab in new[] { "g_Hall", "g_Make", "g_Field" })
+        {
+            ButtonTapActions feedback = Add<ButtonTapActions>("Canvas/SafeArea_Com/ui_MainButtons/" + tab);
+            Set(feedback, "sScreenName", "");
+            Set(feedback, "acSE", Asset<AudioClip>("se_tap"));
+        }
+        Add<BoxCollider2D>("Canvas/World_Hall/Area_Character/Master");
+        TapOwner owner = Add<TapOwner>("Canvas/World_Hall/Area_Character/Master");
+        Set(owner, "ScreenName", "Hall");
+        Set(owner, "acTap", Asset<AudioClip>("se_owner"));
     }
 }

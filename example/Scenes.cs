@@ -198,6 +198,7 @@ public static partial class Scenes
         Version();
         Settings();
         Questions();
+        TouchFeedback();
         Remodel(manager);
         Fashion();
         Music();

@@ -161,4 +161,35 @@ public class SystemTests
             Assert.Contains("txt_Description: \"Watch a video to renew", player.Show("CoverManager/popCheck"));
         }
     }
+
+    [Fact]
+    public void TabsVibrateOnlyWhenVibrationIsOnAndTheOwnerSquashesOnATap()
+    {
+        using (Player player = new Player())
+        {
+            player.Launch(Scenes.Main);
+            EventClass.Set("Tutorial");
+            foreach (int vibration in new[] { 1, 0 })
+            {
+                DB.D_Volume = DB.Val(DB.D_Volume, "Vibration", vibration);
+                player.Launch(Scenes.Main);
+                player.Wait(1f);
+                TextWriter console = Console.Out;
+                StringWriter printed = new StringWriter();
+                Console.SetOut(printed);
+                try { player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Make"); }
+                finally { Console.SetOut(console); }
+                Assert.Equal(vibration == 1, printed.ToString().Contains("[vibrate] light"));
+                player.Wait(1f);
+            }
+            player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Hall");
+            player.Wait(1f);
+            Transform owner = GameObject.Find("Canvas/World_Hall/Area_Character/Master").transform;
+            player.Tap("Canvas/World_Hall/Area_Character/Master");
+            player.Wait(0.1f);
+            Assert.NotEqual(1f, owner.localScale.x);
+            player.Wait(0.5f);
+            Assert.Equal(1f, owner.localScale.x);
+        }
+    }
 }
