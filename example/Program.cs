@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The start: does the Unity player's part. It loads the Title scene, runs the player loop in real
 /// time (about 30 frames a second) and reads typed commands, one a line:
-/// tap PATH, slide PATH VALUE, wait SECONDS, show [PATH], tree [PATH], pause, resume, quit.
+/// tap PATH, press PATH, release PATH, slide PATH VALUE, wait SECONDS, show [PATH], tree [PATH], pause, resume, quit.
 /// </summary>
 public static class Program
 {
@@ -48,6 +48,12 @@ public static class Program
                     case "tap":
                         if (!Engine.Tap(arg)) Console.WriteLine("nothing active at " + arg);
                         break;
+                    case "press":
+                        if (!Engine.Press(arg)) Console.WriteLine("nothing active at " + arg);
+                        break;
+                    case "release":
+                        if (!Engine.Release(arg)) Console.WriteLine("nothing active at " + arg);
+                        break;
                     case "slide":
                         int cut = arg.LastIndexOf(' ');
                         UnityEngine.UI.Slider slider = cut > 0 ? GameObject.Find(arg.Substring(0, cut))?.GetComponent<UnityEngine.UI.Slider>() : null;
@@ -72,7 +78,7 @@ public static class Program
                     case "quit":
                         return 0;
                     default:
-                        Console.WriteLine("commands: tap PATH, slide PATH VALUE, wait SECONDS, show [PATH], tree [PATH], pause, resume, quit");
+                        Console.WriteLine("commands: tap PATH, press PATH, release PATH, slide PATH VALUE, wait SECONDS, show [PATH], tree [PATH], pause, resume, quit");
                         break;
                 }
             }

@@ -89,4 +89,28 @@ public class DecorationTests
             Assert.DoesNotContain("btn_Edit", player.Show(spot));
         }
     }
+
+    [Fact]
+    public void HoldingPreviewHidesTheEditButtonsUntilReleased()
+    {
+        using (Player player = new Player())
+        {
+            const string preview = "Canvas/SafeArea_Hall/gr_EditMode/btnPreview";
+            const string spot = "Canvas/World_Hall/Interior/Wall";
+            player.Launch(Scenes.Main);
+            EventClass.Set("Tutorial");
+            player.Launch(Scenes.Main);
+            player.Wait(1f);
+            player.Tap("Canvas/SafeArea_Hall/ui_Hall_Remodeling/btnRemodel");
+            player.Wait(1f);
+            Assert.True(Engine.Press(preview));
+            player.Wait(0.5f);
+            Assert.DoesNotContain("btn_Edit", player.Show(spot));
+            Assert.Null(GameObject.Find("Canvas/SafeArea_Hall/Edit_Filter"));
+            Assert.True(Engine.Release(preview));
+            player.Wait(0.5f);
+            Assert.Contains("btn_Edit", player.Show(spot));
+            Assert.NotNull(GameObject.Find("Canvas/SafeArea_Hall/Edit_Filter"));
+        }
+    }
 }

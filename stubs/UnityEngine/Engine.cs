@@ -370,6 +370,12 @@ namespace UnityEngine
         /// <summary>A touch on the object at path: pointer enter, down, up, click and exit, each to the nearest handler.</summary>
         public static bool Tap(string path)
         {
+            return Press(path) && Release(path);
+        }
+
+        /// <summary>A finger put down on the object at path and held: pointer enter and down.</summary>
+        public static bool Press(string path)
+        {
             GameObject go = GameObject.Find(path);
             if (go == null) return false;
             PointerEventData data = new PointerEventData { pointerPress = go, pointerEnter = go };
@@ -377,6 +383,15 @@ namespace UnityEngine
             Input.s_Position = go.transform.position;
             Dispatch<IPointerEnterHandler>(go, EventTriggerType.PointerEnter, h => h.OnPointerEnter(data), data);
             Dispatch<IPointerDownHandler>(go, EventTriggerType.PointerDown, h => h.OnPointerDown(data), data);
+            return true;
+        }
+
+        /// <summary>The finger lifted from the object at path: pointer up, click and exit.</summary>
+        public static bool Release(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            if (go == null) return false;
+            PointerEventData data = new PointerEventData { pointerPress = go, pointerEnter = go };
             Dispatch<IPointerUpHandler>(go, EventTriggerType.PointerUp, h => h.OnPointerUp(data), data);
             Dispatch<IPointerClickHandler>(go, EventTriggerType.PointerClick, h => h.OnPointerClick(data), data);
             Dispatch<IPointerExitHandler>(go, EventTriggerType.PointerExit, h => h.OnPointerExit(data), data);
