@@ -10,12 +10,11 @@ public class DecorationTests
         using (Player player = new Player())
         {
             const string pop = "PopMain/popEditFashion";
-            player.Launch(Scenes.Main);
-            EventClass.Set("Tutorial");
-            DB.D_FashionHave = DB.Val(DB.D_FashionHave, "other@hat@cap", false);
-            DB.D_FashionHave = DB.Val(DB.D_FashionHave, "other@glass@round", false);
-            player.Launch(Scenes.Main);
-            player.Wait(1f);
+            player.LaunchPastTutorial(() =>
+            {
+                DB.D_FashionHave = DB.Val(DB.D_FashionHave, "other@hat@cap", false);
+                DB.D_FashionHave = DB.Val(DB.D_FashionHave, "other@glass@round", false);
+            });
             player.Tap("Canvas/SafeArea_Hall/btnFashion");
             player.Wait(1f);
             player.Tap(pop + "/scrollHat/Content/other@hat@cap");
@@ -44,11 +43,7 @@ public class DecorationTests
         using (Player player = new Player())
         {
             const string pop = "PopMain/popEditSelectMusic";
-            player.Launch(Scenes.Main);
-            EventClass.Set("Tutorial");
-            DB.D_InteriorHave = DB.Val(DB.D_InteriorHave, "other@music@jazz", 1);
-            player.Launch(Scenes.Main);
-            player.Wait(1f);
+            player.LaunchPastTutorial(() => DB.D_InteriorHave = DB.Val(DB.D_InteriorHave, "other@music@jazz", 1));
             player.Tap("Canvas/World_Hall/RecordPlayer");
             player.Wait(1f);
             Assert.DoesNotContain("bossa_nova", player.Show(pop));
@@ -66,11 +61,7 @@ public class DecorationTests
         {
             const string pop = "PopMain/popEditInterior";
             const string spot = "Canvas/World_Hall/Interior/Wall";
-            player.Launch(Scenes.Main);
-            EventClass.Set("Tutorial");
-            DB.D_InteriorHave = DB.Val(DB.D_InteriorHave, "shop@wall@brick@0", 2);
-            player.Launch(Scenes.Main);
-            player.Wait(1f);
+            player.LaunchPastTutorial(() => DB.D_InteriorHave = DB.Val(DB.D_InteriorHave, "shop@wall@brick@0", 2));
             Assert.DoesNotContain("btn_Edit", player.Show(spot));
             player.Tap("Canvas/SafeArea_Hall/ui_Hall_Remodeling/btnRemodel");
             player.Wait(1f);
@@ -97,10 +88,7 @@ public class DecorationTests
         {
             const string preview = "Canvas/SafeArea_Hall/gr_EditMode/btnPreview";
             const string spot = "Canvas/World_Hall/Interior/Wall";
-            player.Launch(Scenes.Main);
-            EventClass.Set("Tutorial");
-            player.Launch(Scenes.Main);
-            player.Wait(1f);
+            player.LaunchPastTutorial();
             player.Tap("Canvas/SafeArea_Hall/ui_Hall_Remodeling/btnRemodel");
             player.Wait(1f);
             Assert.True(Engine.Press(preview));

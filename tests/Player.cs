@@ -55,6 +55,27 @@ public sealed class Player : IDisposable
         return collection ? Activator.CreateInstance(type, value) : value;
     }
 
+    /// <summary>Starts the game for a player past the tutorial, with what save adds to the save first.</summary>
+    public void LaunchPastTutorial(Action save = null)
+    {
+        Launch(Scenes.Main);
+        EventClass.Set("Tutorial");
+        save?.Invoke();
+        Launch(Scenes.Main);
+        Wait(1f);
+    }
+
+    /// <summary>What the stand-ins print while play runs.</summary>
+    public static string Printed(Action play)
+    {
+        TextWriter console = Console.Out;
+        StringWriter printed = new StringWriter();
+        Console.SetOut(printed);
+        try { play(); }
+        finally { Console.SetOut(console); }
+        return printed.ToString();
+    }
+
     public void Wait(float seconds)
     {
         for (float t = 0; t < seconds; t += 1f / 30f) Engine.Step(1f / 30f);

@@ -31,6 +31,16 @@ public class RewardTests
         player.Tap("CoverManager/popCheck/gButtonPanel/g_Yes");
     }
 
+    /// <summary>A spin from the lottery corner of the shop, with the button at its path, until the prize shows.</summary>
+    static void Spin(Player player, string button)
+    {
+        player.Tap(Menu + "/btnShop");
+        player.Wait(1f);
+        player.Tap(Lottery + button);
+        Yes(player);
+        player.Wait(10f);
+    }
+
     /// <summary>Every lottery prize the player holds, furniture and fashion alike.</summary>
     static int Prizes()
     {
@@ -66,11 +76,7 @@ public class RewardTests
         using (Player player = Rewarded(() => { DB.D_Stamp = 3; DB.D_Coin = 0; }))
         {
             int prizes = Prizes();
-            player.Tap(Menu + "/btnShop");
-            player.Wait(1f);
-            player.Tap(Lottery + "/btnStamp");
-            Yes(player);
-            player.Wait(10f);
+            Spin(player, "/btnStamp");
             Assert.Equal(0, DB.D_Stamp);
             Assert.Equal(1, LogClass.Get("UseStamp"));
             string shown = player.Show("PopSub/popLottery");
@@ -91,11 +97,7 @@ public class RewardTests
     {
         using (Player player = Rewarded(() => DB.D_Coin = 600))
         {
-            player.Tap(Menu + "/btnShop");
-            player.Wait(1f);
-            player.Tap(Lottery + "/btnCoin");
-            Yes(player);
-            player.Wait(10f);
+            Spin(player, "/btnCoin");
             Assert.Equal(500, LogClass.Get("UseCoin"));
             Assert.Equal(0, LogClass.Get("UseStamp"));
             Assert.Contains(DB.D_Coin, new[] { 100, 400 });
@@ -107,11 +109,7 @@ public class RewardTests
     {
         using (Player player = Rewarded(() => { OwnEveryPrize(); DB.D_GoldTicket = 1; DB.D_Coin = 0; }))
         {
-            player.Tap(Menu + "/btnShop");
-            player.Wait(1f);
-            player.Tap(Lottery + "/GoldTicket/goButton");
-            Yes(player);
-            player.Wait(10f);
+            Spin(player, "/GoldTicket/goButton");
             Assert.Equal(0, DB.D_GoldTicket);
             Assert.Contains("txtTitle: \"6th prize\"", player.Show("PopSub/popLottery"));
             Assert.Equal(300, DB.D_Coin);

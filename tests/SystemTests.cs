@@ -11,10 +11,7 @@ public class SystemTests
         using (Player player = new Player())
         {
             const string button = "Canvas/SafeArea_Com/ui_SubButtons/btnLanguage";
-            player.Launch(Scenes.Main);
-            EventClass.Set("Tutorial");
-            player.Launch(Scenes.Main);
-            player.Wait(1f);
+            player.LaunchPastTutorial();
             player.Tap(button);
             player.Wait(1f);
             Assert.Contains("btn_ko/Text: \"한국어\"", player.Show("CoverManager/popLanguage"));
@@ -33,20 +30,13 @@ public class SystemTests
     {
         using (Player player = new Player())
         {
-            player.Launch(Scenes.Main);
-            EventClass.Set("Tutorial");
-            player.Launch(Scenes.Main);
-            player.Wait(1f);
-            TextWriter console = Console.Out;
-            StringWriter printed = new StringWriter();
-            Console.SetOut(printed);
-            try
+            player.LaunchPastTutorial();
+            string printed = Player.Printed(() =>
             {
                 player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnCamera");
                 player.Wait(1f);
-            }
-            finally { Console.SetOut(console); }
-            Assert.Contains("[ad] banner hidden", printed.ToString());
+            });
+            Assert.Contains("[ad] banner hidden", printed);
             Assert.NotNull(CD.C_Screenshot);
             Assert.Contains("txtDescription: \"Baking at my bakery!\"", player.Show("PopMain/popShare"));
             Assert.Equal(1f, GameObject.Find("Canvas/SafeArea_Com/ui_StatusBar").GetComponent<CanvasGroup>().alpha);
@@ -84,10 +74,7 @@ public class SystemTests
     {
         using (Player player = new Player())
         {
-            player.Launch(Scenes.Main);
-            EventClass.Set("Tutorial");
-            player.Launch(Scenes.Main);
-            player.Wait(1f);
+            player.LaunchPastTutorial();
             Engine.Pause(true);
             Engine.Pause(false);
             player.Wait(0.5f);
@@ -110,18 +97,12 @@ public class SystemTests
         using (Player player = new Player())
         {
             const string pop = "PopMain/popSetting";
-            player.Launch(Scenes.Main);
-            EventClass.Set("Tutorial");
-            player.Launch(Scenes.Main);
-            player.Wait(1f);
+            player.LaunchPastTutorial();
             player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnSetting");
             player.Wait(1f);
             GameObject.Find(pop + "/sliderBGM").GetComponent<UnityEngine.UI.Slider>().value = 3;
             bool vibration = DB.Val(DB.D_Volume, "Vibration") != 0;
-            TextWriter console = Console.Out;
-            StringWriter printed = new StringWriter();
-            Console.SetOut(printed);
-            try
+            string printed = Player.Printed(() =>
             {
                 player.Wait(0.5f);
                 player.Tap(pop + "/Vibration/btn_Switch");
@@ -129,12 +110,11 @@ public class SystemTests
                 player.Tap(pop + "/btnFeedback");
                 player.Tap(pop + "/btnClose");
                 player.Wait(1f);
-            }
-            finally { Console.SetOut(console); }
+            });
             Assert.Equal(3, DB.Val(DB.D_Volume, "BGM"));
             Assert.Equal(vibration ? 0 : 1, DB.Val(DB.D_Volume, "Vibration"));
-            Assert.Contains("[open url] http://studio.example/privacy_policy/", printed.ToString());
-            Assert.Contains("[open url] http://studio.example/form/fairybakery/?ver=1.0.0(a_", printed.ToString());
+            Assert.Contains("[open url] http://studio.example/privacy_policy/", printed);
+            Assert.Contains("[open url] http://studio.example/form/fairybakery/?ver=1.0.0(a_", printed);
         }
     }
 
@@ -144,10 +124,7 @@ public class SystemTests
         using (Player player = new Player())
         {
             const string scroll = "PopMain/popShop/Scroll";
-            player.Launch(Scenes.Main);
-            foreach (string seen in new[] { "Tutorial", "Tutorial_TicketShop", "Tutorial_StampShop" }) EventClass.Set(seen);
-            player.Launch(Scenes.Main);
-            player.Wait(1f);
+            player.LaunchPastTutorial(() => { EventClass.Set("Tutorial_TicketShop"); EventClass.Set("Tutorial_StampShop"); });
             player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnShop");
             player.Wait(1f);
             player.Tap(scroll + "/Fukubiki/GoldTicket/btnQuestion");
@@ -174,12 +151,8 @@ public class SystemTests
                 DB.D_Volume = DB.Val(DB.D_Volume, "Vibration", vibration);
                 player.Launch(Scenes.Main);
                 player.Wait(1f);
-                TextWriter console = Console.Out;
-                StringWriter printed = new StringWriter();
-                Console.SetOut(printed);
-                try { player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Make"); }
-                finally { Console.SetOut(console); }
-                Assert.Equal(vibration == 1, printed.ToString().Contains("[vibrate] light"));
+                string printed = Player.Printed(() => player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Make"));
+                Assert.Equal(vibration == 1, printed.Contains("[vibrate] light"));
                 player.Wait(1f);
             }
             player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Hall");
