@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
-/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard, the settings popup with its sliders and links, the question buttons, the touch feedback on the screen tabs and the owner; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
+/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard, the settings popup with its sliders and links, the question buttons, the touch feedback on the screen tabs and the owner, the popups' sounds and music; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
 public static partial class Scenes
 {
     static readonly string[] Languages = { "jp", "en", "zh_cn", "zh_tw", "ko" };
@@ -118,5 +118,18 @@ public static partial class Scenes
         TapOwner owner = Add<TapOwner>("Canvas/World_Hall/Area_Character/Master");
         Set(owner, "ScreenName", "Hall");
         Set(owner, "acTap", Asset<AudioClip>("se_owner"));
+    }
+
+    static void PopupSounds()
+    {
+        DisplayChangeBGM music = Add<DisplayChangeBGM>(Shop);
+        Set(music, "OpenBGM", "Shop");
+        Set(music, "CloseBGM", "Default");
+        Set(Add<DisplayCameraButton>(Shop), "gBtnCamera", Make("Canvas/SafeArea_Com/ui_SubButtons/btnCamera"));
+        Add<DisplayDownBGM>("PopSub/popAdLoading");
+        DisplaySE sounds = Add<DisplaySE>("PopMain/popSetting");
+        Set(sounds, "OpenSE", Asset<AudioClip>("se_open"));
+        Set(sounds, "CloseSE", Asset<AudioClip>("se_close"));
+        Set(Add<DisplayAudio>("PopSub/popLottery"), "acShow", Asset<AudioClip>("se_fanfare"));
     }
 }

@@ -202,6 +202,7 @@ public static partial class Scenes
         Remodel(manager);
         Fashion();
         Music();
+        PopupSounds();
     }
 
     static void StatusBar()

@@ -165,4 +165,22 @@ public class SystemTests
             Assert.Equal(1f, owner.localScale.x);
         }
     }
+
+    [Fact]
+    public void TheShopPlaysItsOwnMusicAndHidesTheCameraWhileOpen()
+    {
+        using (Player player = new Player())
+        {
+            player.LaunchPastTutorial(() => EventClass.Set("Tutorial_CoinShop"));
+            AudioSource music = M_Audio.instance.transform.Find("BGM").GetComponent<AudioSource>();
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnShop");
+            player.Wait(1f);
+            Assert.Equal("Shop", music.clip.name);
+            Assert.DoesNotContain("btnCamera", player.Show("Canvas/SafeArea_Com/ui_SubButtons"));
+            player.Tap("PopMain/popShop/btnClose");
+            player.Wait(1f);
+            Assert.Equal(DB.D_BGM, music.clip.name);
+            Assert.Contains("btnCamera", player.Show("Canvas/SafeArea_Com/ui_SubButtons"));
+        }
+    }
 }
