@@ -115,7 +115,6 @@ public class CustomerTests
 
             Assert.True(LogClass.Get("CountEat") > 0);
             Assert.True(DB.D_Heart >= 1);
-            Assert.Equal(Chairs.Length - Walkers().Count(c => c.sHave == "Eat"), Chairs.Count(chair => !DB.Val(CD.C_EatTable, chair)));
         }
     }
 

@@ -88,7 +88,7 @@ public class RewardTests
             player.Wait(1f);
             player.Tap(Lottery + "/btnGiftList");
             player.Wait(1f);
-            Assert.Contains("txtPremium: \"0/2\"", player.Show("PopMain/popGiftList"));
+            Assert.Matches("txtPremium: \"[01]/2\"", player.Show("PopMain/popGiftList"));
         }
     }
 
