@@ -203,6 +203,7 @@ public static partial class Scenes
         Fashion();
         Music();
         PopupSounds();
+        FirstTutorial(manager);
     }
 
     static void StatusBar()

@@ -183,4 +183,84 @@ public class SystemTests
             Assert.Contains("btnCamera", player.Show("Canvas/SafeArea_Com/ui_SubButtons"));
         }
     }
+
+    /// <summary>Waits for the tutorial's dialogue and taps through it until it closes.</summary>
+    static void Talk(Player player)
+    {
+        player.Wait(3f);
+        for (int line = 0; line < 40 && GameObject.Find("PopTutorial/popFirstEvent") != null; line++)
+        {
+            player.Tap("PopTutorial/popFirstEvent/Message");
+            player.Wait(1.2f);
+        }
+    }
+
+    [Fact]
+    public void TheFirstRunTutorialTeachesTheDayAndEndsOnce()
+    {
+        using (Player player = new Player())
+        {
+            player.Launch(Scenes.Main);
+            player.Wait(7f);
+            Assert.DoesNotContain("ui_SubButtons", player.Show("Canvas/SafeArea_Com"));
+            Talk(player);
+            player.Tap("PopTutorial/popButtonKitchen/g_Make");
+            Talk(player);
+            player.Tap("PopTutorial/popButtonFarm/g_Field");
+            Talk(player);
+            for (int w = 0; w < 10; w++) player.Tap("Canvas/World_Field/Ground@0/g_Ground/Wheat_" + w);
+            player.Wait(3f);
+            Talk(player);
+            player.Tap("PopTutorial/popButtonKitchen/g_Make");
+            Talk(player);
+            player.Tap("Canvas/World_Make/Kitchen");
+            player.Wait(0.5f);
+            player.Tap("PopMain/popRecipeList/List/Mini");
+            player.Wait(0.5f);
+            player.Tap("PopQuick/QuickPopName/btn_Cooking");
+            player.Wait(4f);
+            // Kneading ends after three graded taps, or two misses; in the tutorial every result is Good.
+            for (int tap = 0; tap < 4 && GameObject.Find("Canvas/SafeArea_Cook/gBtnTapDough") != null; tap++)
+            {
+                player.Tap("Canvas/SafeArea_Cook/gBtnTapDough");
+                player.Wait(1.3f);
+            }
+            player.Wait(3f);
+            player.Tap("Canvas/SafeArea_Cook/ResultButtons/gr_GoodButtons/btnOven");
+            player.Wait(0.5f);
+            player.Tap("PopMain/popMakeResult/Oven_0");
+            Talk(player);
+            player.Tap("PopSub/popManuel/btnClose");
+            // The oven bakes by the device's clock, which the stepped play does not move: its quick bake ends the wait.
+            GameObject.Find("Canvas/World_Make/Oven_0").GetComponent<Oven>().bQuickBake = true;
+            player.Wait(2.5f);
+            player.Tap("Canvas/World_Make/Oven_0");
+            player.Wait(4f);
+            player.Tap("PopSub/popOvenComplete/Result/gBtnInStorage");
+            Talk(player);
+            player.Tap("PopTutorial/popButtonHall/g_Hall");
+            player.Wait(2f);
+            player.Tap("Canvas/World_Hall/hall_Basket/Basket_0");
+            player.Wait(1f);
+            player.Tap("PopQuick/PopQuick/gNull/btnStorage");
+            player.Wait(1f);
+            player.Tap("PopMain/popStorage/Storage_Lv0/bread_0/g_Button");
+            Talk(player);
+            Assert.False(EventClass.GetBool("Tutorial"));
+            player.Tap("PopTutorial/popButtonTodo/ui_TodoList");
+            Talk(player);
+
+            Assert.True(EventClass.GetBool("Tutorial"));
+            Assert.Contains("ui_SubButtons/btnCamera", player.Show("Canvas/SafeArea_Com"));
+            Assert.Contains("popLoginBonus", player.Show("PopMain"));
+            Assert.Contains("Area_Character/Master", player.Show("Canvas/World_Hall"));
+            Assert.DoesNotContain("FirstOwner", player.Show("Canvas/World_Hall"));
+            Assert.Contains("Basket_0/txt_Count: \"10\"", player.Show("Canvas/World_Hall/hall_Basket"));
+
+            // A later launch starts where the tutorial left the player.
+            player.Launch(Scenes.Main);
+            player.Wait(12f);
+            Assert.DoesNotContain("popFirstEvent", player.Show("PopTutorial"));
+        }
+    }
 }

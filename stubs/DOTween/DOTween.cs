@@ -184,6 +184,8 @@ namespace DG.Tweening
         public static Sequence Sequence() { return new Sequence(); }
         public static int Kill(object targetOrId, bool complete = false)
         {
+            // No target or id names no tween: sequences, which have no target, are left alone.
+            if (targetOrId == null) return 0;
             int n = 0;
             foreach (Tween t in s_Tweens.ToArray())
                 if (Equals(t.target, targetOrId)) { t.Kill(complete); n++; }
