@@ -132,7 +132,17 @@ public static partial class Scenes
         Add<Ticket_List_Entry>(list);
         Set(Add<Ticket_Timer>(list), "gTxtTimerCount", Add<Text>(ticket + "/gTxtTimerCount").gameObject);
         foreach (string category in new[] { "basket", "decoration", "ceiling_light", "table", "chair", "plant", "mat", "wall", "floor" })
-            Wire(ticket + "/Categories/" + category, () => create.Tap_Select(category));
+        {
+            // A tab marks itself new at the shop ranks that bring its category new items.
+            UI_TapButton tab = Add<UI_TapButton>(Wire(ticket + "/Categories/" + category, () => create.Tap_Select(category)));
+            Set(tab, "tab_bg_on", Asset<Sprite>("tab_on"));
+            Set(tab, "tab_bg_off", Asset<Sprite>("tab_off"));
+            Add<Text>(ticket + "/Categories/" + category + "/icon_New", false).text = "NEW";
+            Set(tab, "icon_New", Make(ticket + "/Categories/" + category + "/icon_New"));
+            Set(tab, "bNew0", true);
+            Set(tab, "bNew1", true);
+            Set(tab, "bNew4", category == "mat");
+        }
         Ticket_Refresh_Ad video = Add<Ticket_Refresh_Ad>(Wire(ticket + "/btnAd", null));
         Set(video, "ListContent", Make(list));
         Set(video, "gTxtCount", Add<Text>(ticket + "/btnAd/gTxtCount").gameObject);
@@ -169,7 +179,10 @@ public static partial class Scenes
             Wire(row + "/btn_Buy", item.GetContents);
             Set(Add<List_Generate>(list), "gObjectSource", Make(row));
             Set(tabs, "gTab" + tab, Make(list));
-            Wire(pop + "/Tabs/btn" + tab, () => tabs.TabSwitcher(tab));
+            Add<Image>(pop + "/Tabs/btn" + tab).sprite = Asset<Sprite>("tab_off");
+            TabSwitch look = Add<TabSwitch>(Wire(pop + "/Tabs/btn" + tab, () => tabs.TabSwitcher(tab)));
+            Set(look, "tab_bg_on", Asset<Sprite>("tab_on"));
+            Set(look, "tab_bg_off", Asset<Sprite>("tab_off"));
         }
         Fill(tabs);
 

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
-/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard, the settings popup with its sliders and links, the question buttons, the touch feedback on the screen tabs and the owner, the popups' sounds and music; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
+/// <summary>The Main scene's system parts: the language button with its flag, the camera and its share popup, the version checks and label, the clock guard, the settings popup with its sliders and links, the question buttons, the touch feedback on the screen tabs and the owner, the side menu, the popups' sounds and music; the language popup's buttons, kept by the cover that lives through scene loads.</summary>
 public static partial class Scenes
 {
     static readonly string[] Languages = { "jp", "en", "zh_cn", "zh_tw", "ko" };
@@ -118,6 +118,28 @@ public static partial class Scenes
         TapOwner owner = Add<TapOwner>("Canvas/World_Hall/Area_Character/Master");
         Set(owner, "ScreenName", "Hall");
         Set(owner, "acTap", Asset<AudioClip>("se_owner"));
+    }
+
+    /// <summary>
+    /// The side menu, folded at the start: the settings, language, inventory, purchasing and login bonus buttons
+    /// slide out of the menu button; the stamp video stays, the shop and the camera stand outside it.
+    /// </summary>
+    static void SideMenu()
+    {
+        const string menu = "Canvas/SafeArea_Com/ui_SubButtons";
+        UI_SubMenu side = Add<UI_SubMenu>(menu);
+        string[] buttons = { "btnSetting", "btnLanguage", "btnInventory", "btnPurchasing", "btnLoginBonus", "btn_5", "btnStampVideo" };
+        for (int n = 0; n < buttons.Length; n++)
+        {
+            Make(menu + "/" + buttons[n]).transform.localPosition = new Vector3(0, -60 * (n + 1), 0);
+            Set(side, n < 6 ? "btn_" + n : "btn_Ad", Make(menu + "/" + buttons[n]));
+        }
+        Add<CanvasGroup>(menu + "/btnLoginBonus");
+        Make(menu + "/EventButton").transform.localPosition = new Vector3(-60, 0, 0);
+        Set(side, "btn_Event", Make(menu + "/EventButton"));
+        Set(side, "btn_Menu", Wire(menu + "/btnMenu", side.MenuButtonSwitch));
+        Add<Image>(menu + "/btnMenu/batchEvent", false).sprite = Asset<Sprite>("badge");
+        Set(side, "batchEvent", Make(menu + "/btnMenu/batchEvent"));
     }
 
     static void PopupSounds()

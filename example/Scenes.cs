@@ -139,7 +139,11 @@ public static partial class Scenes
     {
         UI_Manager manager = Add<UI_Manager>("Event");
         Add<Event_Bucket>("Event");
-        Set(manager, "gr_Transition", Make("Canvas/gr_Transition", false));
+        World_Transition transition = Add<World_Transition>("Canvas/gr_Transition", false);
+        Add<Image>("Canvas/gr_Transition/g_BG").sprite = Asset<Sprite>("transition_bg");
+        foreach (string screen in new[] { "Hall", "Field", "Make", "OutSide" })
+            Add<SpriteRenderer>("Canvas/gr_Transition/g_" + screen).sprite = Asset<Sprite>("transition_" + screen.ToLowerInvariant());
+        Set(manager, "gr_Transition", Fill(transition).gameObject);
         Batch_MainButton badges = Add<Batch_MainButton>("Canvas/SafeArea_Com/ui_MainButtons");
         foreach (string tab in new[] { "Hall", "Make", "Field" })
         {
@@ -203,6 +207,7 @@ public static partial class Scenes
         Fashion();
         Music();
         PopupSounds();
+        SideMenu();
         FirstTutorial(manager);
     }
 

@@ -141,6 +141,8 @@ public class RewardTests
             player.Wait(1f);
             player.Tap("PopSub/popLoginBonusResult/btnClose");
             player.Wait(1f);
+            player.Tap(Menu + "/btnMenu");
+            player.Wait(0.5f);
             player.Tap(Menu + "/btnLoginBonus");
             player.Wait(1f);
             Assert.Equal(3, DB.D_LoginBonusGetCount);
@@ -153,6 +155,8 @@ public class RewardTests
     {
         using (Player player = Rewarded(() => DB.D_LoginBonusGetCount = 1))
         {
+            player.Tap(Menu + "/btnMenu");
+            player.Wait(0.5f);
             player.Tap(Menu + "/btnLoginBonus");
             player.Wait(1f);
             player.Tap(Card + "/btnAd");

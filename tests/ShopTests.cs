@@ -130,6 +130,8 @@ public class ShopTests
     {
         using (Player player = Shopper())
         {
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnMenu");
+            player.Wait(0.5f);
             player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnPurchasing");
             player.Wait(1f);
             const string coins = "PopMain/popPurchasing/gTabCharge/coin_m";
@@ -182,6 +184,8 @@ public class ShopTests
         {
             player.Tap(Shop + "/btnClose");
             player.Wait(1f);
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnMenu");
+            player.Wait(0.5f);
             player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnInventory");
             player.Wait(1f);
             string held = player.Show("PopMain/popInventory");

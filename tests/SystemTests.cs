@@ -12,12 +12,16 @@ public class SystemTests
         {
             const string button = "Canvas/SafeArea_Com/ui_SubButtons/btnLanguage";
             player.LaunchPastTutorial();
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnMenu");
+            player.Wait(0.5f);
             player.Tap(button);
             player.Wait(1f);
             Assert.Contains("btn_ko/Text: \"한국어\"", player.Show("CoverManager/popLanguage"));
             player.Tap("CoverManager/popLanguage/btn_jp");
             player.Wait(1f);
             Assert.Equal("jp", DB.D_Localize);
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnMenu");
+            player.Wait(0.5f);
             Assert.Contains(button + "/Text: \"言語\"", player.Show(button));
             Assert.Contains(button + "/Flag/jp", player.Show(button));
             Assert.DoesNotContain("Flag/en", player.Show(button));
@@ -60,6 +64,8 @@ public class SystemTests
                 player.Wait(2f);
                 Assert.Contains("popUpdateMessage/txtDescription", player.Show("PopSub/popUpdateMessage"));
                 Assert.Equal("1.2.0", DB.D_GameVersion);
+                player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnMenu");
+                player.Wait(0.5f);
                 Assert.Contains("txtVersion: \"Ver 1.2.0\"", player.Show("Canvas/SafeArea_Com/ui_SubButtons"));
                 player.Launch(Scenes.Main);
                 player.Wait(2f);
@@ -85,6 +91,8 @@ public class SystemTests
             Engine.Pause(false);
             player.Wait(3f);
             Assert.True(DB.F_TimeTraveler);
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnMenu");
+            player.Wait(0.5f);
             player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnLoginBonus");
             player.Wait(1f);
             Assert.DoesNotContain("btnGet", player.Show("PopMain/popLoginBonus"));
@@ -98,6 +106,8 @@ public class SystemTests
         {
             const string pop = "PopMain/popSetting";
             player.LaunchPastTutorial();
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnMenu");
+            player.Wait(0.5f);
             player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnSetting");
             player.Wait(1f);
             GameObject.Find(pop + "/sliderBGM").GetComponent<UnityEngine.UI.Slider>().value = 3;
@@ -261,6 +271,37 @@ public class SystemTests
             player.Launch(Scenes.Main);
             player.Wait(12f);
             Assert.DoesNotContain("popFirstEvent", player.Show("PopTutorial"));
+        }
+    }
+
+    [Fact]
+    public void TheSideMenuFoldsAndOfflineFadesItsLoginBonus()
+    {
+        using (Player player = new Player())
+        {
+            const string menu = "Canvas/SafeArea_Com/ui_SubButtons";
+            player.LaunchPastTutorial();
+            Assert.DoesNotContain("btnSetting", player.Show(menu));
+            Assert.Contains("btnStampVideo", player.Show(menu));
+            player.Tap(menu + "/btnMenu");
+            player.Wait(0.5f);
+            Assert.Contains("btnSetting", player.Show(menu));
+            Assert.Equal(1f, GameObject.Find(menu + "/btnLoginBonus").GetComponent<CanvasGroup>().alpha);
+            // Any touch while it is open folds it again.
+            player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Make");
+            player.Wait(0.5f);
+            Assert.DoesNotContain("btnSetting", player.Show(menu));
+
+            Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", "NotReachable");
+            try
+            {
+                player.Tap(menu + "/btnMenu");
+                player.Wait(0.5f);
+                GameObject bonus = GameObject.Find(menu + "/btnLoginBonus");
+                Assert.Equal(0f, bonus.GetComponent<CanvasGroup>().alpha);
+                Assert.False(bonus.GetComponent<UnityEngine.UI.Button>().interactable);
+            }
+            finally { Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", null); }
         }
     }
 }
