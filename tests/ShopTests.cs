@@ -114,6 +114,13 @@ public class ShopTests
             player.Tap(Shop + "/Scroll/Ticket/Categories/plant");
             player.Wait(0.5f);
             Assert.Contains("List/shop@plant@cactus@0", player.Show(Shop + "/Scroll/Ticket/List"));
+            // The chosen tab shows so and its NEW mark is gone until the shop's rank brings new items.
+            string tabs = player.Show(Shop + "/Scroll/Ticket/Categories");
+            Assert.Contains("Categories/plant: [tab_on]", tabs);
+            Assert.DoesNotContain("plant/icon_New", tabs);
+            Assert.Contains("Categories/basket: [tab_off]", tabs);
+            Assert.Contains("chair/icon_New", tabs);
+            Assert.Equal(1, DB.Val(DB.D_InteriorNew, "tab_plant"));
 
             DB.D_ShopInterior = new Dictionary<string, string>();
             player.Tap(Shop + "/Scroll/Ticket/btnAd");
