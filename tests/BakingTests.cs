@@ -36,7 +36,7 @@ public class BakingTests
         player.Wait(1f);
     }
 
-    static void StartCookingMini(Player player)
+    internal static void StartCookingMini(Player player)
     {
         player.Tap("Canvas/World_Make/Kitchen");
         player.Wait(0.5f);

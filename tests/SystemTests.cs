@@ -223,12 +223,7 @@ public class SystemTests
             Talk(player);
             player.Tap("PopTutorial/popButtonKitchen/g_Make");
             Talk(player);
-            player.Tap("Canvas/World_Make/Kitchen");
-            player.Wait(0.5f);
-            player.Tap("PopMain/popRecipeList/List/Mini");
-            player.Wait(0.5f);
-            player.Tap("PopQuick/QuickPopName/btn_Cooking");
-            player.Wait(4f);
+            BakingTests.StartCookingMini(player);
             // Kneading ends after three graded taps, or two misses; in the tutorial every result is Good.
             for (int tap = 0; tap < 4 && GameObject.Find("Canvas/SafeArea_Cook/gBtnTapDough") != null; tap++)
             {
