@@ -46,13 +46,13 @@ public static class Program
                 switch (words[0])
                 {
                     case "tap":
-                        if (!Engine.Tap(arg)) Console.WriteLine("nothing active at " + arg);
+                        Touch(Engine.Tap, arg);
                         break;
                     case "press":
-                        if (!Engine.Press(arg)) Console.WriteLine("nothing active at " + arg);
+                        Touch(Engine.Press, arg);
                         break;
                     case "release":
-                        if (!Engine.Release(arg)) Console.WriteLine("nothing active at " + arg);
+                        Touch(Engine.Release, arg);
                         break;
                     case "slide":
                         int cut = arg.LastIndexOf(' ');
@@ -85,5 +85,11 @@ public static class Program
             if (lines.IsCompleted && Engine.Time >= waitUntil) return 0;
             Thread.Sleep(Math.Max(0, (int)((last + FrameSeconds - clock.Elapsed.TotalSeconds) * 1000)));
         }
+    }
+
+    static void Touch(Func<string, bool> touch, string path)
+    {
+        if (!touch(path)) Console.WriteLine("nothing active at " + path);
+        else if (Engine.CoveredBy != null) Console.WriteLine(path + " is covered: the touch went to " + Engine.CoveredBy);
     }
 }

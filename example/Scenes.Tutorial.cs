@@ -13,6 +13,7 @@ public static partial class Scenes
     static void FirstTutorial(UI_Manager manager)
     {
         Add<PopManager>(Tutorial);
+        Add<Canvas>(Tutorial).sortingOrder = 4;
         Add<PopBackFilter>(Tutorial + "/popBackFilter", false);
         Event_Tutorial tutorial = Add<Event_Tutorial>(Tutorial);
 
@@ -32,7 +33,7 @@ public static partial class Scenes
         Set(tutorial, "gBtnCamera", Make("Canvas/SafeArea_Com/ui_SubButtons/btnCamera"));
         Set(tutorial, "gHall", Add<CanvasGroup>("Canvas/SafeArea_Hall").gameObject);
 
-        Popup(Tutorial + "/popTouchBlock");
+        Add<PopContents>(Cover(Tutorial + "/popTouchBlock"));
         const string talk = Tutorial + "/popFirstEvent";
         Tutorial_FirstEvent dialogue = Add<Tutorial_FirstEvent>(Popup(talk));
         FlowTextAction words = Add<FlowTextAction>(talk + "/Message");

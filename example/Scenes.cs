@@ -27,9 +27,9 @@ public static partial class Scenes
     static void CoverManager()
     {
         Add<M_Cover>("CoverManager");
-        Make("CoverManager/TouchBlock", false);
+        Add<Canvas>("CoverManager").sortingOrder = 5;
         Add<Transition>("CoverManager/Transition", false);
-        Add<PopBackFilter>("CoverManager/popBackFilter", false);
+        Add<PopBackFilter>(Cover("CoverManager/popBackFilter"));
 
         PopCheck check = Add<PopCheck>(Popup("CoverManager/popCheck"));
         Add<Image>("CoverManager/popCheck/img_Thumbnail");
@@ -51,6 +51,8 @@ public static partial class Scenes
 
         Add<PopLanguageCode>(Popup("CoverManager/popLanguage"));
         LanguageButtons();
+        // Over everything, the cover's popups too.
+        Cover("CoverManager/TouchBlock");
     }
 
     // ---- Title ----
@@ -120,13 +122,15 @@ public static partial class Scenes
         Add<DataSetup>("GameManager");
         Add<DataRevision>("GameManager");
 
-        // Popup roots
+        // Popup roots, drawn over the Canvas in this order, then PopTutorial and CoverManager
         foreach (string root in new[] { "PopMain", "PopSub" })
         {
             Add<PopManager>(root);
-            Add<PopBackFilter>(root + "/popBackFilter", false);
+            Add<PopBackFilter>(Cover(root + "/popBackFilter"));
         }
-        Make("PopQuick");
+        Add<Canvas>("PopMain").sortingOrder = 1;
+        Add<Canvas>("PopSub").sortingOrder = 2;
+        Add<Canvas>("PopQuick").sortingOrder = 3;
 
         // Screens
         StatusBar();

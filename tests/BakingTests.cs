@@ -17,7 +17,7 @@ public class BakingTests
     {
         Player player = new Player();
         player.Launch(Scenes.Main);
-        EventClass.Set("Tutorial");
+        Player.PastTutorial();
         DB.D_Inventory = new Dictionary<string, int> { { "i_flour", 10 }, { "i_milk", 5 }, { "i_egg", 5 }, { "m_miracle", 2 } };
         save?.Invoke();
         player.Launch(Scenes.Main);
@@ -27,12 +27,15 @@ public class BakingTests
         return player;
     }
 
-    /// <summary>Leaves the Make screen and comes back, so the ovens look at the clock again.</summary>
+    /// <summary>Leaves the Make screen and comes back, so the ovens look at the clock again; the third
+    /// screen move offers an interstitial, which the baker turns down.</summary>
     static void BackToMake(Player player)
     {
         player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Hall");
         player.Wait(1f);
         player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Make");
+        player.Wait(1f);
+        player.Tap("CoverManager/popCheck/gButtonPanel/g_No");
         player.Wait(1f);
     }
 

@@ -14,7 +14,7 @@ public class CustomerTests
     {
         Player player = new Player();
         player.Launch(Scenes.Main);
-        EventClass.Set("Tutorial");
+        Player.PastTutorial();
         DB.D_BasketBreadName = new Dictionary<string, string> { { "Basket_0", "Mini" }, { "Basket_1", "Roll@good" } };
         DB.D_BasketBreadCount = new Dictionary<string, int> { { "Basket_0", 10 }, { "Basket_1", 10 } };
         DateTime fresh = DateTime.Now.AddHours(2);

@@ -12,7 +12,7 @@ public class FieldTests
     {
         Player player = new Player();
         player.Launch(Scenes.Main);
-        EventClass.Set("Tutorial");
+        Player.PastTutorial();
         save?.Invoke();
         player.Launch(Scenes.Main);
         player.Wait(1f);

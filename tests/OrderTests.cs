@@ -14,7 +14,7 @@ public class OrderTests
     {
         Player player = new Player();
         player.Launch(Scenes.Main);
-        EventClass.Set("Tutorial");
+        Player.PastTutorial();
         LogClass.Set("SellToast");
         DB.D_Bread = new Dictionary<string, int> { { "Mini", 3 }, { "Roll", 3 } };
         DB.D_OrderTimeNext = DateTime.Now.AddMinutes(-1);

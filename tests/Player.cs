@@ -55,11 +55,19 @@ public sealed class Player : IDisposable
         return collection ? Activator.CreateInstance(type, value) : value;
     }
 
+    /// <summary>The save of a player past the tutorial who has taken today's login bonus, so that no card opens over the play.</summary>
+    public static void PastTutorial()
+    {
+        EventClass.Set("Tutorial");
+        DateTime now = DateTime.Now;
+        DB.D_LoginBonusGetTime = now.Year * 10000 + now.Month * 100 + now.Day;
+    }
+
     /// <summary>Starts the game for a player past the tutorial, with what save adds to the save first.</summary>
     public void LaunchPastTutorial(Action save = null)
     {
         Launch(Scenes.Main);
-        EventClass.Set("Tutorial");
+        PastTutorial();
         save?.Invoke();
         Launch(Scenes.Main);
         Wait(1f);
@@ -84,6 +92,7 @@ public sealed class Player : IDisposable
     public void Tap(string path)
     {
         Assert.True(Engine.Tap(path), "nothing active at " + path);
+        Assert.True(Engine.CoveredBy == null, path + " is covered by " + Engine.CoveredBy);
     }
 
     public string Show(string path = "") { return Display.Show(path); }

@@ -199,6 +199,7 @@ public class RewardTests
             }
             Assert.DoesNotContain("popCheck", player.Show("CoverManager"));
             player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Hall");
+            player.Wait(0.5f);
             Yes(player);
             player.Wait(3f);
             Assert.Matches("txtCount: \"\\+\\d+\"", player.Show("PopSub/popInterstitialReward"));

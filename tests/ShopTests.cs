@@ -14,7 +14,8 @@ public class ShopTests
     {
         Player player = new Player();
         player.Launch(Scenes.Main);
-        foreach (string seen in new[] { "Tutorial", "Tutorial_CoinShop", "Tutorial_TicketShop", "Tutorial_HeartShop", "Tutorial_StampShop" }) EventClass.Set(seen);
+        Player.PastTutorial();
+        foreach (string seen in new[] { "Tutorial_CoinShop", "Tutorial_TicketShop", "Tutorial_HeartShop", "Tutorial_StampShop" }) EventClass.Set(seen);
         DB.D_Coin = 500; DB.D_Heart = 100; DB.D_Ticket = 20;
         save?.Invoke();
         player.Launch(Scenes.Main);
@@ -137,6 +138,8 @@ public class ShopTests
     {
         using (Player player = Shopper())
         {
+            player.Tap(Shop + "/btnClose");
+            player.Wait(1f);
             player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnMenu");
             player.Wait(0.5f);
             player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnPurchasing");
@@ -161,6 +164,8 @@ public class ShopTests
             }
             finally { GameIAPManager.SetPaidForTest(false); }
 
+            player.Tap("PopSub/popPurchasingResult/btnClose");
+            player.Wait(1f);
             player.Tap("PopMain/popPurchasing/Tabs/btnSupport");
             player.Wait(1f);
             Assert.Contains("support_m/btn_Buy/txtPrice: \"USD4.99\"", player.Show("PopMain/popPurchasing"));

@@ -17,6 +17,9 @@ public class StartTests
 
             Assert.Equal(Scenes.Main, player.Scene);
             Assert.Contains("Coin/gTxtCount: \"0\"", player.Show("Canvas/SafeArea_Com"));
+            // The cover slides away once the scene has loaded: its tween inside a sequence ends whatever the frame steps.
+            player.Wait(1f);
+            Assert.Null(UnityEngine.GameObject.Find("CoverManager/Transition"));
         }
     }
 

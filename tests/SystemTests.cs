@@ -56,7 +56,7 @@ public class SystemTests
         using (Player player = new Player())
         {
             player.Launch(Scenes.Main);
-            EventClass.Set("Tutorial");
+            Player.PastTutorial();
             Environment.SetEnvironmentVariable("UNITY_APP_VERSION", "1.2.0");
             try
             {
@@ -64,6 +64,8 @@ public class SystemTests
                 player.Wait(2f);
                 Assert.Contains("popUpdateMessage/txtDescription", player.Show("PopSub/popUpdateMessage"));
                 Assert.Equal("1.2.0", DB.D_GameVersion);
+                player.Tap("PopSub/popUpdateMessage/btnClose");
+                player.Wait(1f);
                 player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnMenu");
                 player.Wait(0.5f);
                 Assert.Contains("txtVersion: \"Ver 1.2.0\"", player.Show("Canvas/SafeArea_Com/ui_SubButtons"));
@@ -155,7 +157,7 @@ public class SystemTests
         using (Player player = new Player())
         {
             player.Launch(Scenes.Main);
-            EventClass.Set("Tutorial");
+            Player.PastTutorial();
             foreach (int vibration in new[] { 1, 0 })
             {
                 DB.D_Volume = DB.Val(DB.D_Volume, "Vibration", vibration);
@@ -270,6 +272,20 @@ public class SystemTests
     }
 
     [Fact]
+    public void ATouchDuringAScreenMoveGoesToTheTouchBlock()
+    {
+        using (Player player = new Player())
+        {
+            player.LaunchPastTutorial();
+            player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Field");
+            Assert.True(Engine.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Hall"));
+            Assert.Equal("CoverManager/TouchBlock", Engine.CoveredBy);
+            player.Wait(2f);
+            Assert.Equal("Field", CD.C_ScreenName);
+        }
+    }
+
+    [Fact]
     public void TheSideMenuFoldsAndOfflineFadesItsLoginBonus()
     {
         using (Player player = new Player())
@@ -284,7 +300,7 @@ public class SystemTests
             Assert.Equal(1f, GameObject.Find(menu + "/btnLoginBonus").GetComponent<CanvasGroup>().alpha);
             // Any touch while it is open folds it again.
             player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Make");
-            player.Wait(0.5f);
+            player.Wait(1f);
             Assert.DoesNotContain("btnSetting", player.Show(menu));
 
             Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", "NotReachable");

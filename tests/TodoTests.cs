@@ -17,7 +17,7 @@ public class TodoTests
     {
         Player player = new Player();
         player.Launch(Scenes.Main);
-        EventClass.Set("Tutorial");
+        global::Player.PastTutorial();
         DB.D_LogInt = new Dictionary<string, int> { { "BakeBread", 12 }, { "CountFlour", 5 }, { "WheatHarvest", 3 } };
         save?.Invoke();
         player.Launch(Scenes.Main);

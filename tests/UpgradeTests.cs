@@ -8,7 +8,7 @@ public class UpgradeTests
     {
         Player player = new Player();
         player.Launch(Scenes.Main);
-        EventClass.Set("Tutorial");
+        Player.PastTutorial();
         DB.D_Coin = coins;
         player.Launch(Scenes.Main);
         player.Wait(1f);
@@ -84,6 +84,8 @@ public class UpgradeTests
             Assert.Equal(2, DB.D_Level["Oven_0"]);
             Assert.Equal(4500, DB.D_Coin);
             Assert.Contains("Oven_0/g_btnUpgrade/txt_coin: \"1200\"", player.Show("PopMain/popOvenBg"));
+            player.Tap("PopMain/popOvenBg/btnClose");
+            player.Wait(1f);
 
             player.Tap("Canvas/SafeArea_Make/Footer/btnStorageBg");
             player.Wait(0.5f);

@@ -125,7 +125,7 @@ namespace DG.Tweening
 
     public sealed class Sequence : Tween
     {
-        sealed class Item { public float at; public Tween tween; public TweenCallback callback; public bool fired; }
+        sealed class Item { public float at, end; public Tween tween; public TweenCallback callback; public bool fired; }
         readonly List<Item> m_Items = new List<Item>();
         float m_Position;
 
@@ -134,8 +134,8 @@ namespace DG.Tweening
         internal void Add(float at, Tween t, TweenCallback cb)
         {
             if (t != null) { t.inSequence = true; DOTween.Remove(t); }
-            m_Items.Add(new Item { at = at, tween = t, callback = cb });
             float end = at + (t == null ? 0 : t.delay + t.duration * Math.Max(1, t.loops));
+            m_Items.Add(new Item { at = at, end = end, tween = t, callback = cb });
             if (end > duration) duration = end;
         }
         internal override void Goto(float loopTime, int loop)
@@ -151,7 +151,12 @@ namespace DG.Tweening
                 {
                     if (!item.fired) { item.fired = true; item.callback?.Invoke(); }
                 }
-                else if (!item.tween.killed) item.tween.Advance(loopTime - Math.Max(from, item.at));
+                else if (!item.tween.killed)
+                {
+                    // Past its end, a tween of finite loops is moved all the way, whatever the sum of the steps came to.
+                    bool past = loopTime >= item.end && item.tween.loops > 0;
+                    item.tween.Advance(past ? float.PositiveInfinity : loopTime - Math.Max(from, item.at));
+                }
             }
         }
         void Restart()

@@ -378,9 +378,10 @@ namespace UnityEngine
         {
             GameObject go = GameObject.Find(path);
             if (go == null) return false;
+            Input.s_Position = go.transform.position;
+            go = TouchTarget(go);
             PointerEventData data = new PointerEventData { pointerPress = go, pointerEnter = go };
             s_TapPhase = 1;
-            Input.s_Position = go.transform.position;
             Dispatch<IPointerEnterHandler>(go, EventTriggerType.PointerEnter, h => h.OnPointerEnter(data), data);
             Dispatch<IPointerDownHandler>(go, EventTriggerType.PointerDown, h => h.OnPointerDown(data), data);
             return true;
@@ -391,11 +392,38 @@ namespace UnityEngine
         {
             GameObject go = GameObject.Find(path);
             if (go == null) return false;
+            go = TouchTarget(go);
             PointerEventData data = new PointerEventData { pointerPress = go, pointerEnter = go };
             Dispatch<IPointerUpHandler>(go, EventTriggerType.PointerUp, h => h.OnPointerUp(data), data);
             Dispatch<IPointerClickHandler>(go, EventTriggerType.PointerClick, h => h.OnPointerClick(data), data);
             Dispatch<IPointerExitHandler>(go, EventTriggerType.PointerExit, h => h.OnPointerExit(data), data);
             return true;
+        }
+        /// <summary>The path of the blocker that took the last touch, or null when the touch reached its object.</summary>
+        public static string CoveredBy { get; private set; }
+
+        /// <summary>What a touch on go reaches: the topmost active blocker drawn above it, else go itself.
+        /// Canvases are drawn by sorting order, then each in hierarchy order.</summary>
+        static GameObject TouchTarget(GameObject go)
+        {
+            List<GameObject> drawn = Roots.Where(r => !r.m_Destroyed).OrderBy(r => r.GetComponent<Canvas>()?.sortingOrder ?? 0)
+                .SelectMany(Subtree).Where(g => g.activeInHierarchy).ToList();
+            GameObject cover = drawn.Skip(drawn.IndexOf(go) + 1).LastOrDefault(Blocks);
+            CoveredBy = cover == null ? null : PathOf(cover);
+            return cover ?? go;
+        }
+        /// <summary>A blocker: an enabled graphic stretched over the whole screen.</summary>
+        static bool Blocks(GameObject g)
+        {
+            UI.Graphic graphic = g.GetComponent<UI.Graphic>();
+            if (graphic == null || !graphic.enabled) return false;
+            for (RectTransform r = (RectTransform)g.transform; r.m_Parent != null; r = (RectTransform)r.m_Parent)
+                if (r.anchorMin.x != 0 || r.anchorMin.y != 0 || r.anchorMax.x != 1 || r.anchorMax.y != 1) return false;
+            return true;
+        }
+        static string PathOf(GameObject g)
+        {
+            return g.transform.m_Parent == null ? g.name : PathOf(g.transform.m_Parent.gameObject) + "/" + g.name;
         }
         static void Dispatch<T>(GameObject go, EventTriggerType type, Action<T> call, PointerEventData data)
         {

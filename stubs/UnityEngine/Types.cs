@@ -252,6 +252,11 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
     }
     public class BoxCollider2D : Behaviour { }
+    /// <summary>Only its sorting order is kept: a canvas with a higher one is drawn, and touched, above the others.</summary>
+    public class Canvas : Behaviour
+    {
+        public int sortingOrder { get; set; }
+    }
     public class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
