@@ -92,7 +92,7 @@ public static partial class Scenes
         Add<PopButtonClose>(Wire("PopMain/popRecipeView/btnClose", null));
 
         PopBreadCheck check = Add<PopBreadCheck>(Popup("PopSub/popBreadCheck"));
-        Set(check, "btn_Cooking", Wire("PopSub/popBreadCheck/btn_Cooking", check.Tap_CookingMode).GetComponent<Button>());
+        Set(check, "btn_Cooking", Add<PopButtonClose>(Wire("PopSub/popBreadCheck/btn_Cooking", check.Tap_CookingMode)).GetComponent<Button>());
         Set(check, "sa_Bread", BreadAtlas);
         Set(check, "gPopRecipeList", Make("PopMain/popRecipeList"));
         Add<Text>("PopSub/popBreadCheck/txt_Lock").text = "?";
@@ -237,10 +237,11 @@ public static partial class Scenes
 
             string slot = "PopMain/popMakeResult/" + name;
             UI_Oven choice = Add<UI_Oven>(slot);
-            Wire(choice.gameObject, choice.Tap_InOven);
+            // Only the free state takes the dough; a busy oven shows its "off" state, which takes no touch.
             for (int level = 1; level <= 4; level++)
             {
                 Add<Image>(slot + "/g_Level_" + level + "/on", false).sprite = Asset<Sprite>("oven_on");
+                Wire(Make(slot + "/g_Level_" + level + "/on"), choice.Tap_InOven);
                 Add<Image>(slot + "/g_Level_" + level + "/off", false).sprite = Asset<Sprite>("oven_busy");
             }
             Set(choice, "popContents", Make("PopMain/popMakeResult").GetComponent<PopContents>());

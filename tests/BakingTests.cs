@@ -69,7 +69,7 @@ public class BakingTests
         KneadToMiss(player);
         player.Tap(Results + "/gr_MissButtons/btnOven");
         player.Wait(0.5f);
-        player.Tap("PopMain/popMakeResult/Oven_0");
+        player.Tap("PopMain/popMakeResult/Oven_0/g_Level_1/on");
         player.Wait(1f);
     }
 
@@ -149,6 +149,7 @@ public class BakingTests
             Assert.Equal("Cook", CD.C_ScreenName);
             Assert.Equal(3, DB.D_Bread["Mini"]);
             Assert.Equal(0, DB.D_Inventory["i_flour"]);
+            Assert.DoesNotContain("popBreadCheck", player.Show("PopSub"));
         }
     }
 
@@ -268,6 +269,28 @@ public class BakingTests
     }
 
     [Fact]
+    public void ABusyOvenTakesNoDough()
+    {
+        using (Player player = Baker(() =>
+        {
+            DB.D_Level = DB.Val(DB.D_Level, "Oven_1", 1);
+            DB.D_OvenBread = DB.Val(DB.D_OvenBread, "Oven_1", "Roll");
+            DB.D_OvenTime = DB.Val(DB.D_OvenTime, "Oven_1", DateTime.Now.AddMinutes(5));
+        }))
+        {
+            StartCookingMini(player);
+            KneadToMiss(player);
+            player.Tap(Results + "/gr_MissButtons/btnOven");
+            player.Wait(0.5f);
+            player.Tap("PopMain/popMakeResult/Oven_1");
+            player.Tap("PopMain/popMakeResult/Oven_1/g_Level_1/off");
+            player.Wait(1f);
+            Assert.Equal("Roll", DB.D_OvenBread["Oven_1"]);
+            Assert.Contains("Oven_0/g_Level_1/on", player.Show("PopMain/popMakeResult"));
+        }
+    }
+
+    [Fact]
     public void BreadFromTheOvenGoesIntoStorage()
     {
         using (Player player = Baker())
@@ -359,6 +382,13 @@ public class BakingTests
             Assert.Equal(10, DB.D_StorageBreadCount["Mini"]);
             Assert.Equal("", DB.D_BasketBreadName["Basket_0"]);
             Assert.Contains("Basket_0/txt_Count: \"0\"", player.Show("Canvas/World_Hall/hall_Basket"));
+
+            // Opened again, the storage shows what came back.
+            player.Tap("Canvas/World_Hall/hall_Basket/Basket_0");
+            player.Wait(0.5f);
+            player.Tap("PopQuick/PopQuick/gNull/btnStorage");
+            player.Wait(0.5f);
+            Assert.Contains("bread_0/g_txtCount: \"x10\"", player.Show("PopMain/popStorage"));
         }
     }
 

@@ -235,7 +235,7 @@ public class SystemTests
             player.Wait(3f);
             player.Tap("Canvas/SafeArea_Cook/ResultButtons/gr_GoodButtons/btnOven");
             player.Wait(0.5f);
-            player.Tap("PopMain/popMakeResult/Oven_0");
+            player.Tap("PopMain/popMakeResult/Oven_0/g_Level_1/on");
             Talk(player);
             player.Tap("PopSub/popManuel/btnClose");
             // The oven bakes by the device's clock, which the stepped play does not move: its quick bake ends the wait.

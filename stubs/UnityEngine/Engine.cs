@@ -114,8 +114,9 @@ namespace UnityEngine
                 if (now) { if (go.activeInHierarchy) Wake(mb); }
                 else { CallDisable(mb); StopCoroutines(mb); }
             }
+            // Going off, every child is visited: one that a script turned off inside OnDisable still gets its own.
             foreach (Transform c in go.transform.m_Children.ToArray())
-                if (c.gameObject.m_ActiveSelf && !c.m_Destroyed) ActivationChanged(c.gameObject, now);
+                if ((c.gameObject.m_ActiveSelf || !now) && !c.m_Destroyed) ActivationChanged(c.gameObject, now);
         }
 
         // ---- coroutines, Invoke and timers ----
