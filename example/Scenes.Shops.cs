@@ -93,7 +93,7 @@ public static partial class Scenes
             Wire(row + "/img_Icon", line.Push_PopOpen);
         }
         foreach (var recipe in new[] { ("Recipes/Croissant", "Croissant"), ("Recipes/Melon", "Melon"), ("Recipes/Curry", "Curry"),
-            ("Event/Recipe0", "Yosei"), ("Event/Recipe1", "Kuglov"), ("Event/Recipe2", "Clock") })
+            ("EventList/Recipe0", "Yosei"), ("EventList/Recipe1", "Kuglov"), ("EventList/Recipe2", "Clock") })
         {
             string row = heart + "/" + recipe.Item1;
             ListItemRecipe line = Add<ListItemRecipe>(row);
@@ -108,7 +108,7 @@ public static partial class Scenes
             Set(line, "imgIcon", Wire(row + "/imgIcon", line.ClickItemViewPopup));
             Fill(line);
         }
-        Fill(Add<HeartHsopEventList>(heart + "/Event"));
+        Fill(Add<HeartHsopEventList>(heart + "/EventList"));
     }
 
     static void TicketShop(FlowText clerk)

@@ -73,6 +73,18 @@ public class CustomerTests
     }
 
     [Fact]
+    public void CustomersBuyWhileTheShopPopupIsOpen()
+    {
+        using (Player player = Shop())
+        {
+            player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnShop");
+            for (int s = 0; s < 300 && LogClass.Get("SellBread") == 0; s++) player.Wait(1f);
+            Assert.True(LogClass.Get("SellBread") > 0);
+            Assert.True(DB.D_BasketBreadCount.Values.Sum() < 20);
+        }
+    }
+
+    [Fact]
     public void CustomersFindingNoBreadLeaveWithoutTrouble()
     {
         using (Player player = Shop(() => DB.D_BasketBreadCount = new Dictionary<string, int>()))

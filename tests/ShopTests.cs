@@ -85,7 +85,7 @@ public class ShopTests
             Assert.Equal(1, DB.D_Bread["Melon"]);
             Assert.Equal(60, DB.D_Heart);
             Assert.Contains("Melon/BuyText: \"Owned\"", player.Show(Shop + "/Scroll/Heart"));
-            Assert.DoesNotContain("Event/Recipe0", player.Show(Shop + "/Scroll/Heart"));
+            Assert.DoesNotContain("EventList/Recipe0", player.Show(Shop + "/Scroll/Heart"));
 
             DB.D_Heart = 5;
             player.Tap(Shop + "/Scroll/Heart/Items/m_notes/btnBuy");
