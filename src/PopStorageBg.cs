@@ -52,9 +52,9 @@ public class PopStorageBg : MonoBehaviour
 		// Level 1 and any unexpected level show the Lv1 object through the default branch.
 		LevelObject(D_Level).SetActive(true);
 		// 最大レベル以下の時はupgradeを表示
-		if(D_Level != 3)
+		if(D_Level < 3)
 		{
-			// The upgrade button appears only below level 3; at level 3 AllShow leaves it hidden.
+			// The upgrade button appears only below level 3; at level 3 or past it AllShow leaves it hidden.
 			g_btnUpgrade.SetActive(true);
 			g_btnUpgrade.GetComponent<Button>().interactable = CoinCheck;
 		}

@@ -4,12 +4,13 @@ using Xunit;
 
 public class UpgradeTests
 {
-    static Player Owner(int coins, bool make)
+    static Player Owner(int coins, bool make, System.Action save = null)
     {
         Player player = new Player();
         player.Launch(Scenes.Main);
         Player.PastTutorial();
         DB.D_Coin = coins;
+        save?.Invoke();
         player.Launch(Scenes.Main);
         player.Wait(1f);
         if (make) player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Make");
@@ -37,6 +38,28 @@ public class UpgradeTests
             Assert.Equal(1, LogClass.Get("AddOven"));
             Assert.Contains("btnOven1/txtLevel: \"Lv1\"", player.Show("PopMain/popMakeUpGrade/Tabs"));
             Assert.True(GameObject.Find("Canvas/World_Make/Oven_1/Oven1"));
+        }
+    }
+
+    [Fact]
+    public void TheTopLevelShowsMaxAndOffersNoMoreUpgrade()
+    {
+        using (Player player = Owner(3000, true, () => DB.D_Level = DB.Val(DB.D_Level, "Storage", 3)))
+        {
+            player.Tap("Canvas/SafeArea_Make/Footer/ui_Make_GradeUp");
+            player.Wait(0.5f);
+            player.Tap("PopMain/popMakeUpGrade/Board/btn_Buy");
+            player.Wait(2f);
+            player.Tap("PopSub/popUpGradeCheck/btnUpgrade");
+            player.Wait(1f);
+            Assert.Equal(4, DB.D_Level["Storage"]);
+            Assert.Contains("btnStorage/txtLevel: \"Max\"", player.Show("PopMain/popMakeUpGrade/Tabs"));
+            Assert.DoesNotContain("btn_Buy", player.Show("PopMain/popMakeUpGrade/Board"));
+            player.Tap("PopMain/popMakeUpGrade/btnClose");
+            player.Wait(1f);
+            player.Tap("Canvas/SafeArea_Make/Footer/btnStorageBg");
+            player.Wait(0.5f);
+            Assert.DoesNotContain("g_btnUpgrade", player.Show("PopMain/popStorageBg"));
         }
     }
 
