@@ -207,7 +207,10 @@ public static partial class Scenes
 
         Add<EatIn_EnterBoard>(eat + "/NoEnter");
         Add<Image>(eat + "/NoEnter").sprite = Asset<Sprite>("board_no_enter");
-        Todo_Close_Reload reload = Add<Todo_Close_Reload>(Popup("PopMain/popTodoList"));
+        // Saved open: PopManager closes it at launch, which wakes its rows and shows the seats.
+        GameObject todo = Popup("PopMain/popTodoList");
+        todo.SetActive(true);
+        Todo_Close_Reload reload = Add<Todo_Close_Reload>(todo);
         Set(reload, "NoEnter", Make(eat + "/NoEnter"));
         for (int table = 0; table < 3; table++)
         {

@@ -56,8 +56,9 @@ public static partial class Scenes
             Popup(Tutorial + "/" + tab.Item1);
             Add<PopButtonClose>(Wire(Tutorial + "/" + tab.Item1 + "/g_" + screen, () => manager.SwitchUiMode(screen)));
         }
+        // The to-do copy opens the list and moves the tutorial on (the list itself is shown at every launch).
         Popup(Tutorial + "/popButtonTodo");
-        Add<TapPopOpen>(Wire(Tutorial + "/popButtonTodo/ui_TodoList", null)).s_PopName = "popTodoList";
+        Add<TapPopOpen>(Wire(Tutorial + "/popButtonTodo/ui_TodoList", tutorial.ActionTutorial)).s_PopName = "popTodoList";
         // Pointers at the wheat, the kitchen table, the oven and the basket; the wheat's shows a swipe.
         foreach (string pointer in new[] { "popButtonFarmGet", "popButtonCooking", "popOven", "popBasket" })
         {
@@ -68,9 +69,9 @@ public static partial class Scenes
         Add<CanvasGroup>(Tutorial + "/popButtonFarmGet/Arrow");
 
         // What moves it on: the screens shown, the recipes opened, the bread out of the oven and into
-        // storage, a basket filled, the to-do list opened, the manual closed.
+        // storage, a basket filled, the manual closed.
         foreach (string shown in new[] { "Canvas/SafeArea_Hall", "Canvas/SafeArea_Make", "Canvas/SafeArea_Field", "PopMain/popRecipeList",
-            "PopSub/popOvenComplete", "PopMain/popStorage", "PopMain/popTodoList" })
+            "PopSub/popOvenComplete", "PopMain/popStorage" })
             Add<Tutorial_Show_Trigger>(shown);
         Manual();
         foreach (string hidden in new[] { "PopSub/popOvenComplete", "PopMain/popStorage", "PopSub/popManuel" })

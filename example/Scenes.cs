@@ -55,6 +55,22 @@ public static partial class Scenes
         Cover("CoverManager/TouchBlock");
     }
 
+    // ---- in both scenes: the tables, kept from the title on ----
+    static void Data()
+    {
+        // The loaders read their tables from Resources while LocalJson is on.
+        Fill(Add<M_Localize>("M_Localize")).LocalJson = true;
+        Add<J_InBread>("M_Localize/J_InBread");
+        Add<J_InChallenge>("M_Localize/J_InChallenge");
+        Add<J_InData>("M_Localize/J_InData");
+        Add<J_InEvent>("M_Localize/J_InEvent");
+        Add<J_InFashion>("M_Localize/J_InFashion");
+        Add<J_InInterior>("M_Localize/J_InInterior");
+        Add<J_InLocalize>("M_Localize/J_InLocalize");
+        Add<J_InLottery>("M_Localize/J_InLottery");
+        Add<J_InMission>("M_Localize/J_InMission");
+    }
+
     // ---- Title ----
     static void BuildTitle()
     {
@@ -62,6 +78,10 @@ public static partial class Scenes
         Add<Camera>("Main Camera").tag = "MainCamera";
         Audio();
         CoverManager();
+        Data();
+        // The save is written and repaired here, before Main opens with the popups that read it.
+        Add<DataSetup>("GameManager");
+        Add<DataRevision>("GameManager");
 
         Fill(Add<LogoAnimation>("Canvas/Logo"));
         Fill(Add<LocalizeLogo>("Canvas/LocalizeLogo"));
@@ -105,22 +125,10 @@ public static partial class Scenes
         CoverManager();
         Make("Prefabs", false);
 
-        // Data: the loaders read their tables from Resources while LocalJson is on.
-        Fill(Add<M_Localize>("M_Localize")).LocalJson = true;
-        Add<J_InBread>("M_Localize/J_InBread");
-        Add<J_InChallenge>("M_Localize/J_InChallenge");
-        Add<J_InData>("M_Localize/J_InData");
-        Add<J_InEvent>("M_Localize/J_InEvent");
-        Add<J_InFashion>("M_Localize/J_InFashion");
-        Add<J_InInterior>("M_Localize/J_InInterior");
-        Add<J_InLocalize>("M_Localize/J_InLocalize");
-        Add<J_InLottery>("M_Localize/J_InLottery");
-        Add<J_InMission>("M_Localize/J_InMission");
+        Data();
         Add<JsonChecker>("JsonChecker");
         Add<M_Analytics>("M_Analytics");
         Add<Ad_Manager>("Ad_Manager");
-        Add<DataSetup>("GameManager");
-        Add<DataRevision>("GameManager");
 
         // Popup roots, drawn over the Canvas in this order, then PopTutorial and CoverManager
         foreach (string root in new[] { "PopMain", "PopSub" })

@@ -24,11 +24,17 @@ public sealed class Player : IDisposable
         Scenes.Register();
     }
 
-    /// <summary>Starts the game at a scene, as a fresh launch of the app does: nothing of the last run is left in memory.</summary>
+    /// <summary>Starts the game at a scene, as a fresh launch of the app does: nothing of the last run is left in memory,
+    /// and Main opens after a frame of the title, which loads the tables and writes the save.</summary>
     public void Launch(string scene)
     {
         Close();
         FreshStatics();
+        if (scene == Scenes.Main)
+        {
+            SceneManager.LoadScene(Scenes.Title);
+            Engine.Step(1f / 30f);
+        }
         SceneManager.LoadScene(scene);
         Wait(0.1f);
     }

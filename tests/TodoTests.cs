@@ -154,6 +154,22 @@ public class TodoTests
     }
 
     [Fact]
+    public void ANewDayRenewsAllThreeDailyChallengesAtLaunch()
+    {
+        using (Player player = Player(() =>
+        {
+            DB.D_TodoDailyName = new Dictionary<string, string> { { "pfListItemDaily_0", "CountFlour" }, { "pfListItemDaily_1", "BakeBread" }, { "pfListItemDaily_2", "WheatHarvest" } };
+            DB.D_TodoDailyCountStart = new Dictionary<string, int> { { "pfListItemDaily_0", 0 }, { "pfListItemDaily_1", 0 }, { "pfListItemDaily_2", 0 } };
+            DateTime yesterday = DateTime.Now.AddDays(-1);
+            DB.D_TodoDailyGetTime = yesterday.Year * 10000 + yesterday.Month * 100 + yesterday.Day;
+        }))
+        {
+            Open(player, "Daily");
+            Assert.All(DB.D_TodoDailyName.Keys, slot => Assert.Equal(LogClass.Get(DB.D_TodoDailyName[slot]), DB.D_TodoDailyCountStart[slot]));
+        }
+    }
+
+    [Fact]
     public void ADailyChallengeIsSwappedByVideo()
     {
         using (Player player = Player())

@@ -119,6 +119,16 @@ namespace UnityEngine
                 if ((c.gameObject.m_ActiveSelf || !now) && !c.m_Destroyed) ActivationChanged(c.gameObject, now);
         }
 
+        /// <summary>A loaded scene wakes each object's children before the object itself, so that a parent's
+        /// Awake finds them awake (PopManager closing the popups that the scene holds open).</summary>
+        static void WakeLoaded(GameObject go)
+        {
+            foreach (Transform c in go.transform.m_Children.ToArray())
+                if (c.gameObject.m_ActiveSelf && !c.m_Destroyed) WakeLoaded(c.gameObject);
+            if (go.activeInHierarchy)
+                foreach (MonoBehaviour mb in go.m_Components.OfType<MonoBehaviour>().ToArray()) Wake(mb);
+        }
+
         // ---- coroutines, Invoke and timers ----
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
@@ -325,7 +335,7 @@ namespace UnityEngine
             try { SceneManagement.SceneManager.s_Builders[name](); }
             finally { Loading = false; }
             foreach (GameObject g in Roots.ToArray())
-                if (!before.Contains(g) && g.activeInHierarchy) ActivationChanged(g, true);
+                if (!before.Contains(g) && g.activeInHierarchy) WakeLoaded(g);
             Run(() => SceneManagement.SceneManager.RaiseLoaded(name));
         }
 
