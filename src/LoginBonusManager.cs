@@ -69,9 +69,10 @@ public class LoginBonusManager : MonoBehaviour {
 
 	private void RewardItemCheck()
 	{
-		// Once all three days are claimed, the cycle restarts with newly rolled rewards on the next
-		// day; until then the full card stays on show.
-		if(DB.D_LoginBonusGetCount > 3)
+		// Once all three days are claimed, the cycle restarts with newly rolled rewards; the == 3
+		// branch below is reached only if the count is exactly 3, which this condition already
+		// covers.
+		if(DB.D_LoginBonusGetCount > 2)
 		{
 			DB.D_LoginBonusGetCount = 0;
 

@@ -132,7 +132,7 @@ public class RewardTests
     }
 
     [Fact]
-    public void TheThirdDaysCardStaysFullUntilTheNextDay()
+    public void AFullCardStartsAgainOnReopenAndItsVideoClaimsTheNewFirstDay()
     {
         using (Player player = Rewarded(() => { DB.D_LoginBonusGetCount = 2; DB.D_LoginBonusGetTime = Today() - 1; }))
         {
@@ -145,8 +145,14 @@ public class RewardTests
             player.Wait(0.5f);
             player.Tap(Menu + "/btnLoginBonus");
             player.Wait(1f);
-            Assert.Equal(3, DB.D_LoginBonusGetCount);
-            Assert.Contains(Card + "/Day3/Get", player.Show(Card));
+            Assert.Equal(0, DB.D_LoginBonusGetCount);
+            player.Tap(Card + "/btnAd");
+            Yes(player);
+            player.Wait(3f);
+            player.Tap("PopSub/popAdStamp/btn_Close");
+            player.Wait(1f);
+            Assert.Equal(1, DB.D_LoginBonusGetCount);
+            Assert.False(DB.D_InteriorHave.ContainsKey(""));
         }
     }
 
