@@ -212,16 +212,17 @@ public static partial class Scenes
         todo.SetActive(true);
         Todo_Close_Reload reload = Add<Todo_Close_Reload>(todo);
         Set(reload, "NoEnter", Make(eat + "/NoEnter"));
+        // Each seat is a furniture spot (Remodel) whose picture the eat-in rank shows.
         for (int table = 0; table < 3; table++)
         {
             foreach (string chair in new[] { "C", "L", "R" })
             {
                 string name = "Chair_" + table + "_" + chair;
-                Add<Image>(eat + "/" + name, false).sprite = Asset<Sprite>("chair");
-                Set(reload, name, Make(eat + "/" + name));
+                Add<SpriteRenderer>(eat + "/" + name + "/img_Interior", false).sprite = Asset<Sprite>("chair");
+                Set(reload, name, Make(eat + "/" + name + "/img_Interior"));
             }
-            Add<Image>(eat + "/Table_" + table, false).sprite = Asset<Sprite>("table");
-            Set(reload, "Table_" + table, Make(eat + "/Table_" + table));
+            Add<SpriteRenderer>(eat + "/Table_" + table + "/img_Interior", false).sprite = Asset<Sprite>("table");
+            Set(reload, "Table_" + table, Make(eat + "/Table_" + table + "/img_Interior"));
         }
         Add<PopButtonClose>(Wire("PopMain/popTodoList/btnClose", null));
     }

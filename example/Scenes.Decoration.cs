@@ -59,17 +59,33 @@ public static partial class Scenes
     /// <summary>The records the lottery and the starting save hand out.</summary>
     static readonly string[] Records = { "FairyBakery", "jazz", "bossa_nova" };
 
+    /// <summary>The furniture spots, one for each DB.D_InteriorSet slot: the shop's, the eat-in corner's ("e_"),
+    /// its seats and tables, and the two baskets.</summary>
+    static readonly string[] Spots = {
+        "Wall", "Floor", "Mat", "LesCounter", "Bread_Table_L", "Bread_Table_C", "Bread_Table_R", "Basket_0", "Basket_1",
+        "CeilingLight_L", "CeilingLight_C", "CeilingLight_R", "Decoration_Wall_L", "Decoration_Wall_R", "Object_Up_L",
+        "Counter_Object_L", "Counter_Object_R", "Object_Down_L1", "Object_Down_L2", "Object_Down_R1", "Object_Down_R2",
+        "e_Wall", "e_Floor", "e_Mat", "e_Counter", "e_Screen", "e_Coffee", "e_Water", "e_DrinkCounter", "e_AudioPlayer",
+        "e_CeilingLight_L", "e_CeilingLight_C", "e_CeilingLight_R", "e_CeilingLight_c0", "e_CeilingLight_c1", "e_CeilingLight_c2",
+        "e_Decoration_Wall", "e_Decoration_Wall_L", "e_Decoration_Wall_R", "e_Object_Down_L1", "e_Object_Down_L2", "e_Object_Down_L3",
+        "Chair_0_C", "Chair_1_C", "Chair_2_C", "Chair_0_L", "Chair_0_R", "Table_0", "Chair_1_L", "Chair_1_R", "Table_1",
+        "Chair_2_L", "Chair_2_R", "Table_2" };
+
     static void Remodel(UI_Manager manager)
     {
-        // A spot for each of a few DB.D_InteriorSet slots, named after it.
-        foreach (string slot in new[] { "Wall", "Floor", "Mat", "Object_Down_L1", "Object_Down_R2" })
+        // Each spot is named after its slot: the eat-in corner's in EatIn, the baskets on their layer, the rest in the hall.
+        foreach (string slot in Spots)
         {
-            string spot = "Canvas/World_Hall/Interior/" + slot;
+            bool basket = slot.StartsWith("Basket_");
+            string spot = (slot.StartsWith("e_") || slot.StartsWith("Chair_") || slot.StartsWith("Table_") ? "Canvas/World_Hall/EatIn/"
+                : basket ? "Canvas/World_Hall/Edit_Basket/" : "Canvas/World_Hall/Interior/") + slot;
             Make(spot).tag = "Edit_Button";
             Add<SpriteRenderer>(spot + "/img_Interior");
             Add<TapBrush>(spot + "/btn_Edit");
             Add<Image>(spot + "/btn_Edit").sprite = Asset<Sprite>("btn_edit");
-            Set(Add<Edit_EditButton>(spot), "PopName", "popEditInterior");
+            Edit_EditButton edit = Add<Edit_EditButton>(spot);
+            Set(edit, "PopName", "popEditInterior");
+            Set(edit, "bBasket", basket);
         }
         Wire("Canvas/SafeArea_Hall/ui_Hall_Remodeling/btnRemodel", () => manager.SwitchModeRemodeling(true));
         Wire("Canvas/SafeArea_Hall/gr_EditMode/btnDone", () => manager.SwitchModeRemodeling(false));

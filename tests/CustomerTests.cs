@@ -181,13 +181,13 @@ public class CustomerTests
             player.Wait(1f);
             Assert.False(GameObject.Find("Canvas/World_Hall/EatIn/NoEnter"));
             foreach (string open in new[] { "Chair_0_C", "Chair_1_C", "Chair_2_C", "Chair_0_L", "Table_0", "Chair_0_R" })
-                Assert.True(GameObject.Find("Canvas/World_Hall/EatIn/" + open));
-            Assert.False(GameObject.Find("Canvas/World_Hall/EatIn/Table_1"));
+                Assert.True(GameObject.Find("Canvas/World_Hall/EatIn/" + open + "/img_Interior"));
+            Assert.False(GameObject.Find("Canvas/World_Hall/EatIn/Table_1/img_Interior"));
 
             // After a restart they show at launch, when the to-do list that the scene holds open is closed.
             player.Launch(Scenes.Main);
             player.Wait(1f);
-            Assert.True(GameObject.Find("Canvas/World_Hall/EatIn/Table_0"));
+            Assert.True(GameObject.Find("Canvas/World_Hall/EatIn/Table_0/img_Interior"));
         }
     }
 

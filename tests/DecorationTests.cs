@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -78,6 +79,61 @@ public class DecorationTests
             player.Tap("Canvas/SafeArea_Hall/gr_EditMode/btnDone");
             player.Wait(1f);
             Assert.DoesNotContain("btn_Edit", player.Show(spot));
+        }
+    }
+
+    [Fact]
+    public void EverySpotTheSaveHoldsShowsItsEditButtonInTheRemodelMode()
+    {
+        using (Player player = new Player())
+        {
+            player.LaunchPastTutorial();
+            player.Tap("Canvas/SafeArea_Hall/ui_Hall_Remodeling/btnRemodel");
+            player.Wait(1f);
+            GameObject[] spots = GameObject.FindGameObjectsWithTag("Edit_Button");
+            Assert.All(DB.D_InteriorSet.Keys, slot => Assert.Contains(spots, spot => spot.name == slot && spot.transform.Find("btn_Edit").gameObject.activeSelf));
+        }
+    }
+
+    [Fact]
+    public void AnEarnedLemonWaterStationIsPlacedInTheEatInCornerAndRefilled()
+    {
+        using (Player player = new Player())
+        {
+            const string pop = "PopMain/popEditInterior";
+            player.LaunchPastTutorial(() =>
+            {
+                DB.D_Todo = new Dictionary<string, int> { { "CountCustomer", 3 } };
+                DB.D_LogInt = DB.Val(DB.D_LogInt, "CountCustomer", 200);
+                DB.D_Inventory = new Dictionary<string, int> { { "i_fruit", 1 } };
+            });
+            player.Tap("Canvas/SafeArea_Com/ui_TodoList");
+            player.Wait(1f);
+            player.Tap("PopMain/popTodoList/Scroll/scroll_Todo/Content/CountCustomer/btnGet");
+            player.Wait(1f);
+            Assert.Equal(1, DB.D_InteriorHave["other@drink_water@water_lemon"]);
+            player.Tap("PopSub/popRewardView/btnClose");
+            player.Wait(1f);
+            player.Tap("PopMain/popTodoList/btnClose");
+            player.Wait(1f);
+
+            player.Tap("Canvas/SafeArea_Hall/ui_Hall_Remodeling/btnRemodel");
+            player.Wait(1f);
+            player.Tap("Canvas/World_Hall/EatIn/e_Water/btn_Edit");
+            player.Wait(1f);
+            player.Tap(pop + "/Content/other@drink_water@water_lemon");
+            player.Tap(pop + "/btnClose");
+            player.Wait(1f);
+            player.Tap("Canvas/SafeArea_Hall/gr_EditMode/btnDone");
+            player.Wait(1f);
+            Assert.Equal("other@drink_water@water_lemon", DB.D_InteriorSet["e_Water"]);
+
+            player.Tap("Canvas/World_Hall/EatIn/e_Water");
+            player.Wait(1f);
+            player.Tap("PopQuick/PopQuick/g_btnWater");
+            player.Wait(1f);
+            Assert.Equal(20, DB.D_DrinkServerCount["i_fruit"]);
+            Assert.Equal(0, DB.D_Inventory["i_fruit"]);
         }
     }
 

@@ -220,7 +220,7 @@ public class TodoTests
             player.Tap(Todo + "/btnClose");
             player.Wait(1f);
             Assert.DoesNotContain("gImgBatch", player.Show("Canvas/SafeArea_Com"));
-            Assert.True(Make("Canvas/World_Hall/EatIn/Chair_0_C"));
+            Assert.True(Make("Canvas/World_Hall/EatIn/Chair_0_C/img_Interior"));
         }
     }
 
