@@ -207,6 +207,10 @@ public static partial class Scenes
 
         Add<EatIn_EnterBoard>(eat + "/NoEnter");
         Add<Image>(eat + "/NoEnter").sprite = Asset<Sprite>("board_no_enter");
+        // The board's words differ by language: a child for each language code.
+        Add<LocalizeObject>(eat + "/NoEnter");
+        foreach (string code in new[] { "en", "jp", "zh_cn", "zh_tw", "ko" })
+            Add<Image>(eat + "/NoEnter/" + code, false).sprite = Asset<Sprite>("board_no_enter_" + code);
         // Saved open: PopManager closes it at launch, which wakes its rows and shows the seats.
         GameObject todo = Popup("PopMain/popTodoList");
         todo.SetActive(true);

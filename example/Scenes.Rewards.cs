@@ -51,7 +51,10 @@ public static partial class Scenes
         Set(machine, "sa_s_ball", Asset<SpriteAtlas>("small_balls"));
         Set(machine, "g_ball", Add<Image>(corner + "/g_ball").gameObject);
         Set(machine, "aniGaraGara", Add<Animator>(corner + "/GaraGara"));
-        Set(machine, "g_Stamp", Add<Image>(corner + "/g_Stamp").gameObject);
+        // The stamp cards the lottery shows, refreshed on each spin.
+        Add<Image>(corner + "/g_Stamp").sprite = Asset<Sprite>("icon_stamp_card");
+        Set(Add<IconStampCard>(corner + "/g_Stamp"), "txt_Count", Add<Text>(corner + "/g_Stamp/txt_Count"));
+        Set(machine, "g_Stamp", Make(corner + "/g_Stamp"));
         Set(machine, "csFlowText", Make(corner + "/Clerk").GetComponent<FlowText>());
         Fill(machine);
         Wire(corner + "/btnStamp", machine.Tap_Turn_Stamp);

@@ -90,11 +90,12 @@ public static partial class Scenes
         Set(vibration, "st_ON", Asset<Sprite>("switch_on"));
         Set(vibration, "st_OFF", Asset<Sprite>("switch_off"));
 
-        foreach (string link in new[] { "HomePage", "PrivacyPolicy", "MessageForm" })
+        foreach (string link in new[] { "HomePage", "PrivacyPolicy", "Twitter_normefen", "Twitter_talrorel", "GoodsShop", "MessageForm" })
         {
             OpenWeb web = Add<OpenWeb>(Wire(pop + "/btn" + link, null));
             Set(web, "Open_Type", Enum.Parse(web.GetType().GetNestedType("URL_Type", BindingFlags.NonPublic), link));
         }
+        Set(Add<OpenWebCustom>(Wire(pop + "/btnNews", null)), "URL", "http://studio.example/news/");
         Add<OpenReview>(Wire(pop + "/btnReview", null));
         Add<OpenWebPost>(Wire(pop + "/btnFeedback", null));
         Add<PopButtonClose>(Wire(pop + "/btnClose", null));
@@ -114,6 +115,12 @@ public static partial class Scenes
             Set(feedback, "sScreenName", "");
             Set(feedback, "acSE", Asset<AudioClip>("se_tap"));
         }
+        // The single press parts, each on buttons of its kind: a press scale on the side buttons, a vibration on
+        // the buy buttons, the whole feedback on the rows of a scroll list (the dialogs' answers are in CoverManager).
+        foreach (string side in new[] { "btnShop", "btnCamera" }) Add<ButtonTapAnimation>("Canvas/SafeArea_Com/ui_SubButtons/" + side);
+        foreach (string buy in new[] { Shop + "/Scroll/Market/Total/btn_Buy", "PopSub/popShopBuyTicket/btnBuy" }) Add<ButtonTaptic>(buy);
+        foreach (string bread in Breads) Add<ScrollButtonActions>("PopMain/popRecipeBook/Scroll/" + bread);
+        Add<ScrollButtonActions>("Prefabs/pf_TicketListItem");
         Add<BoxCollider2D>("Canvas/World_Hall/Area_Character/Master");
         TapOwner owner = Add<TapOwner>("Canvas/World_Hall/Area_Character/Master");
         Set(owner, "ScreenName", "Hall");

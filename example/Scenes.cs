@@ -49,6 +49,16 @@ public static partial class Scenes
         Add<PopButtonClose>(Wire("CoverManager/popMessage/g_Yes", message.Tap_YesButton));
         Fill(message);
 
+        // The dialogs' answers sound on a tap, their label pressed down while held.
+        foreach (string answer in new[] { "popCheck/gButtonPanel/g_No", "popCheck/gButtonPanel/g_Yes", "popMessage/g_No", "popMessage/g_Yes" })
+        {
+            string path = "CoverManager/" + answer;
+            Set(Add<ButtonTapSE>(path), "acSE", Asset<AudioClip>("se_tap"));
+            ButtonActionPush push = Add<ButtonActionPush>(path);
+            push.xObject = Make(path + "/Text");
+            push.xDown = 4f;
+        }
+
         Add<PopLanguageCode>(Popup("CoverManager/popLanguage"));
         LanguageButtons();
         // Over everything, the cover's popups too.

@@ -73,7 +73,7 @@ public class CountController_Stamp : MonoBehaviour
 	// コインドロップ（起動側）
 	public void Drop(int i)
 	{
-		// Only the last call's amount stays pending, since each DropSystem overwrites CountUpCoin.
+		// Each call's amount is added to what is still pending, and the first icon to land adds it all.
 		StartCoroutine(DropSystem(i));
     }
 
@@ -145,7 +145,7 @@ public class CountController_Stamp : MonoBehaviour
 	IEnumerator DropSystem(int _iCoin)
 	{
 		// 加算コインを数値化
-		CountUpCoin = _iCoin;
+		CountUpCoin += _iCoin;
 
 		// 少し間をあける
 		yield return new WaitForSeconds(1.00f);

@@ -79,6 +79,7 @@ public class RewardTests
             Spin(player, "/btnStamp");
             Assert.Equal(0, DB.D_Stamp);
             Assert.Equal(1, LogClass.Get("UseStamp"));
+            Assert.Contains("g_Stamp/txt_Count: \"x0\"", player.Show(Lottery));
             string shown = player.Show("PopSub/popLottery");
             Assert.Matches("txtTitle: \"\\d(st|nd|rd|th) prize\"", shown);
             if (shown.Contains("6th prize")) Assert.Equal(300, DB.D_Coin);

@@ -26,6 +26,7 @@ public class SystemTests
             Assert.Contains(button + "/Flag/jp", player.Show(button));
             Assert.DoesNotContain("Flag/en", player.Show(button));
             Assert.DoesNotContain("popLanguage", player.Show("CoverManager"));
+            Assert.Contains("NoEnter/jp", player.Show("Canvas/World_Hall/EatIn/NoEnter"));
         }
     }
 
@@ -120,6 +121,7 @@ public class SystemTests
                 player.Tap(pop + "/Vibration/btn_Switch");
                 player.Tap(pop + "/btnPrivacyPolicy");
                 player.Tap(pop + "/btnFeedback");
+                player.Tap(pop + "/btnNews");
                 player.Tap(pop + "/btnClose");
                 player.Wait(1f);
             });
@@ -127,6 +129,7 @@ public class SystemTests
             Assert.Equal(vibration ? 0 : 1, DB.Val(DB.D_Volume, "Vibration"));
             Assert.Contains("[open url] http://studio.example/privacy_policy/", printed);
             Assert.Contains("[open url] http://studio.example/form/fairybakery/?ver=1.0.0(a_", printed);
+            Assert.Contains("[open url] http://studio.example/news/", printed);
         }
     }
 
@@ -175,6 +178,48 @@ public class SystemTests
             Assert.NotEqual(1f, owner.localScale.x);
             player.Wait(0.5f);
             Assert.Equal(1f, owner.localScale.x);
+        }
+    }
+
+    [Fact]
+    public void EachPressPartShowsItsEffect()
+    {
+        using (Player player = new Player())
+        {
+            const string shop = "Canvas/SafeArea_Com/ui_SubButtons/btnShop";
+            const string buy = "PopMain/popShop/Scroll/Market/Total/btn_Buy";
+            const string no = "CoverManager/popCheck/gButtonPanel/g_No";
+            player.LaunchPastTutorial(() => { DB.D_Coin = 500; EventClass.Set("Tutorial_CoinShop"); });
+            Assert.True(Engine.Press(shop));
+            player.Wait(0.3f);
+            Assert.Equal(0.95f, GameObject.Find(shop).transform.localScale.x, 3);
+            Assert.True(Engine.Release(shop));
+            player.Wait(1f);
+
+            player.Tap("PopMain/popShop/Scroll/Market/Content/i_flour/btnPlus");
+            Assert.Contains("[vibrate] light", Player.Printed(() => Engine.Press(buy)));
+            Engine.Release(buy);
+            player.Wait(0.5f);
+            Transform label = GameObject.Find(no + "/Text").transform;
+            float rest = label.localPosition.y;
+            Assert.True(Engine.Press(no));
+            Assert.Equal(rest - 4f, label.localPosition.y);
+            Assert.True(Engine.Release(no));
+            Assert.Equal(rest, label.localPosition.y);
+            Assert.Equal("se_tap", M_Audio.instance.transform.Find("SE").GetComponent<AudioSource>().lastOneShot.name);
+            player.Wait(1f);
+
+            player.Tap("PopMain/popShop/btnClose");
+            player.Wait(1f);
+            player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Make");
+            player.Wait(1f);
+            player.Tap("Canvas/World_Make/Kitchen");
+            player.Wait(0.5f);
+            player.Tap("PopMain/popRecipeList/btnRecipeBook");
+            player.Wait(1f);
+            Assert.Contains("[vibrate] light", Player.Printed(() => Engine.Press("PopMain/popRecipeBook/Scroll/Mini")));
+            Assert.True(Engine.Release("PopMain/popRecipeBook/Scroll/Mini"));
+            Assert.Equal("Click", M_Audio.instance.transform.Find("SE").GetComponent<AudioSource>().lastOneShot.name);
         }
     }
 

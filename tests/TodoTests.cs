@@ -185,6 +185,22 @@ public class TodoTests
     }
 
     [Fact]
+    public void TwoCoinRewardsClaimedCloseTogetherBothLand()
+    {
+        using (Player player = Player(() => DB.D_LogInt = new Dictionary<string, int> { { "BakeBread", 12 }, { "WheatHarvest", 25 } }))
+        {
+            Open(player, "Todo");
+            player.Tap(Missions + "/BakeBread/btnGet");
+            player.Wait(1f);
+            player.Tap("PopSub/popRewardView/btnClose");
+            player.Wait(1.5f);
+            player.Tap(Missions + "/WheatHarvest/btnGet");
+            player.Wait(8f);
+            Assert.Equal(150, DB.D_Coin);
+        }
+    }
+
+    [Fact]
     public void MissionTiersAreClaimedForTheirRewards()
     {
         using (Player player = Player(() => DB.D_LogInt = new Dictionary<string, int> { { "BakeBread", 200 } }))
