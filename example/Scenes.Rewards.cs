@@ -27,10 +27,45 @@ public static partial class Scenes
         RewardResult("PopSub/popInterstitialReward", Add<popInterstitialReward>(Popup("PopSub/popInterstitialReward")));
         Add<AdBannerShow>("Canvas/Banner");
 
-        // The seasonal event: its dates decide whether its button ever shows.
+        // The seasonal event: its dates decide whether its button ever shows; the button opens its challenges.
         Add<EventDayCheck>("GameManager");
         EventSubButtons events = Add<EventSubButtons>(menu);
         Set(events, "EventButton", Wire(menu + "/EventButton", events.ClickEventButton));
+        Add<TapPopOpen>(menu + "/EventButton").s_PopName = "popEvent";
+        SeasonalEvent();
+    }
+
+    /// <summary>
+    /// The event's popup: its intro, opened once, and a challenge for each event bread that the heart shop's
+    /// event list sells, with the furniture it gives.
+    /// </summary>
+    static void SeasonalEvent()
+    {
+        const string pop = "PopMain/popEvent";
+        Add<EventManuelOpen>(Popup(pop));
+        foreach (string bread in new[] { "Yosei", "Kuglov", "Clock" })
+        {
+            string row = pop + "/List/" + bread;
+            EventTodoListItem item = Add<EventTodoListItem>(row);
+            Set(item, "BreadName", bread);
+            Set(item, "SliderMeter", Add<Slider>(row + "/SliderMeter"));
+            Set(item, "GetButton", Wire(row + "/GetButton", item.ClickGetReward));
+            Add<Image>(row + "/imgComplete", false).sprite = Asset<Sprite>("challenge_complete");
+            Fill(item);
+        }
+        Add<PopButtonClose>(Wire(pop + "/btnClose", null));
+
+        const string message = "PopSub/popEventMessage";
+        Add<Image>(Popup(message)).sprite = Asset<Sprite>("event_message");
+        Add<PopButtonClose>(Wire(message + "/btnClose", null));
+
+        const string result = "PopSub/popEventRewardResult";
+        popEventRewardResult got = Add<popEventRewardResult>(Popup(result));
+        Set(got, "saRewardImage", RewardAtlas);
+        Set(got, "imgThumbnail", Add<Image>(result + "/imgThumbnail"));
+        Set(got, "txtDescription", Add<Text>(result + "/txtDescription"));
+        Set(got, "acGet", Asset<AudioClip>("se_get"));
+        Add<PopButtonClose>(Wire(result + "/btnClose", null));
     }
 
     /// <summary>A gift popup: its picture, words, count and sparkles, and a close button.</summary>

@@ -214,6 +214,29 @@ public class RewardTests
     }
 
     [Fact]
+    public void DuringTheEventItsButtonShowsTheIntroOnceAndTheChallengesGiveFurniture()
+    {
+        using (Player player = Rewarded(() => DB.D_LogInt = DB.Val(DB.D_LogInt, "SellYosei", 12)))
+        {
+            const string row = "PopMain/popEvent/List/Yosei";
+            EventDayCheck.isEvent = true;
+            player.Tap(Menu + "/btnMenu");
+            player.Wait(0.5f);
+            player.Tap(Menu + "/EventButton");
+            player.Wait(2f);
+            Assert.True(EventClass.GetBool("Halloween2020_Start"));
+            player.Tap("PopSub/popEventMessage/btnClose");
+            player.Wait(1f);
+            Assert.Contains("Yosei/CountText: \"10/10\"", player.Show(row));
+            player.Tap(row + "/GetButton");
+            player.Wait(1f);
+            Assert.Equal(1, DB.D_InteriorHave["shop@basket@rattan_deluxe@1"]);
+            Assert.Contains("txtDescription: \"You got furniture!\"", player.Show("PopSub/popEventRewardResult"));
+            Assert.Contains("Yosei/CountText: \"12/30\"", player.Show(row));
+        }
+    }
+
+    [Fact]
     public void ThePastSeasonalEventShowsNoButton()
     {
         using (Player player = Rewarded())

@@ -441,9 +441,9 @@ namespace UnityEngine
             for (Transform t = go.transform; t != null; t = t.m_Parent)
             {
                 bool handled = false;
-                foreach (Component c in t.gameObject.m_Components.ToArray())
+                // The handlers are gathered before any runs, so one that hides its object does not stop the others.
+                foreach (Component c in t.gameObject.m_Components.Where(c => !c.m_Destroyed && !(c is Behaviour b && !b.enabled) && c.gameObject.activeInHierarchy).ToArray())
                 {
-                    if (c.m_Destroyed || (c is Behaviour b && !b.enabled) || !c.gameObject.activeInHierarchy) continue;
                     if (c is EventTrigger et)
                     {
                         foreach (EventTrigger.Entry e in et.triggers.ToArray())
