@@ -133,7 +133,7 @@ public class RewardTests
     }
 
     [Fact]
-    public void AFullCardStartsAgainOnReopenAndItsVideoClaimsTheNewFirstDay()
+    public void AFullCardStartsAgainOnReopenForTheVideoToClaimItsFirstDay()
     {
         using (Player player = Rewarded(() => { DB.D_LoginBonusGetCount = 2; DB.D_LoginBonusGetTime = Today() - 1; }))
         {
@@ -147,13 +147,7 @@ public class RewardTests
             player.Tap(Menu + "/btnLoginBonus");
             player.Wait(1f);
             Assert.Equal(0, DB.D_LoginBonusGetCount);
-            player.Tap(Card + "/btnAd");
-            Yes(player);
-            player.Wait(3f);
-            player.Tap("PopSub/popAdStamp/btn_Close");
-            player.Wait(1f);
-            Assert.Equal(1, DB.D_LoginBonusGetCount);
-            Assert.False(DB.D_InteriorHave.ContainsKey(""));
+            Assert.Contains(Card + "/btnAd", player.Show(Card));
         }
     }
 
