@@ -28,7 +28,8 @@ public class AdSabMenuVideoShow : MonoBehaviour
 
     private void OnEnable()
     {
-
+        // A cooldown cut off by a disable still has its button locked: the countdown takes up again.
+        if (!btnAd.interactable) StartCoroutine(CountDownTimer(D_AdTime));
     }
     void Start()
     {

@@ -65,6 +65,8 @@ public class Ad_Manager : MonoBehaviour {
     ///===========================================
     public void Video_Show(System.Action<bool> _action) {
         aAction = _action;
+        // Each video starts unrewarded, so a video closed early never reports an earlier one's reward.
+        Callback_Show();
 
         if (SingletonMono<GameAdManager>.Instance.getRewardOK()) {
             // On reward, the flag is set before Callback_End, so the delayed callback reports
@@ -76,6 +78,8 @@ public class Ad_Manager : MonoBehaviour {
                 Callback_End();
             });
         }
+        // With no video ready the caller still hears back, unrewarded, and closes what it opened.
+        else { Callback_End(); }
     }
     /// <summary>
     /// Unmutes BGM and schedules the callback right after requesting the interstitial, without

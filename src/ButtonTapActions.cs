@@ -115,13 +115,7 @@ public class ButtonTapActions : MonoBehaviour
     // 離れた時
     private void PointerUp()
     {
-        // タップ音
-        if (!bCancel && bSE)
-        {
-            // The sound plays on any uncancelled release, before the button's enabled and
-            // interactable checks below.
-            SE.Play(acSE);
-        }
+        bool bTap = !bCancel;
         // 押されていた場合の処理
         if (bAnimation && bEnter && bPush && !bCancel)
         {
@@ -143,6 +137,14 @@ public class ButtonTapActions : MonoBehaviour
         {
             // An empty screen name means the button reacts on any screen.
             if (CD.C_ScreenName == sScreenName) { } else { return; }
+        }
+
+        // タップ音
+        if (bTap && bSE)
+        {
+            // The sound plays on an uncancelled release of an enabled, interactable button on its
+            // screen.
+            SE.Play(acSE);
         }
     }
 

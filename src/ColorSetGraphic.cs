@@ -29,11 +29,11 @@ public class ColorSetGraphic : MonoBehaviour {
         switch (_colorType)
         {
             case ColorType.White:
-                // Color32 alpha ranges 0 to 255, so 1 gives an alpha of about 0.004.
-                return new Color32(255, 255, 255, 1);
+                // Color32 alpha ranges 0 to 255, so 255 is opaque as Black's 1 is.
+                return new Color32(255, 255, 255, 255);
 
             case ColorType.Grey:
-                return new Color32(128, 128, 128, 1);
+                return new Color32(128, 128, 128, 255);
 
             case ColorType.Black:
                 return new Color(0f, 0f, 0f, 1);

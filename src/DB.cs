@@ -441,8 +441,8 @@ public static class DB
     //ズレ時間
     public static int F_DifferenceTime
     {
-        // Defaults to 0 when nothing is stored.
-        get{ return eExi(Cut(MethodBase.GetCurrentMethod().Name))?eI(Cut(MethodBase.GetCurrentMethod().Name)):0; }
+        // Defaults to int.MinValue when nothing is stored, so a stored difference of 0 still counts as registered.
+        get{ return eExi(Cut(MethodBase.GetCurrentMethod().Name))?eI(Cut(MethodBase.GetCurrentMethod().Name)):int.MinValue; }
         set{ eSave(Cut(MethodBase.GetCurrentMethod().Name), value); }
     } 
     

@@ -114,9 +114,9 @@ public class FlowText : MonoBehaviour
 	// 会話をスキップする
 	public void Skip()
 	{
-		// Once typing is done, Skip runs the stored callback; before that it only finishes the
-		// typing. The callback stays null unless an overload with an action was used.
-		if (txtSE == true) { xAction(); return;}
+		// Once typing is done, Skip runs the stored callback, if an overload with an action set
+		// one; before that it only finishes the typing.
+		if (txtSE == true) { xAction?.Invoke(); return;}
 		xAni.Complete();
 	}
 
@@ -125,6 +125,9 @@ public class FlowText : MonoBehaviour
 	// テキスト表示
 	void MessageText(string _sText)
 	{
+		// A text sent while the last one is still typing takes over: the old typing and its sound stop.
+		xAni.Kill();
+		StopAllCoroutines();
 		txtWord.text = "";
 		txtSE = false;
 		StartCoroutine(TextAudio());

@@ -65,7 +65,7 @@ public class M_Audio : MonoBehaviour {
 
     //BGM====================================================
     public void Entry(string str) {
-        ChangeSystemBGM(str);
+        StartCoroutine(ChangeSystemBGM(str));
         // Stores the track name that StartBGM later loads.
         DB.D_BGM = str;
     }

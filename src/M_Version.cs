@@ -42,19 +42,12 @@ public class M_Version : MonoBehaviour {
 		// True only when the remote version is strictly higher.
 		if (a < b) { return true; }else return false;
 	}
-	//文字を変換する"1.2.3" to 0.123
+	//文字を変換する"1.2.3" to 10203: each part takes two digits of its own, so "1.10.0" stays above "1.9.0"
 	float VersionStringToFloat(string str){
 		
-		//第一ピリオド削除、1~
-		int couNo = str.IndexOf(".");
-		str = str.Remove(couNo, 1);
-
-		//第二ピリオド削除、1.0~
-		if (str.Contains(".")){
-			couNo = str.IndexOf(".");
-			str = str.Remove(couNo, 1);
-			return float.Parse("0." + str, System.Globalization.CultureInfo.InvariantCulture);
-		}else return float.Parse("0." + str, System.Globalization.CultureInfo.InvariantCulture);
+		//ピリオドで分ける、第三がなければ0
+		string[] couNo = (str + ".0").Split('.');
+		return int.Parse(couNo[0]) * 10000 + int.Parse(couNo[1]) * 100 + int.Parse(couNo[2]);
 	}
 
 	///========================================================================================

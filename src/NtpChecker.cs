@@ -46,7 +46,7 @@ public class NtpChecker : MonoBehaviour {
 		DateTime day = NtpDate.instance.NtpDateTime;
 
 		//初回登録処理
-		if (DB.F_DifferenceTime == 0){
+		if (DB.F_DifferenceTime == int.MinValue){
 			//差分を分で取得
 			TimeSpan diff = DateTime.Now - day;
 			// The cast truncates toward zero: 90.9 minutes becomes 90.

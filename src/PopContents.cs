@@ -27,6 +27,9 @@ public class PopContents : MonoBehaviour
 
     CanvasGroup canvasGroup;
 
+    // Set from a close until the next open, so a second close during the close animation counts nothing.
+    bool bClose;
+
     Ease EaseAni()
     {
         return Ease.Linear;
@@ -83,6 +86,7 @@ public class PopContents : MonoBehaviour
         // still holds it.
         PopBackFilter PBF = PopBackFilter.GetComponent<PopBackFilter>();
         PBF.PopOpenCount = PBF.PopOpenCount + 1;
+        bClose = false;
 
         PopBackFilter.SetActive(true);
         PopAnimation(true);
@@ -90,6 +94,8 @@ public class PopContents : MonoBehaviour
 
     public void PopClose()
     {
+        if (bClose) return;
+        bClose = true;
         PopBackFilter PBF = PopBackFilter.GetComponent<PopBackFilter>();
         // Decrement pairs with the increment in PopOpen; closing a popup that was never opened
         // pushes the count below its true value.

@@ -58,7 +58,6 @@ public class PopMessage : MonoBehaviour
         g_No.transform.Find("Text").GetComponent<Text>().text = _sNo;
         txt_Title.text = _sTitle;
         txt_Description.text = _sDescription;
-        gameObject.GetComponent<PopContents>().PopClose();
     }
     /// <summary>
     /// With this overload the Yes button is hidden, so the stored action is not reachable from
@@ -71,10 +70,9 @@ public class PopMessage : MonoBehaviour
         g_No.transform.Find("Text").GetComponent<Text>().text = _sNo;
         txt_Title.text = _sTitle;
         txt_Description.text = _sDescription;
-        gameObject.GetComponent<PopContents>().PopClose();
     }
     /// <summary>
-    /// Only text is changed; the previous action and the popup's open state stay as they were.
+    /// Only text is changed; the previous action stays as it was.
     /// </summary>
     public void Send(string _sTitle, string _sDescription, string _sNo)
     {

@@ -110,11 +110,7 @@ public class ScrollButtonActions : MonoBehaviour, IPointerClickHandler, IPointer
             this.bSound = false;
         }
 
-        // タップ音
-        if (!bCancel && bSound && bSE)
-        {
-            SE.Play(acSE);
-        }
+        bool bTap = !bCancel;
         // 押されていた場合の処理
         if (bAnimation && bEnter && bPush && !bCancel)
         {
@@ -128,6 +124,12 @@ public class ScrollButtonActions : MonoBehaviour, IPointerClickHandler, IPointer
         if (GetComponent<Button>() != null)
         {
             if (GetComponent<Button>().enabled == false || GetComponent<Button>().interactable == false) return;
+        }
+
+        // タップ音
+        if (bTap && bSound && bSE)
+        {
+            SE.Play(acSE);
         }
     }
 

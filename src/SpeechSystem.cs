@@ -69,6 +69,9 @@ public class SpeechSystem : MonoBehaviour
 	// テキスト表示
 	void MessageText(string _sWord)
 	{
+		// A text sent while the last one is still typing takes over: the old typing and its sound stop.
+		xAni.Kill();
+		StopAllCoroutines();
 		txtWord.text = "";
 		txtSE = false;
 		StartCoroutine(TextAudio());

@@ -17,10 +17,11 @@ public class Tutorial_Hide_Trigger : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Runs whenever this object is disabled, including when its scene unloads.
+    /// Runs whenever this object is disabled, including when its scene unloads, when PopTutorial
+    /// may already be gone.
     /// </summary>
     void OnDisable () {
         if(EventClass.GetBool("Tutorial")) { return; }
-        GameObject.Find("PopTutorial").GetComponent<Event_Tutorial>().ActionTutorial();
+        GameObject.Find("PopTutorial")?.GetComponent<Event_Tutorial>().ActionTutorial();
     }
 }

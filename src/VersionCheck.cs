@@ -65,18 +65,10 @@ public class VersionCheck : MonoBehaviour
 	//　文字列のバージョンを少数化する
 	float VersionStringToFloat(string str)
 	{
-		// Each version string needs at least one dot, or Remove throws. Dots are removed and "0."
-		// is put in front: "1.0.1" becomes 0.101.
-		int num = str.IndexOf(".");
-		str = str.Remove(num, 1);
-		if (str.Contains("."))
-		{
-			num = str.IndexOf(".");
-			str = str.Remove(num, 1);
-		}
-
-		// Invariant culture keeps the decimal point independent of the device locale.
-		float _Float = float.Parse("0." + str, System.Globalization.CultureInfo.InvariantCulture);
+		// Each part takes two digits of its own, a missing third part counting as 0: "1.0.1"
+		// becomes 10001 and "1.0.10" 10010, above "1.0.9" at 10009.
+		string[] num = (str + ".0").Split('.');
+		float _Float = int.Parse(num[0]) * 10000 + int.Parse(num[1]) * 100 + int.Parse(num[2]);
 		return _Float;
 	}
 

@@ -33,13 +33,14 @@ public class World_Transition : MonoBehaviour {
 
     /// <summary>
     /// Start runs after the first OnEnable, so these objects are hidden once only after the first
-    /// transition has begun.
+    /// transition has begun, and that transition's character is shown again.
     /// </summary>
     void Start () {
 		g_Hall.SetActive(false);
 		g_Make.SetActive(false);
 		g_Field.SetActive(false);
 		g_OutSide.SetActive(false);
+		Character().SetActive(true);
 	}
 
 	void Update () {

@@ -209,6 +209,12 @@ public class ShopTests
             player.Tap("PopMain/popInventory/List/i_flour");
             player.Wait(0.5f);
             Assert.Contains("\"Flour for baking.\"", player.Show("PopMain/popItemView"));
+            // A second tap on close while the view slides away counts nothing: the back filter stays behind the inventory.
+            player.Tap("PopMain/popItemView/btnClose");
+            player.Tap("PopMain/popItemView/btnClose");
+            player.Wait(1f);
+            Assert.Null(GameObject.Find("PopMain/popItemView"));
+            Assert.NotNull(GameObject.Find("PopMain/popBackFilter"));
         }
     }
 }

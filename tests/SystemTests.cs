@@ -58,23 +58,61 @@ public class SystemTests
         {
             player.Launch(Scenes.Main);
             Player.PastTutorial();
-            Environment.SetEnvironmentVariable("UNITY_APP_VERSION", "1.2.0");
+            DB.D_GameVersion = "1.9.0";
+            Environment.SetEnvironmentVariable("UNITY_APP_VERSION", "1.10.0");
             try
             {
                 player.Launch(Scenes.Main);
                 player.Wait(2f);
                 Assert.Contains("popUpdateMessage/txtDescription", player.Show("PopSub/popUpdateMessage"));
-                Assert.Equal("1.2.0", DB.D_GameVersion);
+                Assert.Equal("1.10.0", DB.D_GameVersion);
                 player.Tap("PopSub/popUpdateMessage/btnClose");
                 player.Wait(1f);
                 player.Tap("Canvas/SafeArea_Com/ui_SubButtons/btnMenu");
                 player.Wait(0.5f);
-                Assert.Contains("txtVersion: \"Ver 1.2.0\"", player.Show("Canvas/SafeArea_Com/ui_SubButtons"));
+                Assert.Contains("txtVersion: \"Ver 1.10.0\"", player.Show("Canvas/SafeArea_Com/ui_SubButtons"));
                 player.Launch(Scenes.Main);
                 player.Wait(2f);
                 Assert.DoesNotContain("popUpdateMessage", player.Show("PopSub"));
             }
             finally { Environment.SetEnvironmentVariable("UNITY_APP_VERSION", null); }
+        }
+    }
+
+    [Fact]
+    public void ANewerVersionInTheStoreAsksForTheUpdateOnReturn()
+    {
+        using (Player player = new Player())
+        {
+            Environment.SetEnvironmentVariable("UNITY_APP_VERSION", "1.9.0");
+            try
+            {
+                player.LaunchPastTutorial(() => DB.S_RemoteAppVersion = "1.10.0");
+                Engine.Pause(true);
+                Engine.Pause(false);
+                player.Wait(3f);
+                Assert.Contains("txt_Title: \"Update\"", player.Show("CoverManager/popMessage"));
+            }
+            finally { Environment.SetEnvironmentVariable("UNITY_APP_VERSION", null); }
+        }
+    }
+
+    [Fact]
+    public void AMessageWithAnAnswerStaysOpenUntilAnswered()
+    {
+        using (Player player = new Player())
+        {
+            player.LaunchPastTutorial();
+            bool answered = false;
+            PopClass.PopMessage(() => answered = true, "Title", "Words", "No", "Yes");
+            player.Wait(1f);
+            Assert.Contains("popMessage/g_Yes/Text: \"Yes\"", player.Show("CoverManager/popMessage"));
+            player.Tap("CoverManager/popMessage/g_Yes");
+            Assert.True(answered);
+            player.Wait(1f);
+            PopClass.PopMessage(() => answered = false, "Title", "Only no", "No");
+            player.Wait(1f);
+            Assert.Contains("txt_Description: \"Only no\"", player.Show("CoverManager/popMessage"));
         }
     }
 
@@ -321,6 +359,9 @@ public class SystemTests
     {
         using (Player player = new Player())
         {
+            // The move into the hall at launch shows the hall's character.
+            player.Launch(Scenes.Main);
+            Assert.Contains("g_Hall: [transition_hall]", player.Show("Canvas/gr_Transition"));
             player.LaunchPastTutorial();
             player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Field");
             Assert.True(Engine.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Hall"));

@@ -158,8 +158,9 @@ namespace SocialConnector
             File.Delete(imgPath);
 
             // CaptureScreenshot writes the file later, at the end of a frame. Deleting the old
-            // image first keeps the wait below from seeing the previous capture as done.
-            ScreenCapture.CaptureScreenshot(imgPath);
+            // image first keeps the wait below from seeing the previous capture as done. On a
+            // mobile device it puts the name under the data path itself.
+            ScreenCapture.CaptureScreenshot(Application.isMobilePlatform ? "image.png" : imgPath);
 
             while (true)
             {

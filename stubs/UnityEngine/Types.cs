@@ -25,6 +25,7 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage { get { return Enum.Parse<SystemLanguage>(Env("UNITY_SYSTEM_LANGUAGE", "English")); } }
         public static NetworkReachability internetReachability { get { return Enum.Parse<NetworkReachability>(Env("UNITY_INTERNET_REACHABILITY", "ReachableViaLocalAreaNetwork")); } }
         public static RuntimePlatform platform { get { return Enum.Parse<RuntimePlatform>(Env("UNITY_PLATFORM", "LinuxPlayer")); } }
+        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static void OpenURL(string url) { Console.WriteLine("[open url] " + url); }
     }
 
