@@ -33,13 +33,14 @@ public class BalloonTime : MonoBehaviour {
 	}
 
 	private void OnDisable () {
-		
+		// A countdown cut short ends its speed-up with it; enabling the object again starts a new one.
+		DB.D_CustomerSpeedUp = false;
 	}
 
     private IEnumerator CountDownTimer()
     {
-		// The flag stays set until the loop finishes; disabling the object early stops the
-		// coroutine and leaves the flag set to true.
+		// The flag stays set until the loop finishes, or until disabling the object early stops the
+		// coroutine and OnDisable clears it.
 		DB.D_CustomerSpeedUp = true;
         txtTimer.SetActive(true);
         Text _txt = txtTimer.GetComponent<Text>();

@@ -72,11 +72,12 @@ public class CC_Have_Item_Tray_Drink : MonoBehaviour
         if (sDrink == "Water_off")
         {
 
-            // A finished water hides all three flavoured drinks before showing the finished glass.
+            // A finished water hides all three flavoured drinks and a finished coffee before showing
+            // the finished glass.
             if (DrinkObject("Berry").activeSelf) DrinkObject("Berry").SetActive(false);
             if (DrinkObject("Lemon").activeSelf) DrinkObject("Lemon").SetActive(false);
             if (DrinkObject("Orange").activeSelf) DrinkObject("Orange").SetActive(false);
-            if (DrinkObject("Coffee_off").activeSelf) DrinkObject("Water_off").SetActive(false);
+            if (DrinkObject("Coffee_off").activeSelf) DrinkObject("Coffee_off").SetActive(false);
             DrinkObject(sDrink).SetActive(true);
             return;
         }

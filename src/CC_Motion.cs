@@ -82,11 +82,14 @@ public class CC_Motion : MonoBehaviour
 
         gr_Have.SetActive(true);
 
-        // The box graphic is flipped only when the customer last faced left; it is never set back
-        // to 1 here, so a later right-facing customer keeps the flip.
+        // The box graphic is flipped when the customer last faced left, and set back otherwise.
         if(AngleLeft == true)
         {
             gr_Have.transform.localScale = new Vector3(-1f,1f,1f);
+        }
+        else
+        {
+            gr_Have.transform.localScale = new Vector3(1f,1f,1f);
         }
     }
 

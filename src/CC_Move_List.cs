@@ -235,6 +235,8 @@ public class CC_Move_List : MonoBehaviour
         }
 
         OutBasketInTray();
+        // One item of the rolled buy count is taken; at 0 the next look sends the shopper on.
+        iBuyCount--;
         yield return new WaitForSeconds(RandomFloat(1f, 3f));
         // A filled third slot means the tray is full, which ends browsing and keeps
         // OutBasketInTray from writing past slot 3.
@@ -641,11 +643,12 @@ public class CC_Move_List : MonoBehaviour
             // Takes the item back off the shared tray tally that was added when it was picked.
             D_TrayBread(bread, -1);
             // The price is looked up without the "@good" marker, and good bread costs 20% more,
-            // rounded up per item. Example: 101 becomes 121.2, then 122.
+            // rounded up per item. Example: 101 becomes 121.2, then 122. Times 6 over 5 keeps a whole
+            // result whole, where times 1.2f makes 25 into 30.000001 and so 31.
             float price = Json_Price(bread.Replace("@good", ""));
             if (bread.Contains("@good"))
             {
-                price *= 1.2f;
+                price = price * 6f / 5f;
             }
             total += (int)Mathf.Ceil(price);
             LogBuyName(bread);
@@ -658,7 +661,7 @@ public class CC_Move_List : MonoBehaviour
             float price = Json_Price(bread.Replace("@good", ""));
             if (bread.Contains("@good"))
             {
-                price *= 1.2f;
+                price = price * 6f / 5f;
             }
             total += (int)Mathf.Ceil(price);
             LogBuyName(bread);
@@ -671,7 +674,7 @@ public class CC_Move_List : MonoBehaviour
             float price = Json_Price(bread.Replace("@good", ""));
             if (bread.Contains("@good"))
             {
-                price *= 1.2f;
+                price = price * 6f / 5f;
             }
             total += (int)Mathf.Ceil(price);
             LogBuyName(bread);

@@ -24,7 +24,7 @@ public class DrinkServer_Reload : MonoBehaviour
     // - 비활성화->활성화 시 재실행
     private void OnEnable()
     {
-
+        ShowSlider();
     }
 
     // 생성 함수

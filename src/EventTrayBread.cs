@@ -46,7 +46,8 @@ public class EventTrayBread : MonoBehaviour
                 float f = Json_Price( sName.Replace( "@good", "" ) );
                 // Good bread pays 20% more, rounded up per item: a price of 25 pays 30, a price of
                 // 26 pays 32 (31.2 rounded up).
-                if( sName.Contains( "@good" ) ) f *= 1.2f;//===== グッド補正
+                // Times 6 over 5 keeps a whole result whole, where times 1.2f makes 25 into 30.000001.
+                if( sName.Contains( "@good" ) ) f = f * 6f / 5f;//===== グッド補正
                 
                 temp += (int)Mathf.Ceil( f );
                 LogBuyName( sName );

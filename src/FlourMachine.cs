@@ -71,8 +71,8 @@ public class FlourMachine : MonoBehaviour
 
         viewMachine++;
         slider.value = (float)viewMachine / iMax;
-        // A bar at 30 shows "0/..." as if already emptied; this matches only when iMax is 30.
-        int num = viewMachine == 30 ? 0 : viewMachine;
+        // A full bar shows "0/..." as if already emptied.
+        int num = viewMachine == iMax ? 0 : viewMachine;
         txtCount.text = num + "/" + iMax;
         if (viewMachine >= iMax)
         {

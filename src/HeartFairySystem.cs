@@ -48,7 +48,8 @@ public class HeartFairySystem : MonoBehaviour
             // Appears only once the Tutorial flag is set; before that the next visit is just
             // pushed back.
             if(EventClass.GetBool("Tutorial")){
-                transform.localPosition = new Vector3(0f,120f,0f);
+                // Starts above its stop at 120, so the entrance has somewhere to come down from.
+                transform.localPosition = new Vector3(0f,180f,0f);
                 Animation(true);
             }else{
                 // Next visit is a random delay between value and 1.5 x value minutes; for 10 that

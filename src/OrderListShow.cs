@@ -190,6 +190,8 @@ public class OrderListShow : MonoBehaviour
         }
 
         Timer();
+        // 期限切れ: Timer cleared the slot and hid this panel, so nothing is left to show
+        if (!gameObject.activeSelf) return;
         
         ReloadShow();
     }

@@ -37,15 +37,16 @@ public class Oven_Balloon : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the label up from 0 to the seconds since the stored time, taking that many seconds.
+    /// While the oven bakes, counts the label up from 0 to the seconds left until the stored time,
+    /// taking that many seconds; once it is done, shows the completion balloon.
     /// </summary>
     private void Reload()
     {
-        if(System.DateTime.Compare(System.DateTime.Now, D_OvenTime) >= 0)
+        if(System.DateTime.Compare(D_OvenTime, System.DateTime.Now) > 0)
         {
             g_Balloon_Time.SetActive(true);
 
-            int _nDiff = (int)(System.DateTime.Now - D_OvenTime).TotalSeconds;
+            int _nDiff = (int)(D_OvenTime - System.DateTime.Now).TotalSeconds;
             Debug.Log("Diff:" + _nDiff);
             Countdown(_nDiff);
         }else{

@@ -75,8 +75,8 @@ public class PrefabBasket : MonoBehaviour {
 		}
 
 		// This runs after the branch above, so at level 0 the arrow is hidden even though the cost
-		// is shown.
-		iconArrow.SetActive(D_Level != 0);
+		// is shown; at level 3 it stays hidden as the branch left it.
+		iconArrow.SetActive(D_Level != 0 && D_Level != 3);
 		BasketObject(D_Level).SetActive(true);
 	}
     private int GetName()

@@ -54,6 +54,7 @@ public class StoragePop : MonoBehaviour
         RackObject(1).SetActive(false);
         RackObject(2).SetActive(false);
         RackObject(3).SetActive(false);
+        RackObject(4).SetActive(false);
 
     }
 

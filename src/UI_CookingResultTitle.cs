@@ -25,6 +25,7 @@ public class UI_CookingResultTitle : MonoBehaviour
     private AudioClip acMiss;
 
     Text txtComment;
+    Sequence xAni;
 
     void Awake()
     {
@@ -49,6 +50,8 @@ public class UI_CookingResultTitle : MonoBehaviour
 
     void OnDisable()
     {
+        // A drop-in still playing stops here, so it cannot bring the old result back later.
+        xAni.Kill();
         TitleHide();
     }
 
@@ -77,7 +80,7 @@ public class UI_CookingResultTitle : MonoBehaviour
         }
 
         // The comment appears only after the drop-in, plus a 0.1 second pause, has finished.
-        DOTween.Sequence()
+        xAni = DOTween.Sequence()
         .Append(GetComponent<RectTransform>().DOLocalMoveY(-35f, 1f).SetEase(Ease.OutBounce))
         .Join(GetComponent<CanvasGroup>().DOFade(1f, 0.3f))
         .AppendInterval(0.1f)

@@ -24,13 +24,12 @@ public class UI_OvenAnimation : MonoBehaviour
 
     void OnEnable()
     {
-
+        FireAnimation();
     }
 
     // Start is called before the first frame update
     void Start()
     {
-        FireAnimation();
     }
 
     // Update is called once per frame
@@ -61,7 +60,7 @@ public class UI_OvenAnimation : MonoBehaviour
         yield return new WaitForSeconds(0.3f);
 
         // Each cycle starts a new coroutine instead of looping; it stops when the object is
-        // disabled, and Start does not rerun it on enable.
+        // disabled, and OnEnable starts it again.
         StartCoroutine(Fire());
     }
 }

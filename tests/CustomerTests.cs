@@ -215,21 +215,27 @@ public class CustomerTests
         }
     }
 
+    /// <summary>The megaphone's video watched from outside, up to the rush it starts.</summary>
+    static void Rush(Player player)
+    {
+        player.Tap("Canvas/SafeArea_Hall/btnOutSide");
+        player.Wait(1f);
+        Assert.Contains("gTxtCount: \"Call in\"", player.Show("Canvas/SafeArea_Hall/btnAdMegaphone"));
+        player.Tap("Canvas/SafeArea_Hall/btnAdMegaphone/gBtnAd");
+        player.Wait(0.5f);
+        player.Tap("CoverManager/popCheck/gButtonPanel/g_Yes");
+        player.Wait(3f);
+        player.Tap("PopSub/popAdStamp/btn_Close");
+        player.Wait(1f);
+        Assert.True(DB.D_CustomerSpeedUp);
+    }
+
     [Fact]
     public void TheMegaphoneVideoRushesCustomersForAWhile()
     {
         using (Player player = Shop())
         {
-            player.Tap("Canvas/SafeArea_Hall/btnOutSide");
-            player.Wait(1f);
-            Assert.Contains("gTxtCount: \"Call in\"", player.Show("Canvas/SafeArea_Hall/btnAdMegaphone"));
-            player.Tap("Canvas/SafeArea_Hall/btnAdMegaphone/gBtnAd");
-            player.Wait(0.5f);
-            player.Tap("CoverManager/popCheck/gButtonPanel/g_Yes");
-            player.Wait(3f);
-            player.Tap("PopSub/popAdStamp/btn_Close");
-            player.Wait(1f);
-            Assert.True(DB.D_CustomerSpeedUp);
+            Rush(player);
             Assert.Equal("call_megaphone", GameObject.Find("Canvas/World_Hall/Area_Character/OutSide_Master").GetComponent<Animator>().state);
             Assert.Contains("btnAdMegaphone/gTxtCount: \"4:5", player.Show("Canvas/SafeArea_Hall"));
             player.Wait(8f);
@@ -241,15 +247,28 @@ public class CustomerTests
     }
 
     [Fact]
+    public void ARushCutShortByLeavingTheHallEndsItsSpeedUp()
+    {
+        using (Player player = Shop())
+        {
+            Rush(player);
+            player.Tap("Canvas/SafeArea_Com/ui_MainButtons/g_Make");
+            player.Wait(1f);
+            Assert.False(DB.D_CustomerSpeedUp);
+        }
+    }
+
+    [Fact]
     public void BreadLeftOnTheTraysIsPaidOnceAtTheNextStart()
     {
-        using (Player player = Shop(() => DB.D_TrayBread = new Dictionary<string, int> { { "Mini", 1 }, { "Roll@good", 1 } }))
+        // Good bread pays a fifth more: a toast of 25 pays 30.
+        using (Player player = Shop(() => DB.D_TrayBread = new Dictionary<string, int> { { "Mini", 1 }, { "Roll@good", 1 }, { "Toast@good", 1 } }))
         {
-            Assert.Equal(28, DB.D_Coin);
-            Assert.Equal(28, LogClass.Get("SalesMoney"));
+            Assert.Equal(58, DB.D_Coin);
+            Assert.Equal(58, LogClass.Get("SalesMoney"));
             player.Launch(Scenes.Main);
             player.Wait(1f);
-            Assert.Equal(28, DB.D_Coin);
+            Assert.Equal(58, DB.D_Coin);
         }
     }
 }

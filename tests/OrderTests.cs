@@ -120,6 +120,23 @@ public class OrderTests
     }
 
     [Fact]
+    public void AnOrderPastItsDeadlineIsGoneWhenTheListOpens()
+    {
+        Dictionary<string, string> late = new Dictionary<string, string>
+        {
+            { "CustomerName", "Order_Customer_Name_1" }, { "OrderTime", DateTime.Now.AddMinutes(-5).ToString() }, { "OrderCount", "1" },
+            { "BreadName_0", "Mini" }, { "BreadCount_0", "3" }, { "InBreadCount_0", "0" }, { "RewardName_0", "price" }, { "RewardCount_0", "30" },
+        };
+        using (Player player = Baker(() => DB.D_OrderListA = late))
+        {
+            player.Tap("Canvas/World_Hall/Telephone");
+            player.Wait(0.5f);
+            Assert.Empty(DB.D_OrderListA);
+            Assert.DoesNotContain("List/A", player.Show(List));
+        }
+    }
+
+    [Fact]
     public void AnOrderForOneBreadPaysForThatBreadAlone()
     {
         using (Player player = Baker())
