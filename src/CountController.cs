@@ -30,6 +30,7 @@ public class CountController : MonoBehaviour
     Vector3 vCountS; // 個数テキスト原本サイズ
 	Vector3 vIconP; // アイコン原本座標
 	int _iText;
+	Tween xCount;
 
 
 	void Awake()
@@ -114,9 +115,10 @@ public class CountController : MonoBehaviour
     // カウントアニメーション
 	void CountAnimation(int iAdd,float fSpeed)
 	{
-		// Target is the shown value plus the delta, so a tween still running when a new change
-		// arrives ends on the new total.
-		DOTween.To(() => iNow, x => iNow = x,_iText + iAdd, fSpeed)
+		// A tween still running when a new change arrives gives way, and the new one counts from the
+		// shown value to the stored total.
+		xCount.Kill();
+		xCount = DOTween.To(() => iNow, x => iNow = x,iDataCount, fSpeed)
         .OnComplete(() =>
         {
             // 一応

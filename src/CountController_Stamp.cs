@@ -26,6 +26,7 @@ public class CountController_Stamp : MonoBehaviour
     Vector3 vCountS; // 個数テキスト原本サイズ
 	Vector3 vIconP; // アイコン原本座標
 	int _iText;
+	Tween xCount;
 
 	// ==============================================
 
@@ -126,7 +127,9 @@ public class CountController_Stamp : MonoBehaviour
     // カウントアニメーション
     void CountAnimation(int iAdd,float fSpeed)
 	{
-		DOTween.To(() => iNow, x => iNow = x,_iText + iAdd, fSpeed);
+		// A count still running gives way, and the new one ends on the stored total.
+		xCount.Kill();
+		xCount = DOTween.To(() => iNow, x => iNow = x,iDataCount, fSpeed);
 	}
 
 	// 個数テキストアニメーション

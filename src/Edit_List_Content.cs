@@ -41,6 +41,8 @@ public class Edit_List_Content : MonoBehaviour {
 		foreach(Transform child in gameObject.transform) {
 			Destroy(child.gameObject);
         }
+		// A list still being built for the last tab stops adding rows.
+		StopAllCoroutines();
 		StartCoroutine("ItemListCreate");
 	}
 	

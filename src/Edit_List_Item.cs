@@ -106,8 +106,9 @@ public class Edit_List_Item : MonoBehaviour {
 	}
 
 	private void ReloadSprite(){
-		// Changes sCategory itself, so the scale checks below compare the thumbnail folder name.
-		sCategory = sCategory + J_Interior.sValue(D_InteriorSet, "tmb");
+		// Changes sCategory itself, so the scale checks below compare the thumbnail folder name,
+		// which this row's own item names.
+		sCategory = sCategory + J_Interior.sValue(gameObject.name, "tmb");
 		Image img = g_Thumbnail.GetComponent<Image>();
 		img.sprite = Resources.Load<Sprite>("interior_"+ sDirectly +"/"+ sCategory +"/"+ sItem);
 		img.SetNativeSize();

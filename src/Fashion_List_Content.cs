@@ -31,6 +31,8 @@ public class Fashion_List_Content : MonoBehaviour {
 		foreach(Transform child in gameObject.transform) {
 			Destroy(child.gameObject);
 		}
+		// A list still being built stops adding rows.
+		StopAllCoroutines();
 		StartCoroutine("ItemListCreate");
 	}
 	

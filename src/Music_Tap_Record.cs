@@ -104,7 +104,7 @@ public class Music_Tap_Record : MonoBehaviour
     void PlayAnimation()
     {
         bActive = true;
-        gRecord.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        gRecord.transform.localRotation = Quaternion.identity;
 
         gCover.DOLocalMoveX(-20f, 0.3f);
         gRecord.DOLocalMoveX(10f, 0.3f);

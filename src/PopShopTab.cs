@@ -78,6 +78,8 @@ public class PopShopTab : MonoBehaviour
     {
         // Restores the player's saved music that was replaced on enable.
         BGM.Change(DB.D_BGM);
+        // A tab's scroll still running stops here, so it cannot set a position after closing.
+        DOTween.Kill(this);
         // Cleared so other code sees no active shop tab after closing.
         CD.C_ShopPosition = "";
     }
@@ -92,7 +94,7 @@ public class PopShopTab : MonoBehaviour
         switch (i)
         {
             case 0:
-                DOTween.Sequence()
+                DOTween.Sequence().SetTarget(this)
                 .Append(scrollRect.DOHorizontalNormalizedPos(0, 0.2f))
                 .OnComplete(() => {
                     // This guard keeps repeated taps on the same tab from replaying the line.
@@ -129,7 +131,7 @@ public class PopShopTab : MonoBehaviour
             );
                 break;
             case 1:
-                DOTween.Sequence()
+                DOTween.Sequence().SetTarget(this)
                     .Append(scrollRect.DOHorizontalNormalizedPos(0.335f, 0.2f))
                     .OnComplete(() => {
                     if (bInTicket) return;
@@ -161,7 +163,7 @@ public class PopShopTab : MonoBehaviour
             );
                 break;
             case 2:
-                DOTween.Sequence()
+                DOTween.Sequence().SetTarget(this)
                     .Append(scrollRect.DOHorizontalNormalizedPos(0.665f, 0.2f))
                     .OnComplete(() => {
                         if (bInHeart) return;
@@ -193,7 +195,7 @@ public class PopShopTab : MonoBehaviour
             );
                 break;
             default:
-                DOTween.Sequence()
+                DOTween.Sequence().SetTarget(this)
                     .Append(scrollRect.DOHorizontalNormalizedPos(1, 0.2f))
                     .OnComplete(() => {
                         if (bInStamp) return;

@@ -221,10 +221,12 @@ public class StampShopButton:MonoBehaviour{
         StartCoroutine(OutBall());
 
         // Setting the streak to 4 (more than 2) makes the GiftCount below reroll any rank 6, so a
-        // gold ticket lands on rank 1 to 5 while any prize is left to win.
+        // gold ticket lands on rank 1 to 5 while any prize is left to win; that win then ends the
+        // streak, as a paid spin's win does.
         DB.D_LotterySix = 4;
 
         GiftCount();
+        DB.D_LotterySix = 0;
 
         Debug.Log("Rank ：" + iRankNumber);
     }

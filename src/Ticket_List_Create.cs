@@ -61,6 +61,8 @@ public class Ticket_List_Create : MonoBehaviour {
     public void Reload()
     {
         DeleteList();
+        // A list still being built for the last category stops adding rows.
+        StopAllCoroutines();
         StartCoroutine(ImportInterior(sCategory));
     }
 
@@ -69,6 +71,7 @@ public class Ticket_List_Create : MonoBehaviour {
         sCategory = _Category;
 
         DeleteList();
+        StopAllCoroutines();
         StartCoroutine(ImportInterior(sCategory));
     }
 

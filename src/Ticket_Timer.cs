@@ -47,9 +47,11 @@ public class Ticket_Timer : MonoBehaviour
         // the screen being reopened.
         bViewReload     = true;
 
-        // Moving the restock time one second into the past makes the current countdown end on its
-        // next tick.
+        // Moving the restock time one second into the past makes the countdown end on its next
+        // tick; it starts again here, since one that already reached 00:00 has stopped.
         DB.D_TicketShopRefresh  = DateTime.Now.AddSeconds(-1);
+        StopAllCoroutines();
+        StartCoroutine( CountDownTimer() );
     }
 
     void    TimerCheck()

@@ -22,6 +22,8 @@ public class Todo_List_Create : MonoBehaviour
         // Resets the insert position for incomplete missions, which stay at the top in data order.
         iRum = 0;
         DeleteList();
+        // A list still being built stops adding rows.
+        StopAllCoroutines();
         StartCoroutine(ListCreate());
     }
     IEnumerator ListCreate()

@@ -122,6 +122,11 @@ public class ShopTests
             Assert.Contains("Categories/basket: [tab_off]", tabs);
             Assert.Contains("chair/icon_New", tabs);
             Assert.Equal(1, DB.Val(DB.D_InteriorNew, "tab_plant"));
+            // A category chosen while the last one is still being listed shows its own rows alone.
+            player.Tap(Shop + "/Scroll/Ticket/Categories/basket");
+            player.Tap(Shop + "/Scroll/Ticket/Categories/plant");
+            player.Wait(0.5f);
+            Assert.DoesNotContain("List/shop@basket", player.Show(Shop + "/Scroll/Ticket/List"));
 
             DB.D_ShopInterior = new Dictionary<string, string>();
             player.Tap(Shop + "/Scroll/Ticket/btnAd");
@@ -130,6 +135,27 @@ public class ShopTests
             player.Tap("PopSub/popAdStamp/btn_Close");
             player.Wait(2f);
             Assert.NotEmpty(DB.D_ShopInterior);
+        }
+    }
+
+    [Fact]
+    public void TheRenewalVideoRestocksAfterTheCountdownHasRunOut()
+    {
+        using (Player player = Shopper())
+        {
+            player.Tap(Shop + "/Tabs/btn_Ticket");
+            player.Wait(1f);
+            DB.D_TicketShopRefresh = DateTime.Now.AddSeconds(-1);
+            player.Wait(2f);
+            Assert.Contains("gTxtTimerCount: \"00:00\"", player.Show(Shop + "/Scroll/Ticket"));
+            DB.D_ShopInterior = new Dictionary<string, string>();
+            player.Tap(Shop + "/Scroll/Ticket/btnAd");
+            Yes(player);
+            player.Wait(2f);
+            player.Tap("PopSub/popAdStamp/btn_Close");
+            player.Wait(2f);
+            Assert.NotEmpty(DB.D_ShopInterior);
+            Assert.True(DB.D_TicketShopRefresh > DateTime.Now.AddMinutes(29));
         }
     }
 

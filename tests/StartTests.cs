@@ -62,6 +62,14 @@ public class StartTests
             Assert.Contains("gIconCard/txt_Count: \"x2\"", bar);
             Assert.Equal(1, DB.D_Level["Oven_1"]);
             Assert.Equal(1, EventClass.GetInt("PlayFirst"));
+
+            // A count set again while the last one still counts ends on the stored total: 33 stamp units show 11.
+            CountController_Stamp stamps = UnityEngine.GameObject.Find("Canvas/SafeArea_Com/ui_StatusBar/Stamp").GetComponent<CountController_Stamp>();
+            stamps.Count = 30;
+            player.Wait(0.25f);
+            stamps.Count = 33;
+            player.Wait(1f);
+            Assert.Contains("Stamp/gTxtCount: \"11\"", player.Show("Canvas/SafeArea_Com/ui_StatusBar"));
         }
     }
 

@@ -244,6 +244,7 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
+        public static T SetTarget<T>(this T t, object target) where T : Tween { if (t != null) t.target = target; return t; }
         public static Sequence Append(this Sequence s, Tween t)
         {
             if (s == null) return s;
