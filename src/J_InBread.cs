@@ -164,6 +164,8 @@ public class J_InBread : MonoBehaviour
             {
                 Debug.Log(DownJsonText.error);
                 //エラー
+                // A failed download leaves the table as it was, and the list with it.
+                yield break;
             }
             else
             {
@@ -188,8 +190,7 @@ public class J_InBread : MonoBehaviour
                 }
             }
         }
-        // Also runs after a failed download, rebuilding the list from whatever table was loaded
-        // before.
+        // Runs after a local read or a download that came through, so listData follows inList.
         DataListCreate();
     }
     /// <summary>

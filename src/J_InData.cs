@@ -139,6 +139,8 @@ public class J_InData : MonoBehaviour
             {
                 Debug.Log(DownJsonText.error);
                 //エラー
+                // A failed download leaves the table as it was, and the list with it.
+                yield break;
             }
             else
             {
@@ -163,7 +165,7 @@ public class J_InData : MonoBehaviour
                 }
             }
         }
-        // Runs after a failed download too; with inList still null this throws.
+        // Runs after a local read or a download that came through, so listData follows inList.
         DataListCreate();
     }
     /// <summary>

@@ -130,6 +130,8 @@ public class J_InEvent : MonoBehaviour
             if (DownJsonText.isHttpError || DownJsonText.isNetworkError)
             {
                 Debug.Log(DownJsonText.error); // エラーならエラー表示
+                // A failed download leaves the table as it was, and the list with it.
+                yield break;
             }
             else
             {
@@ -158,7 +160,7 @@ public class J_InEvent : MonoBehaviour
             }
         }
         
-        // Runs after either branch so listData matches whatever inList now holds.
+        // Runs after a local read or a download that came through, so listData follows inList.
         DataListCreate();
     }
 

@@ -113,6 +113,8 @@ public class J_InFashion : MonoBehaviour
             if (DownJsonText.isHttpError || DownJsonText.isNetworkError)
             {
                 Debug.Log(DownJsonText.error); // エラーならエラー表示
+                // A failed download leaves the table as it was, and the list with it.
+                yield break;
             }
             else
             {
@@ -140,7 +142,7 @@ public class J_InFashion : MonoBehaviour
             }
         }
         
-        // Runs after either branch so the lookup list always follows the current inList.
+        // Runs after a local read or a download that came through, so listData follows inList.
         DataListCreate();
     }
 

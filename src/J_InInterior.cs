@@ -139,6 +139,8 @@ public class J_InInterior : MonoBehaviour
             if (DownJsonText.isHttpError || DownJsonText.isNetworkError)
             {
                 Debug.Log(DownJsonText.error); // エラーならエラー表示
+                // A failed download leaves the table as it was, and the list with it.
+                yield break;
             }
             else
             {
@@ -166,7 +168,7 @@ public class J_InInterior : MonoBehaviour
             }
         }
         
-        // Runs after both branches so listData stays in step with inList.
+        // Runs after a local read or a download that came through, so listData follows inList.
         DataListCreate();
     }
 

@@ -126,6 +126,8 @@ public class J_InLocalize : MonoBehaviour
             if (DownJsonText.isHttpError || DownJsonText.isNetworkError)
             {
                 Debug.Log(DownJsonText.error); // エラーならエラー表示
+                // A failed download leaves the table as it was, and the list with it.
+                yield break;
             }
             else
             {
@@ -153,7 +155,7 @@ public class J_InLocalize : MonoBehaviour
             }
         }
         
-        // Runs after either branch so the text-id list follows inList.
+        // Runs after a local read or a download that came through, so listData follows inList.
         DataListCreate();
     }
 

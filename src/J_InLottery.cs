@@ -102,6 +102,8 @@ public class J_InLottery : MonoBehaviour
             if(DownJsonText.isHttpError || DownJsonText.isNetworkError)
             {
                 Debug.Log(DownJsonText.error);
+                // A failed download leaves the table as it was, and the list with it.
+                yield break;
             }
             else
             {
@@ -126,7 +128,7 @@ public class J_InLottery : MonoBehaviour
 
             }
         }
-        // Runs after both branches, so listData is rebuilt from whatever inList holds now.
+        // Runs after a local read or a download that came through, so listData follows inList.
         DataListCreate();
     }
 

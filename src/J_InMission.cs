@@ -119,6 +119,8 @@ public class J_InMission : MonoBehaviour
             if(DownJsonText.isHttpError || DownJsonText.isNetworkError)
             {
                 Debug.Log(DownJsonText.error);
+                // A failed download leaves the table as it was, and the list with it.
+                yield break;
             }
             else
             {
@@ -143,8 +145,7 @@ public class J_InMission : MonoBehaviour
 
             }
         }
-        // Reached on every path, including a failed request, and rebuilds listData from the
-        // current inList.
+        // Runs after a local read or a download that came through, so listData follows inList.
         DataListCreate();
     }
 
