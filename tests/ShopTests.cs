@@ -32,6 +32,18 @@ public class ShopTests
         player.Wait(1f);
     }
 
+    /// <summary>The ticket shop's renewal video watched over an emptied stock, which it fills again.</summary>
+    static void Renew(Player player)
+    {
+        DB.D_ShopInterior = new Dictionary<string, string>();
+        player.Tap(Shop + "/Scroll/Ticket/btnAd");
+        Yes(player);
+        player.Wait(2f);
+        player.Tap("PopSub/popAdStamp/btn_Close");
+        player.Wait(2f);
+        Assert.NotEmpty(DB.D_ShopInterior);
+    }
+
     [Fact]
     public void TheCoinShopFillsTheBagAndSellsIt()
     {
@@ -128,13 +140,7 @@ public class ShopTests
             player.Wait(0.5f);
             Assert.DoesNotContain("List/shop@basket", player.Show(Shop + "/Scroll/Ticket/List"));
 
-            DB.D_ShopInterior = new Dictionary<string, string>();
-            player.Tap(Shop + "/Scroll/Ticket/btnAd");
-            Yes(player);
-            player.Wait(2f);
-            player.Tap("PopSub/popAdStamp/btn_Close");
-            player.Wait(2f);
-            Assert.NotEmpty(DB.D_ShopInterior);
+            Renew(player);
         }
     }
 
@@ -148,13 +154,7 @@ public class ShopTests
             DB.D_TicketShopRefresh = DateTime.Now.AddSeconds(-1);
             player.Wait(2f);
             Assert.Contains("gTxtTimerCount: \"00:00\"", player.Show(Shop + "/Scroll/Ticket"));
-            DB.D_ShopInterior = new Dictionary<string, string>();
-            player.Tap(Shop + "/Scroll/Ticket/btnAd");
-            Yes(player);
-            player.Wait(2f);
-            player.Tap("PopSub/popAdStamp/btn_Close");
-            player.Wait(2f);
-            Assert.NotEmpty(DB.D_ShopInterior);
+            Renew(player);
             Assert.True(DB.D_TicketShopRefresh > DateTime.Now.AddMinutes(29));
         }
     }
