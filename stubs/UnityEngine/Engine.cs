@@ -168,7 +168,7 @@ namespace UnityEngine
                 return;
             }
         }
-        internal static void Finish(Coroutine co)
+        static void Finish(Coroutine co)
         {
             co.m_Done = true;
             co.m_Owner.m_Coroutines.Remove(co);
