@@ -60,18 +60,18 @@ public class CharacterAnimation : MonoBehaviour
 
         // Squash is 110% wide by 90% tall and stretch the reverse; with a scale of 1 that gives
         // (1.1, 0.9) and (0.9, 1.1).
-        Vector3 shard1 = new Vector3(v3s.x * 1.1f, v3s.y * 0.9f, v3s.z);
-        Vector3 shard2 = new Vector3(v3s.x * 0.9f, v3s.y * 1.1f, v3s.z);
+        Vector3 squash = new Vector3(v3s.x * 1.1f, v3s.y * 0.9f, v3s.z);
+        Vector3 stretch = new Vector3(v3s.x * 0.9f, v3s.y * 1.1f, v3s.z);
 
         // Five 0.2 s steps, 1 s in total; the hop rises 3 units while stretching and lands while
         // returning to normal scale.
         aniJump = DOTween.Sequence()
-        .Append(this.transform.DOScale(shard1, 0.2f))
-        .Append(this.transform.DOScale(shard2, 0.2f))
+        .Append(this.transform.DOScale(squash, 0.2f))
+        .Append(this.transform.DOScale(stretch, 0.2f))
         .Join(this.transform.DOLocalMoveY(v3p.y + 3, 0.2f).SetEase(Ease.OutSine))
         .Append(this.transform.DOScale(v3s, 0.2f))
         .Join(this.transform.DOLocalMove(v3p, 0.2f).SetEase(Ease.InSine))
-        .Append(this.transform.DOScale(shard1, 0.2f))
+        .Append(this.transform.DOScale(squash, 0.2f))
         .Append(this.transform.DOScale(v3s, 0.2f))
         ;
     }

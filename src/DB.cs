@@ -377,7 +377,7 @@ public static class DB
     {
         // The fallback is the installed build's own version, so a fresh install compares equal to
         // itself until a value is saved.
-        get{  return eExi(Cut(MethodBase.GetCurrentMethod().Name))?eS(Cut(MethodBase.GetCurrentMethod().Name)):Application.version.ToString(); }
+        get{  return eExi(Cut(MethodBase.GetCurrentMethod().Name))?eS(Cut(MethodBase.GetCurrentMethod().Name)):Application.version; }
         set{ eSave(Cut(MethodBase.GetCurrentMethod().Name), value); }
     } 
     public static DateTime S_UpdatePopTime
@@ -557,9 +557,8 @@ public static class DB
     {
         // Looks up a flag and returns false when the key is absent. A null dictionary throws
         // instead of returning false.
-        var istLi = _List;
         if(_List.ContainsKey(_Key))
-            return (bool)istLi[_Key];
+            return _List[_Key];
         else
             return false;
     }
@@ -568,17 +567,15 @@ public static class DB
     /// </summary>
     public static int Val(this Dictionary<string,int> _List, string _Key)
     {
-        var istLi = _List;
         if(_List.ContainsKey(_Key))
-            return (int)istLi[_Key];
+            return _List[_Key];
         else
             return 0;
     }
     public static float Val(this Dictionary<string,float> _List, string _Key)
     {
-        var istLi = _List;
         if(_List.ContainsKey(_Key))
-            return (float)istLi[_Key];
+            return _List[_Key];
         else
             return 0f;
     }
@@ -587,9 +584,8 @@ public static class DB
     /// </summary>
     public static string Val(this Dictionary<string,string> _List, string _Key)
     {
-        var istLi = _List;
         if(_List.ContainsKey(_Key))
-            return (string)istLi[_Key];
+            return _List[_Key];
         else
             return "";
     }
@@ -599,9 +595,8 @@ public static class DB
     /// </summary>
     public static DateTime Val(this Dictionary<string,DateTime> _List, string _Key)
     {
-        var istLi = _List;
         if(_List.ContainsKey(_Key))
-            return (DateTime)istLi[_Key];
+            return _List[_Key];
         else
             return DateTime.Now;
     }

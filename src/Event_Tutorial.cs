@@ -85,10 +85,8 @@ public class Event_Tutorial : MonoBehaviour {
         if (EventClass.GetBool("Tutorial") == true)
             return;
 
-        bool _bFirst = EventClass.GetBool("Tutorial");
-
         // The flag is known false here, so this always shows gFirstOwner.
-        gFirstOwner.SetActive(!_bFirst);
+        gFirstOwner.SetActive(!EventClass.GetBool("Tutorial"));
 
         this.Buttons(false);
 
@@ -114,7 +112,7 @@ public class Event_Tutorial : MonoBehaviour {
 
 
 
-    private System.Collections.IEnumerator EventAction()
+    private IEnumerator EventAction()
     {
         gInSideOwner.SetActive(false);
 

@@ -89,7 +89,7 @@ public class List_Generate : MonoBehaviour
 
     void Create(string _name)
     {
-        GameObject tInsCopy = (GameObject)Instantiate(gObjectSource, Vector3.zero, Quaternion.identity);
+        GameObject tInsCopy = Instantiate(gObjectSource, Vector3.zero, Quaternion.identity);
         tInsCopy.transform.SetParent(transform);
         tInsCopy.transform.localPosition = Vector3.zero;
         tInsCopy.transform.localScale = Vector3.one;

@@ -27,39 +27,28 @@ public class M_Analytics : MonoBehaviour {
 	}
 
 	public void SendScreen(){
-		string Category = "Screen";
 		string CountName = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
-		CustomAnalytics(Category,"ScreenName",CountName);
+		CustomAnalytics("Screen","ScreenName",CountName);
 	}
 	
 	public void SendWeb(string str){
-		string Category = "Web";
-		CustomAnalytics(Category,"LinkName",str);
+		CustomAnalytics("Web","LinkName",str);
 	}
 
 	///ストーリー：解放
 	public void SendStoryUnlock(string UnlockName){
-		string Category = "Story";
-		string CountName = UnlockName;
-
-		CustomAnalytics(Category,"UnlockName",CountName);
+		CustomAnalytics("Story","UnlockName",UnlockName);
 	}
 
 	/// ToDo：クリア
 	public void SendTodoClear(string UnlockName){
-		string Category = "ClearTodo";
-		string CountName = UnlockName;
-
-		CustomAnalytics(Category,"UnlockName",CountName);
+		CustomAnalytics("ClearTodo","UnlockName",UnlockName);
 	}
 	
 	/// レシピ：解放
 	public void SendRecipeUnlock(string UnlockName){
-		string Category = "RecipeUnlock";
-		string CountName = UnlockName;
-
-		CustomAnalytics(Category,"UnlockName",CountName);
+		CustomAnalytics("RecipeUnlock","UnlockName",UnlockName);
 	}
 
 	/// AD：広告再生

@@ -54,9 +54,9 @@ public class M_Audio : MonoBehaviour {
 
         // Needs children named BGM, SE and Voice, each with an AudioSource; otherwise Find returns
         // null and this throws.
-        asBGM = transform.Find("BGM").transform.GetComponent<AudioSource>();
-        asSE = transform.Find("SE").transform.GetComponent<AudioSource>();
-        asVoice = transform.Find("Voice").transform.GetComponent<AudioSource>();
+        asBGM = transform.Find("BGM").GetComponent<AudioSource>();
+        asSE = transform.Find("SE").GetComponent<AudioSource>();
+        asVoice = transform.Find("Voice").GetComponent<AudioSource>();
     }
     void Start() {
         asBGM.Stop();

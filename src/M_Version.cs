@@ -19,7 +19,7 @@ public class M_Version : MonoBehaviour {
 
 	void VersionCheckStart(){
 		//バージョンチェック　
-		string str_AppVer = Application.version.ToString();
+		string str_AppVer = Application.version;
 		string str_RemoVer = DB.S_RemoteAppVersion;
 		if (VersionNewCheck(str_AppVer, str_RemoVer)) {
 			Debug.Log("VerCheck:アップデートあり");

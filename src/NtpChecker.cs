@@ -58,7 +58,7 @@ public class NtpChecker : MonoBehaviour {
 			TimeSpan diff = DateTime.Now - day;
 			int new_DifferenceTime = (int)diff.TotalMinutes;
 			//前回の差分から9分以上ずれたら true
-			bool check = int.Parse(DB.F_DifferenceTime.ToString()) - new_DifferenceTime <= -9 || int.Parse(DB.F_DifferenceTime.ToString()) - new_DifferenceTime >= 9;
+			bool check = DB.F_DifferenceTime - new_DifferenceTime <= -9 || DB.F_DifferenceTime - new_DifferenceTime >= 9;
 
 			//ローカル時間更新
 			DB.F_DifferenceTime = new_DifferenceTime;

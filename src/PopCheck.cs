@@ -14,7 +14,7 @@ public class PopCheck : MonoBehaviour
     /// <summary>
     /// Static and true only while this dialog is enabled, so other scripts can check it.
     /// </summary>
-    public static bool Snow = false;
+    public static bool Show = false;
 
     System.Action action;
 
@@ -28,7 +28,7 @@ public class PopCheck : MonoBehaviour
     void OnEnable()
     {
         Tap = false;
-        Snow = true;
+        Show = true;
     }
 
     void Start()
@@ -44,7 +44,7 @@ public class PopCheck : MonoBehaviour
     void OnDisable()
     {
         Tap = false;
-        Snow = false;
+        Show = false;
     }
 
     public void Tap_YesButton()

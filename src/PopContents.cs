@@ -192,7 +192,7 @@ public class PopContents : MonoBehaviour
         {
             DOTween.Sequence()
                 .Append(transform.DOLocalMoveY(350, Speed).From().SetEase(EaseAni()))
-                .Join(canvasGroup.DOFade(1, 0.15f));
+                .Join(canvasGroup.DOFade(1, Speed));
         }
         else
         {
@@ -207,7 +207,7 @@ public class PopContents : MonoBehaviour
         {
             DOTween.Sequence()
                 .Append(transform.DOLocalMoveY(-350, Speed).From().SetEase(EaseAni()))
-                .Join(canvasGroup.DOFade(1, 0.15f));
+                .Join(canvasGroup.DOFade(1, Speed));
         }
         else
         {
@@ -222,7 +222,7 @@ public class PopContents : MonoBehaviour
         {
             DOTween.Sequence()
                 .Append(transform.DOLocalMoveX(350, Speed).From().SetEase(EaseAni()))
-                .Join(canvasGroup.DOFade(1, 0.15f));
+                .Join(canvasGroup.DOFade(1, Speed));
         }
         else
         {
@@ -237,7 +237,7 @@ public class PopContents : MonoBehaviour
         {
             DOTween.Sequence()
                 .Append(transform.DOLocalMoveX(-350, Speed).From().SetEase(EaseAni()))
-                .Join(canvasGroup.DOFade(1, 0.15f));
+                .Join(canvasGroup.DOFade(1, Speed));
         }
         else
         {

@@ -37,9 +37,9 @@ public class PopQuickContents : MonoBehaviour
 	
 	public void popClose()
 	{
-		// While the shared PopCheck.Snow flag is true, close requests are ignored and the toast
+		// While the shared PopCheck.Show flag is true, close requests are ignored and the toast
 		// stays.
-		if(PopCheck.Snow==false){
+		if(PopCheck.Show==false){
 			CloseAnimation();
 			// 0.3 s leaves the 0.2 s close animation time to finish before the object is
 			// destroyed.
@@ -50,8 +50,8 @@ public class PopQuickContents : MonoBehaviour
 	{
 		// The flag is static, so setting it here changes how every toast responds to later close
 		// requests.
-		PopCheck.Snow=b;	
-		if(PopCheck.Snow==false){
+		PopCheck.Show=b;	
+		if(PopCheck.Show==false){
 			CloseAnimation();
 			Destroy(gameObject,0.3f);
 		}

@@ -59,9 +59,8 @@ public class PopShare : MonoBehaviour
 	void Setup()
 	{
 		//画面比率取得
-		float cutWidth = (float)Screen.width / (float)Screen.height;
+		float cutWidth = (float)Screen.width / Screen.height;
 		//縦サイズ取得
-		Vector2 vecHeight = imgThumbnail.GetComponent<RectTransform>().sizeDelta;
 		float fY = imgThumbnail.GetComponent<RectTransform>().sizeDelta.y;
 		//縦*画面比率
 		imgThumbnail.GetComponent<RectTransform>().sizeDelta = new Vector2(fY * cutWidth, fY);

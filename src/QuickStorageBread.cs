@@ -58,7 +58,7 @@ public class QuickStorageBread : MonoBehaviour
             // Reload the row that opened this popup so it stops showing the deleted bread before
             // the popup closes.
             gSelectObject.GetComponent<StorageBread>().Reload();
-            PopCheck.Snow = false;
+            PopCheck.Show = false;
             GetComponent<PopQuickContents>().popClose();
         }, L10N.Key("BreadDelete"), L10N.Key("Cancel"), L10N.Key("Delete"));
     }

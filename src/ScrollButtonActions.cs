@@ -102,10 +102,10 @@ public class ScrollButtonActions : MonoBehaviour, IPointerClickHandler, IPointer
     public void OnPointerUp(PointerEventData eventData)
     {
         // ボタン間を指が移動するたび、音再生されるのを防止するための処理(Scrollに設定)
-        Vector2 vMouth = Input.mousePosition;
+        Vector2 vMouse = Input.mousePosition;
         // Moving more than 5 pixels in either axis means the finger scrolled, so no tap sound
         // plays.
-        if (vMax.x < vMouth.x || vMax.y < vMouth.y || vMin.x > vMouth.x || vMin.y > vMouth.y)
+        if (vMax.x < vMouse.x || vMax.y < vMouse.y || vMin.x > vMouse.x || vMin.y > vMouse.y)
         {
             this.bSound = false;
         }

@@ -12,7 +12,7 @@ public static class ToolPosition
         // Screen pixels with the origin at the bottom-left, then converted into the root
         // transform's local space.
         Vector3 vScreen = Camera.main.WorldToScreenPoint(xObject.transform.position);
-        Vector2 vLocalOffset = xObject.transform.root.gameObject.transform.InverseTransformPoint(vScreen);
+        Vector2 vLocalOffset = xObject.transform.root.InverseTransformPoint(vScreen);
         return vLocalOffset;
     }
     // World Space 対応 | UI Component はダメ
@@ -20,7 +20,7 @@ public static class ToolPosition
     {
         Vector3 vWorldPosition = xObject.transform.position;
         // Converts into the root transform's local space, so the origin is the root's pivot.
-        Vector2 vLocalOffset = xObject.transform.root.gameObject.transform.InverseTransformPoint(vWorldPosition);
+        Vector2 vLocalOffset = xObject.transform.root.InverseTransformPoint(vWorldPosition);
         return vLocalOffset;
     }
     // World Space 対応 | UI Component はダメ
@@ -34,7 +34,6 @@ public static class ToolPosition
     // World Space 対応 | UI Component 対応
     public static Vector2 WorldToScreenPointLeftDownAsset(GameObject xObject)
     {
-        GameObject parentObject = xObject.transform.root.gameObject;
         // Raw screen pixels, with the origin at the bottom-left.
         Vector2 vScreen = Camera.main.WorldToScreenPoint(xObject.transform.position);
         return vScreen;

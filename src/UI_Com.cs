@@ -52,28 +52,28 @@ public class UI_Com : MonoBehaviour
 
     void DefaultMode( bool b )
     {
-        float a,c,d,e;
+        float up,right,down,left;
         // True puts every panel at its anchor; false slides the bar up 60, side panels 50 out each
         // way and the main buttons down 90, over 0.2 s.
-        if( b ) { a = 0f; c = 0f; d = 0f; e = 0f; }
-        else { a = moveU; c = moveR; d = moveD; e = moveL; }
+        if( b ) { up = 0f; right = 0f; down = 0f; left = 0f; }
+        else { up = moveU; right = moveR; down = moveD; left = moveL; }
 
-        ui_StatusBar.GetComponent<RectTransform>().DOAnchorPosY(a, fSpeed);
-        ui_Camera.GetComponent<RectTransform>().DOAnchorPosX(e, fSpeed);
-        ui_TodoList.GetComponent<RectTransform>().DOAnchorPosX(e, fSpeed);
-        ui_SubButtons.GetComponent<RectTransform>().DOAnchorPosX(c, fSpeed);
-        ui_MainButtons.GetComponent<RectTransform>().DOAnchorPosY(d, fSpeed);
+        ui_StatusBar.GetComponent<RectTransform>().DOAnchorPosY(up, fSpeed);
+        ui_Camera.GetComponent<RectTransform>().DOAnchorPosX(left, fSpeed);
+        ui_TodoList.GetComponent<RectTransform>().DOAnchorPosX(left, fSpeed);
+        ui_SubButtons.GetComponent<RectTransform>().DOAnchorPosX(right, fSpeed);
+        ui_MainButtons.GetComponent<RectTransform>().DOAnchorPosY(down, fSpeed);
     }
     void CameraOnlyMode(bool b)
     {
-        float a,c,d,e;
-        if( !b ) { a = 0f; c = 0f; d = 0f; e = 0f; }
-        else { a = moveU; c = moveR; d = moveD; e = moveL; }
+        float up,right,down,left;
+        if( !b ) { up = 0f; right = 0f; down = 0f; left = 0f; }
+        else { up = moveU; right = moveR; down = moveD; left = moveL; }
 
-        ui_StatusBar.GetComponent<RectTransform>().DOAnchorPosY(a, fSpeed);
-        ui_TodoList.GetComponent<RectTransform>().DOAnchorPosX(e, fSpeed);
-        ui_SubButtons.GetComponent<RectTransform>().DOAnchorPosX(c, fSpeed);
-        ui_MainButtons.GetComponent<RectTransform>().DOAnchorPosY(d, fSpeed);
+        ui_StatusBar.GetComponent<RectTransform>().DOAnchorPosY(up, fSpeed);
+        ui_TodoList.GetComponent<RectTransform>().DOAnchorPosX(left, fSpeed);
+        ui_SubButtons.GetComponent<RectTransform>().DOAnchorPosX(right, fSpeed);
+        ui_MainButtons.GetComponent<RectTransform>().DOAnchorPosY(down, fSpeed);
     }
 
 

@@ -27,7 +27,7 @@ public class UI_Manager : MonoBehaviour
 
     UI_Com ui_Com;
     UI_Hall ui_Hall;
-    UI_Make uI_Make;
+    UI_Make ui_Make;
     UI_Field ui_Field;
     UI_Cook ui_Cook;
 
@@ -39,7 +39,7 @@ public class UI_Manager : MonoBehaviour
 
         ui_Com = SafeArea_Com.GetComponent<UI_Com>();
         ui_Hall = SafeArea_Hall.GetComponent<UI_Hall>();
-        uI_Make = SafeArea_Make.GetComponent<UI_Make>();
+        ui_Make = SafeArea_Make.GetComponent<UI_Make>();
         ui_Field = SafeArea_Field.GetComponent<UI_Field>();
         ui_Cook = SafeArea_Cook.GetComponent<UI_Cook>();
 
@@ -220,7 +220,7 @@ public class UI_Manager : MonoBehaviour
                 btn_Hall.interactable = true;
                 break;
             case "Make":
-                uI_Make.Close();
+                ui_Make.Close();
                 btn_Make.interactable = true;
                 break;
             case "Field":

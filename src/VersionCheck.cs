@@ -38,7 +38,7 @@ public class VersionCheck : MonoBehaviour
 		//　記録しているバージョン↓
 		string SaveVersion = DB.D_GameVersion;          //例 1.0.0
 		//　端末のアプリバージョン↓
-		string nowVersion = Application.version.ToString();   //例 1.0.1
+		string nowVersion = Application.version;   //例 1.0.1
 
 		//　上記を数値化したもの
 		float fSaveVersion = VersionStringToFloat(SaveVersion);
@@ -52,7 +52,7 @@ public class VersionCheck : MonoBehaviour
 
 			//　現在のアプリのバージョンを記録する
 			//※DB.csの読み込み方法が、直接呼ぶ物と定数で呼び方が変わるので注意。
-			DB.D_GameVersion = Application.version.ToString();
+			DB.D_GameVersion = Application.version;
 
 			Debug.Log("VerCheck:アップデートあり");
 		}
@@ -68,8 +68,7 @@ public class VersionCheck : MonoBehaviour
 		// Each part takes two digits of its own, a missing third part counting as 0: "1.0.1"
 		// becomes 10001 and "1.0.10" 10010, above "1.0.9" at 10009.
 		string[] num = (str + ".0").Split('.');
-		float _Float = int.Parse(num[0]) * 10000 + int.Parse(num[1]) * 100 + int.Parse(num[2]);
-		return _Float;
+		return int.Parse(num[0]) * 10000 + int.Parse(num[1]) * 100 + int.Parse(num[2]);
 	}
 
 	//アップデートメッセージパネルを出す（たとえ：type1をポチして、「アップデートしました」とか表示）
