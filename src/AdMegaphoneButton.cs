@@ -117,11 +117,11 @@ public class AdMegaphoneButton : MonoBehaviour
 
             if (iTotal < 1) { break; }
 
-            // Minutes and seconds despite the H and M names. Example: 125 seconds shows "2:05".
-            int iTotalH = iTotal / 60;
-            int iTotalM = iTotal % 60;
+            // Minutes and seconds. Example: 125 seconds shows "2:05".
+            int iTotalM = iTotal / 60;
+            int iTotalS = iTotal % 60;
 
-            txtCount.text = string.Format("{0}:{1}", iTotalH, iTotalM.ToString("00"));
+            txtCount.text = string.Format("{0}:{1}", iTotalM, iTotalS.ToString("00"));
 
             // Runs once a second; the end time is read again each loop, so a pause does not drift
             // the count.

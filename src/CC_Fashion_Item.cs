@@ -75,11 +75,11 @@ public class CC_Fashion_Item : MonoBehaviour
         // rerolled, so at least one other design must exist or the loop never ends.
         aListSprite = Resources.LoadAll(sPath, typeof(Texture2D));
 
-        int fNumber;
+        int iNumber;
         do
         {
-            fNumber = Random.Range(0, aListSprite.Length);
-            sName = ((Texture2D)aListSprite[fNumber]).name;
+            iNumber = Random.Range(0, aListSprite.Length);
+            sName = ((Texture2D)aListSprite[iNumber]).name;
         } while (sName == "default" || sName == "cock_gold");
         // Sprite order is expected to be left, front, back, right, matching Turn's indices 0 to 3.
         aListSprite = Resources.LoadAll<Sprite>(sPath + sName);

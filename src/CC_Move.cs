@@ -133,7 +133,7 @@ public class CC_Move : MonoBehaviour
 
             Vector3 DestValue     = MovePosition(_gNextPoint);  // 랜덤 값이 포함된 상세 목표 지점
 
-            float _fRange         = (float)Vector2.Distance(StartValue, DestValue); // 거리
+            float _fRange         = Vector2.Distance(StartValue, DestValue); // 거리
 
 			// Duration grows with distance: 150 units take 10 s at normal speed (/15) and 6 s with
 			// speed-up (/25).

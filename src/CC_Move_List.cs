@@ -718,14 +718,14 @@ public class CC_Move_List : MonoBehaviour
         return UnityEngine.Random.Range(_iMin, _iMax);
     }
 
-    private float RandomFloat(float _iMax)
+    private float RandomFloat(float _fMax)
     {
-        return UnityEngine.Random.Range(0f, _iMax);
+        return UnityEngine.Random.Range(0f, _fMax);
     }
 
-    private float RandomFloat(float _iMin, float _iMax)
+    private float RandomFloat(float _fMin, float _fMax)
     {
-        return UnityEngine.Random.Range(_iMin, _iMax);
+        return UnityEngine.Random.Range(_fMin, _fMax);
     }
 
     private string TableChairCheck()

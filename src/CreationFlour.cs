@@ -24,16 +24,16 @@ public class CreationFlour : MonoBehaviour
     {
         // Each flour piece drifts a random 20 to 69 units right (the int overload excludes the
         // upper bound) so a batch spreads out.
-        int rSpeed = Random.Range(20 , 70);
+        int rDistance = Random.Range(20 , 70);
 
         // The zero-duration first step jumps 10 units right before the animated slide; the object
         // destroys itself 1.5 s after landing.
         DOTween.Sequence().Append(
-            transform.transform.DOLocalMoveX(10 , 0).SetRelative()
+            transform.DOLocalMoveX(10 , 0).SetRelative()
         ).Append(
-            transform.transform.DOLocalMoveX(rSpeed , 0.3f).SetRelative()
+            transform.DOLocalMoveX(rDistance , 0.3f).SetRelative()
         ).Join(
-            transform.transform.DOLocalMoveY(-10 , 0.3f).SetEase(Ease.OutBounce)
+            transform.DOLocalMoveY(-10 , 0.3f).SetEase(Ease.OutBounce)
         ).AppendInterval(1.5f).OnComplete(
             () => {
                 Destroy(gameObject);

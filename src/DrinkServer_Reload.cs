@@ -56,7 +56,7 @@ public class DrinkServer_Reload : MonoBehaviour
         // The interior value is split on "@" and its third part is read. "default" means the
         // station has not been fixed yet, so the refill slider stays hidden. Values need at least
         // three parts, or the index throws.
-        string[] strInfo = D_InteriorSet.Split(System.Char.Parse("@"));
+        string[] strInfo = D_InteriorSet.Split('@');
         gSlider.SetActive(strInfo[2] != "default");
     }
 

@@ -85,7 +85,7 @@ public class DrinkServer_Tap : MonoBehaviour
     async void PopRead(System.Action _action)
     {
         //수리해야 이용이 가능
-        if (D_InteriorSet.Split(System.Char.Parse("@"))[2] == "default")
+        if (D_InteriorSet.Split('@')[2] == "default")
         {
             return;
         }

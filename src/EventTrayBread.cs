@@ -31,7 +31,7 @@ public class EventTrayBread : MonoBehaviour
     //試験を行い支払いグッズを取得
     private void CheckTray()
     {
-        int temp = 0;
+        int total = 0;
         foreach( var tray in DB.D_TrayBread )
         {
             // Each tray entry is paid once, however large its count; the whole tray is cleared
@@ -49,12 +49,12 @@ public class EventTrayBread : MonoBehaviour
                 // Times 6 over 5 keeps a whole result whole, where times 1.2f makes 25 into 30.000001.
                 if( sName.Contains( "@good" ) ) f = f * 6f / 5f;//===== グッド補正
                 
-                temp += (int)Mathf.Ceil( f );
+                total += (int)Mathf.Ceil( f );
                 LogBuyName( sName );
             }
         }
-        Count.Coin += temp;
-        LogClass.Set( "SalesMoney", temp );
+        Count.Coin += total;
+        LogClass.Set( "SalesMoney", total );
         DB.D_TrayBread.Clear();
     }
     private void LogBuyName( string _Name )
@@ -77,10 +77,8 @@ public class EventTrayBread : MonoBehaviour
     }
     private int Json_Price( string _sBreadName )
     {
-        int temp;
         // Throws if the price entry is not a whole number.
-        temp = int.Parse( J_InBread.instance.Key( _sBreadName, "price" ) );
-        return temp;
+        return int.Parse( J_InBread.instance.Key( _sBreadName, "price" ) );
     }
 
 

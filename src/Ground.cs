@@ -28,8 +28,8 @@ public class Ground : MonoBehaviour
 
     void ReloadGround ()
     {
-        string log = "Ground_" + GetNumber();
-        int _level = D_Level(log);
+        string key = "Ground_" + GetNumber();
+        int _level = D_Level(key);
 
         // Any level above 0 means the plot is unlocked: the board hides and the ground shows.
         if (_level != 0)

@@ -24,7 +24,7 @@ public class GroundMoveSystem : MonoBehaviour
     /// </summary>
     public void MoveNonAnimation( Vector2 v3 )
     {
-        Sequence seq = DOTween.Sequence()
+        DOTween.Sequence()
                         .AppendInterval( 0.3f )
                         .Append( r_Map.DOLocalMove( v3, 0f ) );
     }

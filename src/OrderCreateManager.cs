@@ -115,8 +115,8 @@ public class OrderCreateManager : MonoBehaviour
         // single-bread order below.
         string sRandomBreadName2 = bread[ iRandom(0, bread.Count) ];
 
-        D_Order("BreadName_0", sRandomBreadName1.ToString());
-        D_Order("BreadName_1", sRandomBreadName2.ToString());
+        D_Order("BreadName_0", sRandomBreadName1);
+        D_Order("BreadName_1", sRandomBreadName2);
 
         txtBreadNameA.text = L10N.Key( D_Order("BreadName_0") );
         txtBreadNameB.text = L10N.Key( D_Order("BreadName_1") );
@@ -124,24 +124,24 @@ public class OrderCreateManager : MonoBehaviour
         ReloadImage(imgBreadB, D_Order("BreadName_1") );
 
         // Values 0 to 3 give 5, 4 to 7 give 10 and 8 to 9 give 15, i.e. 40%, 40% and 20%.
-        int sRandomBreadCount1 = iRandom(0, 10);
-        if (sRandomBreadCount1 < 4) { sRandomBreadCount1 = 5;
-        } else if (sRandomBreadCount1 < 8) { sRandomBreadCount1 = 10;
-        } else { sRandomBreadCount1 = 15; }
+        int iRandomBreadCount1 = iRandom(0, 10);
+        if (iRandomBreadCount1 < 4) { iRandomBreadCount1 = 5;
+        } else if (iRandomBreadCount1 < 8) { iRandomBreadCount1 = 10;
+        } else { iRandomBreadCount1 = 15; }
         // パンの個数の決定
-        int sRandomBreadCount2 = iRandom(0, 10);        
-        if (sRandomBreadCount2 < 4) { sRandomBreadCount2 = 5;
-        } else if (sRandomBreadCount2 < 8) { sRandomBreadCount2 = 10;
-        } else { sRandomBreadCount2 = 15; }
+        int iRandomBreadCount2 = iRandom(0, 10);        
+        if (iRandomBreadCount2 < 4) { iRandomBreadCount2 = 5;
+        } else if (iRandomBreadCount2 < 8) { iRandomBreadCount2 = 10;
+        } else { iRandomBreadCount2 = 15; }
 
-        D_Order("BreadCount_0", sRandomBreadCount1.ToString());
-        D_Order("BreadCount_1", sRandomBreadCount2.ToString());
+        D_Order("BreadCount_0", iRandomBreadCount1.ToString());
+        D_Order("BreadCount_1", iRandomBreadCount2.ToString());
 
         txtBreadCountA.text = "x"+ D_Order("BreadCount_0");
         txtBreadCountB.text = "x"+ D_Order("BreadCount_1");
 
-        D_Order("InBreadCount_0", 0.ToString());
-        D_Order("InBreadCount_1", 0.ToString());
+        D_Order("InBreadCount_0", "0");
+        D_Order("InBreadCount_1", "0");
 
         // 個数
         if (bRandom || sRandomBreadName1 == sRandomBreadName2) {
@@ -150,25 +150,25 @@ public class OrderCreateManager : MonoBehaviour
             // single-bread order can still reach the delivery state, and the rewards below count
             // no second bread.
             D_Order("BreadCount_1", "0");
-            sRandomBreadCount2 = 0;
+            iRandomBreadCount2 = 0;
         } else {
             D_Order("OrderCount", "2");
         }
 
         // 報酬決め
         string sRewardName1 =  "price";
-        D_Order("RewardName_0", sRewardName1.ToString());
+        D_Order("RewardName_0", sRewardName1);
         // Coin reward is price times count for both breads, e.g. 5 of a 20-coin bread plus 10 of a
         // 30-coin bread gives 400.
-        int iRewardCount1 = J_Bread.iValue( sRandomBreadName1, sRewardName1 ) * sRandomBreadCount1;
-        iRewardCount1 += J_Bread.iValue( sRandomBreadName2, sRewardName1 ) * sRandomBreadCount2;
+        int iRewardCount1 = J_Bread.iValue( sRandomBreadName1, sRewardName1 ) * iRandomBreadCount1;
+        iRewardCount1 += J_Bread.iValue( sRandomBreadName2, sRewardName1 ) * iRandomBreadCount2;
         D_Order("RewardCount_0", iRewardCount1.ToString());
 
         string sRewardName2 = iRandom(0, 2) != 0 ? "heart" : "ticket";
-        D_Order("RewardName_1", sRewardName2.ToString());
+        D_Order("RewardName_1", sRewardName2);
         // Integer halving of the total count, e.g. 5 and 10 give 7, times the second bread's heart
         // or ticket value.
-        int iRewardCount2 = J_Bread.iValue( sRandomBreadName2, sRewardName2 ) * ((sRandomBreadCount2+sRandomBreadCount1)/2);
+        int iRewardCount2 = J_Bread.iValue( sRandomBreadName2, sRewardName2 ) * ((iRandomBreadCount2+iRandomBreadCount1)/2);
         D_Order("RewardCount_1", iRewardCount2.ToString());
 
         // 演出
@@ -235,14 +235,14 @@ public class OrderCreateManager : MonoBehaviour
         D_Order("glass", "");
 
         // 80% chance of a hat and, independently, 30% of glasses.
-        int ChickenHat = iRandom(0, 10);
-        if (ChickenHat < 8) {
+        int iHat = iRandom(0, 10);
+        if (iHat < 8) {
             gHat.SetActive(true);
             ShowFashion(gHat, "hat");
         }
 
-        int ChickenMask = iRandom(0, 10);
-        if (ChickenMask < 3) {
+        int iGlass = iRandom(0, 10);
+        if (iGlass < 3) {
             gGlass.SetActive(true);
             ShowFashion(gGlass, "glass");
         }

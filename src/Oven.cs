@@ -176,18 +176,18 @@ public class Oven : MonoBehaviour
 
     private void SmokePosition(int i)
     {
-        Vector2 _size;
+        Vector2 _position;
 
         switch (i)
         {
-            case 4 : _size = new Vector2(0,45); break;
-            case 3 : _size = new Vector2(0,39); break;
-            case 2 : _size = new Vector2(0,31); break;
-            case 1 : _size = new Vector2(0,28); break;
-            default : _size = new Vector2(0,0); break;
+            case 4 : _position = new Vector2(0,45); break;
+            case 3 : _position = new Vector2(0,39); break;
+            case 2 : _position = new Vector2(0,31); break;
+            case 1 : _position = new Vector2(0,28); break;
+            default : _position = new Vector2(0,0); break;
         }
 
-        g_Smoke.transform.localPosition = _size;
+        g_Smoke.transform.localPosition = _position;
     }
 
     /// <summary>

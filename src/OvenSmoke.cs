@@ -39,9 +39,9 @@ public class OvenSmoke : MonoBehaviour
         // Restarts each child's "Play" animation from the start, one per second in child order.
         foreach(Transform t in gameObject.transform)
         {
-            t.transform.gameObject.SetActive(false);
-            t.transform.gameObject.SetActive(true);
-            t.transform.GetComponent<Animator>().Play("Play",0,0f);
+            t.gameObject.SetActive(false);
+            t.gameObject.SetActive(true);
+            t.GetComponent<Animator>().Play("Play",0,0f);
             yield return new WaitForSeconds(1.0f);
         }
 

@@ -8,7 +8,7 @@ public class Oven_Balloon : MonoBehaviour
     [SerializeField] private GameObject g_Balloon_Complete;    
     [SerializeField] private Text txt_Timer;
     [SerializeField] private string OvenName = "Oven_0";
-    int NowCoin = 0;
+    int NowCount = 0;
 
     void Awake()
     {
@@ -67,7 +67,7 @@ public class Oven_Balloon : MonoBehaviour
             txt_Timer.text = value.ToString();
         }
 
-     get { return NowCoin; }
+     get { return NowCount; }
      }
 
    void CountAnimation(int max, float speed)

@@ -98,7 +98,7 @@ public class PopTelephoneCall : MonoBehaviour
 
         // Snaps the handset back to x = 0 at once, then waits 1 second before closing this popup
         // and opening the order popup, leaving time for the answer sound.
-        var move = DOTween.Sequence()
+        DOTween.Sequence()
                     .Append( gr_Telephone.transform.DOLocalMoveX( 0, 0 ) )
                     .AppendInterval( 1f )
                     .OnComplete( ()=>

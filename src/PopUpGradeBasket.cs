@@ -46,7 +46,7 @@ public class PopUpGradeBasket : MonoBehaviour {
 
             PopClass.PopCheck
                 (
-                (System.Action)(() =>
+                () =>
                 {
                     // Level 0 means the basket is not owned yet, so this first purchase is logged
                     // as adding a basket.
@@ -71,7 +71,7 @@ public class PopUpGradeBasket : MonoBehaviour {
 					}
 					scPopHallUpGrade.Reload();
 					GetComponent<PopContents>().PopClose();
-				}),
+				},
                 D_Level == 0 ? L10N.Key("AddBasket") : L10N.Key("WantUpgrade"),        //내용
                 L10N.Key("Close"),                                           //닫기
                 D_Level == 0 ? L10N.Key("btn_AddBasket") : L10N.Key("Upgrade")       //확인

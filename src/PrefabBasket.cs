@@ -81,7 +81,7 @@ public class PrefabBasket : MonoBehaviour {
 	}
     private int GetName()
     {
-        string[] Sname = base.name.Split('@');
+        string[] Sname = name.Split('@');
         return int.Parse(Sname[1]);
     }
 

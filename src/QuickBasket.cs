@@ -94,7 +94,7 @@ public class QuickBasket : MonoBehaviour {
 	public void Tap_destruction()
     {
 		PopClass.PopCheck(
-			( System.Action ) ( () =>
+			() =>
 			{
 				if(acTrash) SE.Play(acTrash);
 
@@ -102,7 +102,7 @@ public class QuickBasket : MonoBehaviour {
 				D_BasketBreadName = "";        
 				GameObject.Find("Event").GetComponent<Event_Bucket>().BasketReload(sBasketName);
 				GetComponent<PopQuickContents>().popClose(false);
-			}	),
+			},
 			L10N.Key("BreadDelete"),                        //내용
 			L10N.Key("Cancel"),                                   //취소
 			L10N.Key("Delete")                              //삭제
@@ -143,10 +143,10 @@ public class QuickBasket : MonoBehaviour {
 			// by Tap_PutBreadInStorage.
 			if (D_StorageBreadCount < 1)
 			{
-				Dictionary<string, int> tt = DB.D_StorageBreadCount;
-				tt.Remove(D_BasketBreadName);
+				Dictionary<string, int> storage = DB.D_StorageBreadCount;
+				storage.Remove(D_BasketBreadName);
 
-				DB.D_StorageBreadCount = tt;
+				DB.D_StorageBreadCount = storage;
 			}
 
 			var r_TimerTime = Json_Data("BasketTime");
@@ -187,7 +187,7 @@ public class QuickBasket : MonoBehaviour {
 		}
 
 		PopClass.PopCheck(
-			( System.Action ) ( () =>
+			() =>
 			{
 				if (acPowder) SE.Play(acPowder);
 
@@ -197,7 +197,7 @@ public class QuickBasket : MonoBehaviour {
 
 				GameObject.Find("Event").GetComponent<Event_Bucket>().BasketReload(sBasketName);
 				GetComponent<PopQuickContents>().popClose(false);
-			}	),
+			},
 			L10N.Key("BadBreadUsePowder"),          //내용
 			L10N.Key("Cancel"),                     //취소
 			L10N.Key("Use")                         //사용하기   

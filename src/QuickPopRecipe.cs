@@ -83,16 +83,16 @@ public class QuickPopRecipe : MonoBehaviour
 	/// </summary>
 	public void Tap_CookingMode()
 	{
-		int haveOven = 0;
+		int busyOven = 0;
 		// Oven_0 counts as busy only when it holds bread; Oven_1..3 also count as busy at level 0,
 		// meaning not owned.
-		if(D_OvenBread("Oven_0") != "") ++haveOven;
-		if(R_Level("Oven_1") == 0 || D_OvenBread("Oven_1") != "") ++haveOven;
-		if(R_Level("Oven_2") == 0 || D_OvenBread("Oven_2") != "") ++haveOven;
-		if(R_Level("Oven_3") == 0 || D_OvenBread("Oven_3") != "") ++haveOven;
+		if(D_OvenBread("Oven_0") != "") ++busyOven;
+		if(R_Level("Oven_1") == 0 || D_OvenBread("Oven_1") != "") ++busyOven;
+		if(R_Level("Oven_2") == 0 || D_OvenBread("Oven_2") != "") ++busyOven;
+		if(R_Level("Oven_3") == 0 || D_OvenBread("Oven_3") != "") ++busyOven;
 		// All four ovens busy or not owned means there is nowhere to bake, so a notice is shown
 		// instead.
-		if(haveOven == 4)
+		if(busyOven == 4)
 		{
 			PopClass.PopCheck(L10N.Key("NotOvenEmpty"), L10N.Key("Close"));
 		}

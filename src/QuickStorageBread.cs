@@ -49,11 +49,11 @@ public class QuickStorageBread : MonoBehaviour
         // The deletion runs only inside the confirm callback, so cancelling leaves the stored
         // breads untouched.
         PopClass.PopCheck(delegate {
-            Dictionary<string, int> basket = DB.D_StorageBreadCount;
+            Dictionary<string, int> storage = DB.D_StorageBreadCount;
             // Removing an absent key does nothing, so deleting a name that is not stored only
             // refreshes the view.
-            basket.Remove(sBreadName);
-            DB.D_StorageBreadCount = basket;
+            storage.Remove(sBreadName);
+            DB.D_StorageBreadCount = storage;
 
             // Reload the row that opened this popup so it stops showing the deleted bread before
             // the popup closes.

@@ -22,8 +22,8 @@ public class TitleCustomerMove : MonoBehaviour
     spriteRenderer = g_Character.GetComponent<SpriteRenderer>();
 
     // The parent must have children named "p_Road_L" and "p_Road_R", or Awake throws.
-    p_Road_L = this.transform.parent.transform.Find("p_Road_L").gameObject;
-    p_Road_R = this.transform.parent.transform.Find("p_Road_R").gameObject;
+    p_Road_L = this.transform.parent.Find("p_Road_L").gameObject;
+    p_Road_R = this.transform.parent.Find("p_Road_R").gameObject;
   }
 
   private void OnEnable()                                                                 //アクティブ//

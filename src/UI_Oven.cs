@@ -27,7 +27,7 @@ public class UI_Oven : MonoBehaviour {
 	string OvenName;
 	void Awake ()
 	{
-		OvenName = base.name;
+		OvenName = name;
 	}
 
 	void OnEnable ()

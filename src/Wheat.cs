@@ -25,8 +25,8 @@ public class Wheat : MonoBehaviour
     int J_GrowsPoint;
     float fStep;
     int iNowStep;
-    float iDiffSecondsMax;
-    float iDiffSeconds;
+    float fDiffSecondsMax;
+    float fDiffSeconds;
     float J_Fever;
 
     float xTime;
@@ -70,16 +70,16 @@ public class Wheat : MonoBehaviour
         xTime = 0;
 
         // Under fever each tick removes J_Fever seconds instead of one.
-        iDiffSeconds -= (CD.C_Fever) ? J_Fever : 1;
+        fDiffSeconds -= (CD.C_Fever) ? J_Fever : 1;
         WheatGrows();
     }
 
     void OnDisable()
     {
-        D_GrowsSecondsMax = iDiffSecondsMax;
+        D_GrowsSecondsMax = fDiffSecondsMax;
         // Stores an absolute finish time, so growth continues in real time while the app is
         // closed.
-        D_GrowsCompleteTime = DateTime.Now.AddSeconds(iDiffSeconds);
+        D_GrowsCompleteTime = DateTime.Now.AddSeconds(fDiffSeconds);
     }
 
     void OnApplicationPause(bool pause)
@@ -93,7 +93,7 @@ public class Wheat : MonoBehaviour
     void PointerEnter()
     {
         // Only fully grown plants (nothing left) can be harvested by touch.
-        if (iDiffSeconds > 0)
+        if (fDiffSeconds > 0)
             return;
 
         SE.Play(acSE);
@@ -108,7 +108,7 @@ public class Wheat : MonoBehaviour
         if (iNowStep == 4)
             return;
 
-        iDiffSeconds -= _Speed;
+        fDiffSeconds -= _Speed;
 
         GameObject speedicon = Instantiate(cSpeedIcon);
         speedicon.transform.SetParent(transform);
@@ -126,10 +126,10 @@ public class Wheat : MonoBehaviour
             return;
         }
 
-        iDiffSecondsMax = D_GrowsSecondsMax;
-        fStep = iDiffSecondsMax / 4;
+        fDiffSecondsMax = D_GrowsSecondsMax;
+        fStep = fDiffSecondsMax / 4;
         // May go negative after a long absence; any value under one counts as ripe.
-        iDiffSeconds = (float)(D_GrowsCompleteTime - DateTime.Now).TotalSeconds;//時間指定
+        fDiffSeconds = (float)(D_GrowsCompleteTime - DateTime.Now).TotalSeconds;//時間指定
 
         WheatGrows();
     }
@@ -137,9 +137,9 @@ public class Wheat : MonoBehaviour
     void CreateGrowsTime()
     {
         // Grow time is 70% to 100% of WheatPoint; e.g. 100 gives 70–100 s, stages every quarter.
-        iDiffSecondsMax = UnityEngine.Random.Range(J_GrowsPoint * 0.7f, J_GrowsPoint);
-        fStep = iDiffSecondsMax / 4;
-        iDiffSeconds = iDiffSecondsMax;
+        fDiffSecondsMax = UnityEngine.Random.Range(J_GrowsPoint * 0.7f, J_GrowsPoint);
+        fStep = fDiffSecondsMax / 4;
+        fDiffSeconds = fDiffSecondsMax;
         WheatGrows();
     }
 
@@ -147,13 +147,13 @@ public class Wheat : MonoBehaviour
     {
         int _step;
 
-        if (iDiffSeconds < 1)
+        if (fDiffSeconds < 1)
             _step = 4;
-        else if (iDiffSeconds < fStep)
+        else if (fDiffSeconds < fStep)
             _step = 3;
-        else if (iDiffSeconds < fStep * 2)
+        else if (fDiffSeconds < fStep * 2)
             _step = 2;
-        else if (iDiffSeconds < fStep * 3)
+        else if (fDiffSeconds < fStep * 3)
             _step = 1;
         else
             _step = 0;
@@ -227,7 +227,6 @@ public class Wheat : MonoBehaviour
         sheaf.name = "pf_Wheat_Sheaf";
         sheaf.SetActive(true);
 
-        int _level = DB.D_Level["Ground_" + GroundNumber];
         sheaf.GetComponent<Wheat_Sheaf>().GetSheafStart();
     }
 }

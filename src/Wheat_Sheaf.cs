@@ -22,7 +22,7 @@ public class Wheat_Sheaf : MonoBehaviour
     public void GetSheafStart()
     {
         // The parent must hold FlourMachine; the count is added right away, before the animation.
-        transform.parent.transform.GetComponent<FlourMachine>().AddWheatSystem();
+        transform.parent.GetComponent<FlourMachine>().AddWheatSystem();
         HarvestAnimation();
     }
 
@@ -40,7 +40,7 @@ public class Wheat_Sheaf : MonoBehaviour
             () => {
                 Debug.Log(" this.transform.parent：" + transform.parent.name);
                 // The visible bar advances only when the flight ends, so it lags the saved count.
-                transform.parent.transform.GetComponent<FlourMachine>().AddWheat();
+                transform.parent.GetComponent<FlourMachine>().AddWheat();
                 Destroy(gameObject);
             }
         );
