@@ -52,11 +52,11 @@ public class AdSabMenuVideoShow : MonoBehaviour
     }
     public void Click()
     {
-        Action PopClose = () =>
+        Action YesEvent = () =>
         {
             Play();
         };
-        PopClass.PopCheck(PopClose, L10N.Key("Ad_Stamp"), L10N.Key("Close"), L10N.Key("ViewVideo"));
+        PopClass.PopCheck(YesEvent, L10N.Key("Ad_Stamp"), L10N.Key("Close"), L10N.Key("ViewVideo"));
     }
     void Play()
     {

@@ -774,7 +774,7 @@ public class CC_Move_List : MonoBehaviour
         {
             return "";
         }
-        return ListExtension.LE_GetAtRandom(chairs);
+        return chairs.LE_GetAtRandom();
     }
 
     private IEnumerator ShowBalloon(string str)

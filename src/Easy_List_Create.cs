@@ -259,8 +259,8 @@ public class Easy_List_Create : MonoBehaviour
     /// <summary>
     /// These three properties go through sName, so they depend on the slot last set.
     /// </summary>
-    string D_TodoEasyName { get { return (string)DB.Val(DB.D_TodoEasyName, sName); } set { DB.D_TodoEasyName = DB.Val(DB.D_TodoEasyName, sName, value); } }
-    int D_TodoEasyCount { get { return (int)DB.Val(DB.D_TodoEasyCount, sName); } set { DB.D_TodoEasyCount = DB.Val(DB.D_TodoEasyCount, sName, value); } }
-    int D_TodoEasyStatus { get { return (int)DB.Val(DB.D_TodoEasyStatus, sName); } set { DB.D_TodoEasyStatus = DB.Val(DB.D_TodoEasyStatus, sName, value); } }
+    string D_TodoEasyName { get { return DB.Val(DB.D_TodoEasyName, sName); } set { DB.D_TodoEasyName = DB.Val(DB.D_TodoEasyName, sName, value); } }
+    int D_TodoEasyCount { get { return DB.Val(DB.D_TodoEasyCount, sName); } set { DB.D_TodoEasyCount = DB.Val(DB.D_TodoEasyCount, sName, value); } }
+    int D_TodoEasyStatus { get { return DB.Val(DB.D_TodoEasyStatus, sName); } set { DB.D_TodoEasyStatus = DB.Val(DB.D_TodoEasyStatus, sName, value); } }
     int D_RecipeBookNew(string s) { return DB.Val(DB.D_RecipeBookNew, s); }
 }

@@ -52,8 +52,8 @@ public class Easy_List_Item : MonoBehaviour
 
         txtCount.text = $"{iResult}/{iChalGl}";
         // A goal of 0 makes this 0/0 in float, which is NaN rather than an exception.
-        var iV01 = (float)iResult / (float)iChalGl;
-        SliderMeter.GetComponent<Slider>().value = iV01;
+        var iV01 = (float)iResult / iChalGl;
+        SliderMeter.value = iV01;
 
 
         // At full progress: the collect button while unrewarded, the OK icon after.
@@ -94,7 +94,7 @@ public class Easy_List_Item : MonoBehaviour
     }
 
     string J_Challenge(string _s, string _val) { return J_InChallenge.instance.Key(_s, _val); }
-    string D_TodoEasyName { get { return (string)DB.Val(DB.D_TodoEasyName, sName); } set { DB.D_TodoEasyName = DB.Val(DB.D_TodoEasyName, sName, value); } }
-    int D_TodoEasyCount { get { return (int)DB.Val(DB.D_TodoEasyCount, sName); } set { DB.D_TodoEasyCount = DB.Val(DB.D_TodoEasyCount, sName, value); } }
-    int D_TodoEasyStatus { get { return (int)DB.Val(DB.D_TodoEasyStatus, sName); } set { DB.D_TodoEasyStatus = DB.Val(DB.D_TodoEasyStatus, sName, value); } }
+    string D_TodoEasyName { get { return DB.Val(DB.D_TodoEasyName, sName); } set { DB.D_TodoEasyName = DB.Val(DB.D_TodoEasyName, sName, value); } }
+    int D_TodoEasyCount { get { return DB.Val(DB.D_TodoEasyCount, sName); } set { DB.D_TodoEasyCount = DB.Val(DB.D_TodoEasyCount, sName, value); } }
+    int D_TodoEasyStatus { get { return DB.Val(DB.D_TodoEasyStatus, sName); } set { DB.D_TodoEasyStatus = DB.Val(DB.D_TodoEasyStatus, sName, value); } }
 }

@@ -126,7 +126,7 @@ public class Edit_EditButton : MonoBehaviour {
 	private void PrefabObject(){
 		GameObject sItm = Resources.Load<GameObject>("interior_other/"+ sCategory +"/"+ sItem);
 		sItm.name = sItem;
-        GameObject obj = Instantiate(sItm, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(sItm, Vector3.zero, Quaternion.identity);
 		obj.transform.SetParent(gameObject.transform);
 		obj.transform.localScale = Vector3.one;
 		obj.transform.localPosition = Vector3.one;

@@ -49,7 +49,7 @@ public class Edit_Fashion_List : MonoBehaviour {
 
 
 	private void AllReload(){
-		foreach(Transform child in gameObject.transform.parent.transform) {
+		foreach(Transform child in gameObject.transform.parent) {
 			if(gameObject.name == child.name) continue;
 			child.GetComponent<Edit_Fashion_List>().Reload();
 		}

@@ -80,7 +80,7 @@ public class Edit_List_Content : MonoBehaviour {
 	}
 
 	private void Create(string _Key){
-        GameObject obj = Instantiate(Interior_List, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(Interior_List, Vector3.zero, Quaternion.identity);
 		obj.transform.SetParent(gameObject.transform);
 		obj.transform.localPosition = Vector3.zero;
 		obj.transform.localScale = Vector3.one;

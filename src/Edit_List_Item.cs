@@ -88,7 +88,7 @@ public class Edit_List_Item : MonoBehaviour {
 	}
 
 	private void AllReload(){
-		foreach(Transform child in gameObject.transform.parent.transform) {
+		foreach(Transform child in gameObject.transform.parent) {
 			if(gameObject.name == child.name) continue;	//	自分は除く
 			child.GetComponent<Edit_List_Item>().Reload();
 		}

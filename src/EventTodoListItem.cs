@@ -95,7 +95,7 @@ public class EventTodoListItem : MonoBehaviour {
 	private void ShowSlider(float now, float max){
 		// Ratio in 0..1 because Reload caps now at max first.
 		float rate = now/max;
-		SliderMeter.GetComponent<Slider>().value = rate;
+		SliderMeter.value = rate;
 	}
 	
 	private void CountShow(int now, int max){

@@ -50,7 +50,7 @@ public class Fashion_List_Content : MonoBehaviour {
 	}
 	
 	private void Create(string _Key){
-        GameObject obj = Instantiate(Prefab_Item, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(Prefab_Item, Vector3.zero, Quaternion.identity);
 		obj.transform.SetParent(gameObject.transform);
 		obj.transform.localPosition = Vector3.zero;
 		obj.transform.localScale = Vector3.one;

@@ -29,10 +29,10 @@ public class IconStampCard : MonoBehaviour
 
 	#region カード数表示
 	public void Reload(){
-		// Integer division already drops the remainder, so Floor changes nothing; 7 stamps show
-		// "x2", every three stamps making one card.
+		// Integer division drops the remainder: 7 stamps show "x2", every three stamps making one
+		// card.
 		int num = (this.D_Stamp / 3);
-		this.txt_Count.text = "x"+ Mathf.Floor(num);
+		this.txt_Count.text = "x"+ num;
 	}
 	#endregion
 

@@ -26,7 +26,7 @@ public class InventoryPop : MonoBehaviour {
 
     private void AllShow()
     {
-        foreach (Transform t in gr_InventoryList.gameObject.transform)
+        foreach (Transform t in gr_InventoryList.transform)
         {
             t.gameObject.SetActive(true);
         }

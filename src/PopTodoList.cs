@@ -33,14 +33,14 @@ public class PopTodoList : MonoBehaviour
             case 0:
                 break;
             case 1:
-                DOTween.Sequence().Append(DOTweenModuleUI.DOHorizontalNormalizedPos(scrollRect, 0, 0.15f));
+                DOTween.Sequence().Append(scrollRect.DOHorizontalNormalizedPos(0, 0.15f));
                 break;
             // Three pages sit at normalized 0, 0.5 and 1.
             case 2:
-                DOTween.Sequence().Append(DOTweenModuleUI.DOHorizontalNormalizedPos(scrollRect, 0.5f, 0.15f));
+                DOTween.Sequence().Append(scrollRect.DOHorizontalNormalizedPos(0.5f, 0.15f));
                 break;
             case 3:
-                DOTween.Sequence().Append(DOTweenModuleUI.DOHorizontalNormalizedPos(scrollRect, 1, 0.15f));
+                DOTween.Sequence().Append(scrollRect.DOHorizontalNormalizedPos(1, 0.15f));
                 break;
         }
     }

@@ -28,7 +28,7 @@ public class Pop_Fashion : MonoBehaviour {
 
 	void OnDisable () {
 		// Closing the popup makes every "Master" tagged object reload what it wears.
-		GameObject[] master = GameObject.FindGameObjectsWithTag("Master") as GameObject[];
+		GameObject[] master = GameObject.FindGameObjectsWithTag("Master");
 		foreach(GameObject p in master){
 			p.GetComponent<OwnerFashion>().Reload();
 		}

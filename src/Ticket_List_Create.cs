@@ -145,7 +145,7 @@ public class Ticket_List_Create : MonoBehaviour {
 
     void Clone(string _Key,int _iRank)
     {
-        GameObject oTicket_List = (UnityEngine.GameObject)Instantiate(Ticket_List, Vector3.zero, Quaternion.identity); //複製（輸送）
+        GameObject oTicket_List = Instantiate(Ticket_List, Vector3.zero, Quaternion.identity); //複製（輸送）
         oTicket_List.transform.SetParent(transform);
         oTicket_List.transform.localPosition = Vector3.zero;
         oTicket_List.transform.localScale = Vector3.one;

@@ -110,7 +110,7 @@ public class Ticket_Refresh_Ad : MonoBehaviour
             if( left < 1)               break;
             
             // Seconds only, zero-padded. A 60-second cooldown shows 59 down to 01.
-            txtCount.text    = string.Format(left.ToString("00"));
+            txtCount.text    = left.ToString("00");
             yield return new WaitForSeconds(1f);
         }
         GetComponent<Image>().color     = new Color(1f, 1f, 1f, 1f);

@@ -143,18 +143,18 @@ public class TodoDailyList : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Despite its name, NGlist ends up as the pool of candidates: it starts with always-allowed
-	/// entries, and others are added when they qualify.
+	/// EntryList is the pool of candidates: it starts with always-allowed entries, and others are
+	/// added when they qualify.
 	/// </summary>
 	void CreateListItem(string itemName)
 	{
 		// 行わないエントリーリスト
-		List<string> NGlist = new List<string>(){"WheatHarvest", "CountFlour", "BakeBread", "SellBread", "SellGoodBread","UseCoin", "UseTicket", "UseHeart", "UseStamp", "CountCustomer", "SellMini"};
+		List<string> EntryList = new List<string>(){"WheatHarvest", "CountFlour", "BakeBread", "SellBread", "SellGoodBread","UseCoin", "UseTicket", "UseHeart", "UseStamp", "CountCustomer", "SellMini"};
 
 		foreach(string itemList in J_InChallenge.instance.listData)
 		{
 			// Entries already in the pool are skipped so they are not added twice.
-			if(NGlist.Contains(itemList))
+			if(EntryList.Contains(itemList))
 				continue;
 
 			// 行わないエントリーか判定
@@ -172,19 +172,19 @@ public class TodoDailyList : MonoBehaviour
 				if(LogClass.Get(itemList) == 0)
 					break;
 				else
-					NGlist.Add(itemList);
+					EntryList.Add(itemList);
 				break;
 			case "DrinkWater":
 				if(LogClass.Get(itemList) == 0)
 					break;
 				else
-					NGlist.Add(itemList);
+					EntryList.Add(itemList);
 				break;
 			case "DrinkCoffee":
 				if(LogClass.Get(itemList) == 0)
 					break;
 				else
-					NGlist.Add(itemList);
+					EntryList.Add(itemList);
 				break;
 
 			// レシピ名判定
@@ -193,268 +193,268 @@ public class TodoDailyList : MonoBehaviour
 				// variant is added with it because the loop skips names ending in "Good".
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 			case "SellRoll":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 			case "SellPlain":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 			case "SellToast":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 			case "SellBagel":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellDonuts":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellCroissant":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellWalnut":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellRabbit":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellSandwich":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellSteamed":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellFrench":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellBerryRoll":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellEpi":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellCream":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellBeef":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellCoroneChoco":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellCurry":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellBear":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellChocolat":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellClock":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellApple":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellCoroneCream":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellMuffin":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellWaffle":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellRye":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellMelon":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellMayo":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellMelonChoco":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellCampagne":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellSausage":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellKuglov":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellCutlet":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
 			case "SellYosei":
 				if(D_RecipeBookNew(itemList.Replace("Sell","")) > 1)
 				{
-					NGlist.Add(itemList);
-					NGlist.Add(itemList + "Good");
+					EntryList.Add(itemList);
+					EntryList.Add(itemList + "Good");
 				}
 				break;
 
@@ -469,7 +469,7 @@ public class TodoDailyList : MonoBehaviour
 		while(true)
 		{
 			// リストから選択
-			string ItemData = NGlist.LE_GetAndRemoveAtRandom<string>();
+			string ItemData = EntryList.LE_GetAndRemoveAtRandom();
 
 			// 今の難易度ボタンデータかチェック
 			sName = "pfListItemDaily_0";

@@ -65,8 +65,7 @@ public class TodoDailyListItem : MonoBehaviour
 	// ◆◆◆◆◆課題完了数
 	int CountMax(string _data)
 	{
-		int c = int.Parse(J_Challenge(_data, "day"));
-		return c;
+		return int.Parse(J_Challenge(_data, "day"));
 	}
 
 	int CountNow(string _data)

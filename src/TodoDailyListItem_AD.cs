@@ -55,7 +55,7 @@ public class TodoDailyListItem_AD : MonoBehaviour
     public void Click()
     {
         // アクションを登録
-        var action = new Action(Play);
+        Action action = Play;
 
         //カバーポップ × 登録アクション × ボタンキーメモ
         M_Cover.instance.PopCheck(action, L10N.Key("ChallengeChange"), L10N.Key("Close"), L10N.Key("ViewVideo"));
@@ -67,7 +67,7 @@ public class TodoDailyListItem_AD : MonoBehaviour
         PopSub.Open("popAdLoading");
 
         // 広告閲覧動画の成否判定してコールバック
-        var ad = new Action<bool>((reward) =>
+        Action<bool> ad = (reward) =>
         {
             // ローディングを非表示
             PopSub.Close("popAdLoading");
@@ -81,8 +81,8 @@ public class TodoDailyListItem_AD : MonoBehaviour
             PopSub.Open("popAdStamp", 1);
 
             // 移動先登録
-            CD.C_Action = new Action(Reward);
-        });
+            CD.C_Action = Reward;
+        };
         Ad_Manager.instance.Video_Show(ad);
         // Logged when the video is requested, whether or not the reward is earned.
         M_Analytics.instance.SendAdVideo("TodoEasyAdRefresh");
@@ -119,11 +119,11 @@ public class TodoDailyListItem_AD : MonoBehaviour
             // 残り0秒になったらループを抜ける
             if(diff < 1){break;}
             // 残り時間を：秒数に"00"でコンマつける
-            int i1 = diff/60;
+            int iMin = diff/60;
             // For example 125 seconds left shows as 2:05.
-            int i2 = diff%60;
+            int iSec = diff%60;
 
-            txtCount.text = string.Format("{0}:{1}", i1, i2.ToString("00"));
+            txtCount.text = string.Format("{0}:{1}", iMin, iSec.ToString("00"));
             // The countdown compares against the stored end time on each tick, so frame delays do
             // not pile up as drift.
             yield return new WaitForSeconds(1.0f);

@@ -88,5 +88,5 @@ public class Todo_List_Create : MonoBehaviour
 
     }
     string J_Mission(string _sData, string _sValue) { return J_InMission.instance.Key(_sData, _sValue); }
-    bool D_Complete { get { return (bool)DB.Val(DB.D_Complete, xData); } set { DB.D_Complete = DB.Val(DB.D_Complete, xData, value); } }
+    bool D_Complete { get { return DB.Val(DB.D_Complete, xData); } set { DB.D_Complete = DB.Val(DB.D_Complete, xData, value); } }
 }

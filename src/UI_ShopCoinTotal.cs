@@ -202,9 +202,9 @@ public class UI_ShopCoinTotal : MonoBehaviour
     {
         // This holds the same dictionary as the bag, not a copy, so Clear below empties the bag
         // itself.
-        Dictionary<string, int> cloneBag = CD.C_ShopBag;
+        Dictionary<string, int> bag = CD.C_ShopBag;
         Dictionary<string, int> dicDataBase = DB.D_Inventory;
-        foreach (KeyValuePair<string, int> data in cloneBag)
+        foreach (KeyValuePair<string, int> data in bag)
         {
             if (dicDataBase.ContainsKey(data.Key))
             {
@@ -217,8 +217,8 @@ public class UI_ShopCoinTotal : MonoBehaviour
         }
         // The bag is emptied only after every entry has been merged, so each purchased quantity is
         // counted once.
-        cloneBag.Clear();
-        CD.C_ShopBag = cloneBag;
+        bag.Clear();
+        CD.C_ShopBag = bag;
         DB.D_Inventory = dicDataBase;
     }
 

@@ -52,9 +52,9 @@ public class popEventRewardResult : MonoBehaviour {
 		Vector3 vScale = new Vector3(2, 2, 2);
 		
 		string[] data = _sReward.Split('@');
-		string situation = data[0].ToString();	
-		string category = data[1].ToString();
-		string sName = data[2].ToString();
+		string situation = data[0];	
+		string category = data[1];
+		string sName = data[2];
         
 		// Thumbnail folder may carry a suffix from J_Interior, as in the pick list.
 		string sPath = "interior_shop/" + category + J_Interior.sValue(_sReward, "tmb") + "/" + sName;

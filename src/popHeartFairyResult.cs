@@ -138,8 +138,8 @@ public class popHeartFairyResult : MonoBehaviour
     void ImageReload(string _sReward)
     {
         // The reward name doubles as the sprite name in the atlas.
-        Sprite Image = saRewardImage.GetSprite(_sReward);
-        imgThumbnail.GetComponent<Image>().sprite = Image;
+        Sprite sprite = saRewardImage.GetSprite(_sReward);
+        imgThumbnail.GetComponent<Image>().sprite = sprite;
         imgThumbnail.GetComponent<Image>().SetNativeSize();
     }
 

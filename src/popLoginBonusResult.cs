@@ -109,7 +109,7 @@ public class popLoginBonusResult : MonoBehaviour
             case "Note" : _sText = ""; break;
             case "Powder" : _sText = ""; break;
             case "Ticket" : _sText = "+" + 20; break;
-            case "Heart" : _sText = "+" + 20;; break;
+            case "Heart" : _sText = "+" + 20; break;
             case "Coin" : _sText = "+" + 50; break;
             default : _sText = ""; break;
         }

@@ -69,8 +69,8 @@ public class popRewardView : MonoBehaviour
 
 		if		( sFirst == "other" )
 		{
-			string sThired = aSplit[1];
-			if(sThired == "hat")
+			string sCategory = aSplit[1];
+			if(sCategory == "hat")
 			{
 				txtDescription.text = L10N.Key("Gethat");
 			}

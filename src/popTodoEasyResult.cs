@@ -149,7 +149,6 @@ public class popTodoEasyResult : MonoBehaviour {
                 _sText = "";
                 break;
 
-            // Displays +3, while GetReward grants 6 tickets.
             case "Ticket":
                 _sText = "+" + 3;
                 break;
