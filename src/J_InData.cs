@@ -145,7 +145,7 @@ public class J_InData : MonoBehaviour
             else
             {
                 // DownJsonTextから目的のデータを抜き出す
-                JsonText = DownJsonText.downloadHandler.text.ToString();
+                JsonText = DownJsonText.downloadHandler.text;
                 //　listを作る
                 SpreadSheetToList(JsonText);
                 //　ファイルをセーブする

@@ -107,7 +107,7 @@ public class J_InLottery : MonoBehaviour
             }
             else
             {
-                JsonText = DownJsonText.downloadHandler.text.ToString();
+                JsonText = DownJsonText.downloadHandler.text;
                 SpreadSheetToList(JsonText);
 
                 if(_localSave)

@@ -124,7 +124,7 @@ public class J_InMission : MonoBehaviour
             }
             else
             {
-                JsonText = DownJsonText.downloadHandler.text.ToString();
+                JsonText = DownJsonText.downloadHandler.text;
                 SpreadSheetToList(JsonText);
 
                 if(_localSave)

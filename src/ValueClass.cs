@@ -20,14 +20,14 @@ public static class ValueClass
     {
         return Random.Range(_iMin, _iMax);
     }
-    public static float RandomFloat(float _iMax)
+    public static float RandomFloat(float _fMax)
     {
-        // Float Range includes both ends, so both 0 and _iMax can come back.
-        return Random.Range(0f, _iMax);
+        // Float Range includes both ends, so both 0 and _fMax can come back.
+        return Random.Range(0f, _fMax);
     }
-    public static float RandomFloat(float _iMin, float _iMax)
+    public static float RandomFloat(float _fMin, float _fMax)
     {
-        return Random.Range(_iMin, _iMax);
+        return Random.Range(_fMin, _fMax);
     }
 
 
